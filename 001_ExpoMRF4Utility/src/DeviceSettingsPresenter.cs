@@ -1,0 +1,50 @@
+using EvteLin;
+using System;
+using System.Windows.Forms;
+
+namespace ExpoMRF4Utility
+{
+    /// <summary>
+    /// Builds the rows of the band list: one row per band, with extra columns only in developer
+    /// mode.
+    /// </summary>
+    public class DeviceSettingsPresenter : IDeviceSettingsPresenter
+    {
+
+        public void FillBandListView(ILoggerSettings loggerSettings, bool developerMode, ListView BandListView)
+        {
+            for (int bandIndex = 0; bandIndex < loggerSettings.BandSettings.Count; bandIndex++)
+            {
+                ListViewItem listViewItem = ListViewItem(loggerSettings, developerMode, bandIndex);
+                BandListView.Items.Add(listViewItem);
+                // Uses bandIndex as the row position, so this assumes the list view starts empty;
+                // rows already present would shift which row gets deselected.
+                BandListView.Items[bandIndex].Selected = false;
+            }
+        }
+
+        private ListViewItem ListViewItem(ILoggerSettings loggerSettings, bool developerMode, int bandIndex)
+        {
+            string text = loggerSettings.BandSettings[bandIndex].BandName;
+            int centerFrequency_kHz = loggerSettings.BandSettings[bandIndex].CenterFrequency_kHz;
+            string text2 = loggerSettings.BandSettings[bandIndex].BandWidth.Value_MHz.ToString();
+            ListViewItem listViewItem = new ListViewItem(text);
+            // Converts kHz to MHz for display, e.g. 2400000 kHz shows as 2400.
+            listViewItem.SubItems.Add((Convert.ToSingle(centerFrequency_kHz) / 1000f).ToString());
+            listViewItem.SubItems.Add(text2);
+            // Subitem order must match the column order of the list view; developer mode appends
+            // six columns after bandwidth.
+            if (developerMode)
+            {
+                string item = loggerSettings.BandSettings[bandIndex].LnaEnabledState.Value ? "on" : "bypassed";
+                listViewItem.SubItems.Add(item);
+                listViewItem.SubItems.Add(loggerSettings.BandSettings[bandIndex].Attenuation.Text);
+                listViewItem.SubItems.Add(loggerSettings.BandSettings[bandIndex].Antenna1.Text);
+                listViewItem.SubItems.Add(loggerSettings.BandSettings[bandIndex].Antenna2.Text);
+                listViewItem.SubItems.Add(loggerSettings.BandSettings[bandIndex].Antenna3.Text);
+                listViewItem.SubItems.Add(loggerSettings.BandSettings[bandIndex].Antenna4.Text);
+            }
+            return listViewItem;
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Text.RegularExpressions;
+using System.Globalization;
+using SyriroUtilities;
+
+namespace EvteLin
+{
+    public class CalibrationDataHandler
+    {
+        private readonly IExpomPacketHandler _packetHandler;
+        private readonly CultureInfo _dataFormat;
+
+        public CalibrationDataHandler(IExpomPacketHandler packetHandler, CultureInfo cultureInfo)
+        {
+            _packetHandler = packetHandler;
+            _dataFormat = cultureInfo;
+        }
+
+        /// <summary>
+        /// Serializes the whole table into one packet and sends it. Any failure, including one from
+        /// serialization, is wrapped with its stack trace into a DisplayMessage_Exception.
+        /// </summary>
+        public void DownloadCalibrationTableToDevice(CalibrationTable calibTab)
+        {
+            try
+            {
+                // concatenate calibration data to write packet
+                var result = _packetHandler.ConcatenatePacket(calibTab);
+
+                // create packet and update table
+                _packetHandler.SendPacket(PacketIds.SetCalibrationData.Id, result);
+            }
+            catch (Exception ex)
+            {
+                string error = "Exception occurred while trying to store calibration data on the device: \n\n" + ex.Message + "\n\nStack Trace:\n" + ex.StackTrace;
+                throw new DisplayMessage_Exception(error);
+            }
+        }
+
+
+
+        /// <summary>
+        /// Expects four header lines in fixed order (Device ID, Band Width, Preamp, Type), then one
+        /// tab-separated frequency line, then one line per power level: the level in V/m followed
+        /// by one raw entry per band. Empty lines are dropped before counting, so blank lines
+        /// anywhere are ignored.
+        /// </summary>
+        public CalibrationTable ExtractCalibrationTableFromText(string FileData)
+        {
+            char[] SplitLinesChars = { ':' };
+            char[] SplitNewlineChars = { '\r', '\n' };
+            char[] SplitTabSpaceChars = { '\t' };
+            int count = 0;
+            string[] Lines;
+            string[] LoadSettingsMessages;
+            // Splitting on both CR and LF with empty entries removed handles CRLF and LF files
+            // alike.
+            LoadSettingsMessages = FileData.Split(SplitNewlineChars, StringSplitOptions.RemoveEmptyEntries);
+            CalibrationTable calibrationTable = new CalibrationTable();
+
+            if (LoadSettingsMessages.Length <= 0)
+            {
+                throw new Exception("Calibration Manager - Error: Table is empty");
+            }
+            else
+            {
+                //read header and load it to device settings
+                Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
+                if (Lines[0] == "Device ID")
+                {
+                    calibrationTable.DeviceId = Convert.ToInt32(Lines[1], _dataFormat);
+                }
+                else
+                {
+                    throw new Exception("Calibration Table Header: Device ID not found.");
+                }
+                Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
+                if (Lines[0] == "Band Width")
+                {
+                    calibrationTable.Bandwidth = Bandwidths.Parse(Regex.Replace(Lines[1], @"\t", ""));
+                }
+                else
+                {
+                    throw new Exception("Calibration Table Header: Band width not found.");
+                }
+                Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
+                // Spaces are removed from this key only, so "Pre amp" is accepted too.
+                if (Lines[0].Replace(" ", "") == "Preamp")
+                {
+                    calibrationTable.LnaEnabledState = LnaEnabledStates.Parse(Regex.Replace(Lines[1], @"\t", ""));
+                }
+                else
+                {
+                    throw new Exception("Calibration Table Header: Preamp parameter not found.");
+                }
+                Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
+                if (Lines[0] == "Type")
+                {
+                    calibrationTable.DataType = DataTypes.Parse(Regex.Replace(Lines[1], @"\t", ""));
+                }
+                else
+                {
+                    throw new Exception("Calibration Table Header: type parameter not found.");
+                }
+
+                // Everything after the four header lines and the frequency line counts as a power
+                // level; the extra 1 subtracts the frequency line. Example: 10 non-empty lines
+                // give 10 - 4 - 1 = 5 levels.
+                calibrationTable.NumberOfPowerLevels = LoadSettingsMessages.Length - count - 1;
+                if (calibrationTable.NumberOfPowerLevels > 20)
+                {
+                    throw new ArgumentOutOfRangeException("Calibration Manager - Error: Too many power levels found");
+                }
+
+
+                // Read frequencies
+                Lines = LoadSettingsMessages[count++]
+                    .Split(SplitTabSpaceChars, StringSplitOptions.RemoveEmptyEntries);
+                // At most 173 frequency columns are allowed; the band count comes from this line,
+                // so every following row must have at least that many entries after its level
+                // value.
+                if (Lines.Length > 173)
+                {
+                    throw new ArgumentOutOfRangeException("Calibration Manager - Error: Too many bands found.");
+                }
+                calibrationTable.NumberOfBands = Lines.Length;
+                for (int i = 0; i < Lines.Length; i++)
+                {
+                    calibrationTable.CalibrationFrequencies_kHz[i] = Convert.ToInt32(Lines[i], _dataFormat);
+                }
+
+                // Read entries and power levels	
+                for (int j = 0; j < calibrationTable.NumberOfPowerLevels; j++)
+                {
+                    Lines = LoadSettingsMessages[count++]
+                        .Split(SplitTabSpaceChars, StringSplitOptions.RemoveEmptyEntries);
+                    calibrationTable.PowerLevels_Vm[j] =
+                        double.Parse(Lines[0], _dataFormat);
+                    for (int i = 0; i < calibrationTable.NumberOfBands; i++)
+                    {
+                        // Entries are indexed [band, level]; column 0 of each row is the power
+                        // level, so band i reads column i + 1.
+                        calibrationTable.Entries[i, j] = Convert.ToUInt32(Lines[i + 1], _dataFormat);
+                    }
+                }
+            }
+            return calibrationTable;
+        }
+    }
+}
