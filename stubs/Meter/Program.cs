@@ -1,0 +1,1 @@
+namespace Meter { static class Program { static void Main() { } } }
