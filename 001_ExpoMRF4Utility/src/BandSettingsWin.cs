@@ -88,9 +88,9 @@ namespace ExpoMRF4Utility
                 // Physical pixel width over WPF device-independent width, e.g. 1920 / 1280 = 1.5
                 // at 150 % scaling.
                 float scale = (float)WindowsScreenScale();
-                MinimumSize = (scale * new System.Drawing.Size(400, 350)).ToSize();
+                MinimumSize = new System.Drawing.SizeF(scale * 400, scale * 350).ToSize();
                 // Equal minimum and maximum fix the window at 400 x 350, scaled.
-                MaximumSize = (scale * new System.Drawing.Size(400, 350)).ToSize();
+                MaximumSize = new System.Drawing.SizeF(scale * 400, scale * 350).ToSize();
 
                 // set the size of the band settings window
                 Width = (int)(scale * 320);

@@ -123,7 +123,7 @@ namespace ExpoMRF4Utility
             var responsePacket = _packetHandler.Request(PacketIds.RequestCalibrationData.Id, packet);
 
             // The response is parsed into the table object already held in the data set.
-            _packetHandler.ParsePacket<CalibrationTable>(responsePacket,
+            _packetHandler.ParsePacket(responsePacket,
                 _calibrationDataSet.CalibrationTables[tableId]);
         }
 

@@ -86,7 +86,7 @@ namespace ExpoMRF4Utility
                 return;
             }
 
-            DownloadBandNamesLists(_dataSetsOverviewModel.NumberOfMeasurementSessions);
+            DownloadBandNamesLists(_dataSetsOverviewModel.Value.NumberOfMeasurementSessions);
         }
 
         #region Updating Destin Controls
@@ -128,7 +128,7 @@ namespace ExpoMRF4Utility
         {
             if (DownloadDataSet_ProgressBar.InvokeRequired)
             {
-                FawUtilities.SingleInputDelegate<string> d = new FawUtilities.SingleInputDelegate<string>(UpdateDownloadButtonText);
+                SyriroUtilities.SingleInputDelegate<string> d = new SyriroUtilities.SingleInputDelegate<string>(UpdateDownloadButtonText);
                 Invoke(d, new object[] { text });
             }
             else
@@ -147,7 +147,7 @@ namespace ExpoMRF4Utility
 
             try
             {
-                byte[] payload = _packetHandler.Request(PacketIds.RequestMeasurementSummary.Id);
+                byte[] payload = _packetHandler.Request(PacketIds.RequestMeasurementSummary.Id, null);
                 _packetHandler.ParsePacket(payload, measurementSummaryPacket);
 
             }
@@ -164,7 +164,7 @@ namespace ExpoMRF4Utility
                 MessageBox.Show($"Exception occurred requesting measurement summary: \n\n" + ex.Message);
                 return;
             }
-            catch (FawUtilities.DisplayMessage_Exception ex)
+            catch (SyriroUtilities.DisplayMessage_Exception ex)
             {
                 MessageBox.Show(ex.Message);
             }
@@ -184,7 +184,7 @@ namespace ExpoMRF4Utility
             _dataSetsOverviewModel = new DataSetsOverviewModel(measurementSummaryPacket.MeasurementSessions);
             // Warns above 400 stored sets, ahead of the device limit of 500 that the message
             // states.
-            if (_dataSetsOverviewModel.NumberOfMeasurementSessions > 400)
+            if (_dataSetsOverviewModel.Value.NumberOfMeasurementSessions > 400)
             {
                 MessageBox.Show($"Warning: The device now keeps more than " + Convert.ToString(400) + " data sets! " +
                     "\nBe aware that the device will not take more than " + Convert.ToString(500) + " data sets. " +
@@ -198,15 +198,15 @@ namespace ExpoMRF4Utility
 
         private void DisplayDataSetsSummary()
         {
-            for (int i = 0; i < _dataSetsOverviewModel!.NumberOfMeasurementSessions; i++)
+            for (int i = 0; i < _dataSetsOverviewModel.Value.NumberOfMeasurementSessions; i++)
             {
-                ListViewItem listViewItem = new ListViewItem(_dataSetsOverviewModel.MeasurementSessions[i].Dataset_ID.ToString());
-                listViewItem.SubItems.Add(_dataSetsOverviewModel.MeasurementSessions[i].NumberOfMeasurements.ToString());
-                listViewItem.SubItems.Add(_dataSetsOverviewModel.MeasurementSessions[i].StartTime.ToString());
-                listViewItem.SubItems.Add(_dataSetsOverviewModel.MeasurementSessions[i].EndTime.ToString());
+                ListViewItem listViewItem = new ListViewItem(_dataSetsOverviewModel.Value.MeasurementSessions[i].Dataset_ID.ToString());
+                listViewItem.SubItems.Add(_dataSetsOverviewModel.Value.MeasurementSessions[i].NumberOfMeasurements.ToString());
+                listViewItem.SubItems.Add(_dataSetsOverviewModel.Value.MeasurementSessions[i].StartTime.ToString());
+                listViewItem.SubItems.Add(_dataSetsOverviewModel.Value.MeasurementSessions[i].EndTime.ToString());
                 // The interval is stored in milliseconds and shown in seconds, so 2500 becomes
                 // 2.5.
-                listViewItem.SubItems.Add((_dataSetsOverviewModel.MeasurementSessions[i].SampleInterval_ms / 1000.0).ToString());
+                listViewItem.SubItems.Add((_dataSetsOverviewModel.Value.MeasurementSessions[i].SampleInterval_ms / 1000.0).ToString());
 
                 DataSetSummaryListView.Items.Add(listViewItem);
             }
@@ -219,7 +219,7 @@ namespace ExpoMRF4Utility
         /// </summary>
         private void DownloadBandNamesLists(int numberOfExpectedDatasets)
         {
-            _packetHandler.SendPacket(PacketIds.RequestListsOfBandNamesPerDataSet.Id);
+            _packetHandler.SendPacket(PacketIds.RequestListsOfBandNamesPerDataSet.Id, null);
 
             List<ListOfBandNamesPacket> listOfListOfBandNamesPacket = new List<ListOfBandNamesPacket>();
 
@@ -363,15 +363,15 @@ namespace ExpoMRF4Utility
             {
                 // Sessions are looked up by position dataSetId - 1, so this relies on the device
                 // numbering its data sets from 1 and in the same order as the summary list.
-                DateTime measurementStartTime = _dataSetsOverviewModel!.MeasurementSessions[dataSetItem.dataSetId - 1].StartTime;
-                DateTime measurementEndTime = _dataSetsOverviewModel.MeasurementSessions[dataSetItem.dataSetId - 1].EndTime;
+                DateTime measurementStartTime = _dataSetsOverviewModel.Value.MeasurementSessions[dataSetItem.dataSetId - 1].StartTime;
+                DateTime measurementEndTime = _dataSetsOverviewModel.Value.MeasurementSessions[dataSetItem.dataSetId - 1].EndTime;
 
                 if (ItemAlreadyExists(measurementStartTime, measurementEndTime))
                 {
                     continue;
                 }
 
-                var newMeasurementDataSet = new MeasurementDataSet(_deviceId, _deviceName, measurementStartTime, _dataSetsOverviewModel.MeasurementSessions[dataSetItem.dataSetId - 1].EndTime, _dataSetsOverviewModel.MeasurementSessions[dataSetItem.dataSetId - 1].SampleInterval_ms);
+                var newMeasurementDataSet = new MeasurementDataSet(_deviceId, _deviceName, measurementStartTime, _dataSetsOverviewModel.Value.MeasurementSessions[dataSetItem.dataSetId - 1].EndTime, _dataSetsOverviewModel.Value.MeasurementSessions[dataSetItem.dataSetId - 1].SampleInterval_ms);
 
                 // A true result means the whole download stops. Remaining selected sets are
                 // skipped, and the store is not re-sorted.
@@ -381,8 +381,8 @@ namespace ExpoMRF4Utility
                     return;
                 }
 
-                DateTime startTime = _dataSetsOverviewModel.MeasurementSessions[dataSetItem.dataSetId - 1].StartTime;
-                newMeasurementDataSet.AddBandNamesToLoggerData(_dataSetsOverviewModel.GetBandNamesForStartTime(startTime));
+                DateTime startTime = _dataSetsOverviewModel.Value.MeasurementSessions[dataSetItem.dataSetId - 1].StartTime;
+                newMeasurementDataSet.AddBandNamesToLoggerData(_dataSetsOverviewModel.Value.GetBandNamesForStartTime(startTime));
 
                 _dataManager.AddData(newMeasurementDataSet);
             }
@@ -550,7 +550,7 @@ namespace ExpoMRF4Utility
                         MessageBox.Show($"Timeout occurred requesting sample: \n\n" + ex.Message);
                         return false;
                     }
-                    catch (FawUtilities.ReceivedInvalidPattern_Exceptions ex)
+                    catch (SyriroUtilities.ReceivedInvalidPattern_Exceptions ex)
                     {
                         MessageBox.Show($"Error reading packet!\n\n" + ex.Message + "\n\nStack Trace:\n" + ex.StackTrace);
                     }
@@ -559,7 +559,7 @@ namespace ExpoMRF4Utility
                         MessageBox.Show($"Download Terminated:\nOnly the data sets that finished downloading are kept in the data list.");
                         return true;
                     }
-                    catch (FawUtilities.DisplayMessage_Exception ex)
+                    catch (SyriroUtilities.DisplayMessage_Exception ex)
                     {
                         MessageBox.Show(ex.Message);
                     }
@@ -627,7 +627,7 @@ namespace ExpoMRF4Utility
                 // The erase command is sent without waiting for a reply. The list is cleared and
                 // downloading is disabled, because the shown sessions no longer exist on the
                 // device.
-                _packetHandler.SendPacket(PacketIds.DeleteLog.Id);
+                _packetHandler.SendPacket(PacketIds.DeleteLog.Id, null);
                 DownloadButton.Enabled = false;
 
                 DataSetSummaryListView.Items.Clear();

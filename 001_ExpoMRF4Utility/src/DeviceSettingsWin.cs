@@ -452,13 +452,13 @@ namespace ExpoMRF4Utility
         /// </summary>
         void RequestDeviceReboot()
         {
-            _packetHandler.SendPacket(PacketIds.RequestReboot.Id);
+            _packetHandler.SendPacket(PacketIds.RequestReboot.Id, null);
             _packetHandler.TerminateConnection();
         }
 
         void RequestWifiSetupMode()
         {
-            _packetHandler.SendPacket(PacketIds.RequestWifiSetupMode.Id);
+            _packetHandler.SendPacket(PacketIds.RequestWifiSetupMode.Id, null);
             _packetHandler.TerminateConnection();
         }
 
@@ -945,7 +945,7 @@ namespace ExpoMRF4Utility
             string rawString;
             try
             {
-                rawString = WinFormsFileHandler.LoadFileWithDialog(_loggerSetingsParser.FileExtension, _loggerSetingsParser.FileExtensionFilter, caption: "Open Settings?");
+                rawString = WinFormsFileHandler.LoadFileWithDialog(_loggerSetingsParser.FileExtension, _loggerSetingsParser.FileExtensionFilter, title: "Open Settings?");
             }
             catch (LoadSaveFile_Exception ex)
             {

@@ -158,10 +158,10 @@ namespace ExpoMRF4Utility
             _xmlWriter.WriteStartElement("LinearRing");
 
             // writing the coordinates of this data point into the kml file
-            _xmlWriter.WriteElementString("coordinates", p[0] + "," + p[1] + "," + h.ToString("0.0000", _dataFormat) + "," +
-                                                         p[2] + "," + p[3] + "," + h.ToString("0.0000", _dataFormat) + "," +
-                                                         p[4] + "," + p[5] + "," + h.ToString("0.0000", _dataFormat) + "," +
-                                                         p[6] + "," + p[7] + "," + h.ToString("0.0000", _dataFormat) + "," +
+            _xmlWriter.WriteElementString("coordinates", p[0] + "," + p[1] + "," + h.ToString("0.0000", _dataFormat) + " " +
+                                                         p[2] + "," + p[3] + "," + h.ToString("0.0000", _dataFormat) + " " +
+                                                         p[4] + "," + p[5] + "," + h.ToString("0.0000", _dataFormat) + " " +
+                                                         p[6] + "," + p[7] + "," + h.ToString("0.0000", _dataFormat) + " " +
                                                          p[0] + "," + p[1] + "," + h.ToString("0.0000", _dataFormat));
 
             // closing element

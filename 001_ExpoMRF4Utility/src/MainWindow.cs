@@ -494,7 +494,7 @@ namespace ExpoMRF4Utility
                 packet = _erf4PacketHandler.ReceivePacket(20000);
                 var datumPoint = new MeasurementDatumPoint();
                 _erf4PacketHandler.ParsePacket(packet, datumPoint, _expomRf4.CalibrationDataSet);
-                IMeasurementDataSet scanDataSet = new MeasurementDataSet(_expomRf4.DeviceId, _expomRf4.SystemStatus.deviceName, DateTime.Now, DateTime.Now)
+                IMeasurementDataSet scanDataSet = new MeasurementDataSet(_expomRf4.DeviceId, _expomRf4.SystemStatus.deviceName, DateTime.Now, DateTime.Now, 0)
                 { CalibrationHasBeenComputed = _expomRf4.CalibrationDataSet.CalibrationDataValid };
                 scanDataSet.AddSample(datumPoint);
                 if (scanDataSet.ScanDataSet.Count > 0)

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using FawDotNetUtility;
 using EvteLin;
 using System.Net;
 
@@ -127,7 +126,7 @@ namespace ExpoMRF4Utility
         {
             if (InvokeRequired)
             {
-                FawUtilities.SingleInputDelegate<bool> function = UpdateDataPowerSwitcherLabel;
+                SyriroUtilities.SingleInputDelegate<bool> function = UpdateDataPowerSwitcherLabel;
                 Invoke(function, isDataPowerSwitcherAvailable);
                 return;
             }
@@ -279,7 +278,7 @@ namespace ExpoMRF4Utility
         {
             if (InvokeRequired)
             {
-                FawUtilities.SingleInputDelegate<IRecordingProperties> function = UpdateUiForRecordingProperties;
+                SyriroUtilities.SingleInputDelegate<IRecordingProperties> function = UpdateUiForRecordingProperties;
                 Invoke(function, recordingProperties);
                 return;
             }
@@ -318,7 +317,7 @@ namespace ExpoMRF4Utility
         /// Control.Invoke is synchronous. The calling thread waits until the UI thread has run the
         /// delegate.
         /// </summary>
-        private void InvokeWithRecordingState(FawUtilities.SingleInputDelegate<RecordingState> actionDelegate,
+        private void InvokeWithRecordingState(SyriroUtilities.SingleInputDelegate<RecordingState> actionDelegate,
                                               RecordingState parameter)
         {
             Invoke(actionDelegate, parameter);
@@ -680,7 +679,7 @@ namespace ExpoMRF4Utility
                 StatusEmailRecipientUpdated?.Invoke(this, recipientEmailAddress);
                 return;
             }
-            if (!FawUtilities.EmailClient.IsValidEmail(recipientEmailAddress))
+            if (!SyriroUtilities.EmailClient.IsValidEmail(recipientEmailAddress))
             {
                 MessageBox.Show("The provided email address \"" + recipientEmailAddress + "\" was invalid. Please try again.");
                 EmailAddressTextBox.Text = "";

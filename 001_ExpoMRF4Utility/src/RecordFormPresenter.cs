@@ -397,7 +397,7 @@ namespace ExpoMRF4Utility
             //Otherwise we need to make sure we are currently connected to the device first, so can skip the device connection in the Presenter and just reset the recording.
             try
             {
-                // Device search and socket opening are each tried three times; failure on both
+                // Device search and socket opening are each retried three times; failure on both
                 // paths ends in ProcessError instead of an exception.
                 Redundance.Retry(() =>
                 {

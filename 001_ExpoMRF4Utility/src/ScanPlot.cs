@@ -265,11 +265,11 @@ namespace ExpoMRF4Utility
 
     private int ScaleValueFromChartToScrollBar(double chartValue, bool shouldRoundDown)
     {
-      MidpointRounding midpointRounding = shouldRoundDown ? MidpointRounding.ToZero : MidpointRounding.AwayFromZero;
+      var scaledValue = (_hScrollBar.Maximum * chartValue) / _maxValueX;
       // Maps a chart X position onto 0..Maximum; with Maximum 100 and _maxValueX 50, X 12.5 gives
       // 25. The minimum rounds toward zero and the maximum away from zero, so the thumb never ends
       // up narrower than the visible range.
-      return (int)Math.Round((_hScrollBar.Maximum * chartValue) / _maxValueX, 0, midpointRounding);
+      return shouldRoundDown ? (int)Math.Truncate(scaledValue) : (int)Math.Round(scaledValue, 0, MidpointRounding.AwayFromZero);
     }
 
     private double ScaleValueFromScrollBarToChart(int value)

@@ -4,7 +4,6 @@ using SyriroUtilities;
 using LiveCharts;
 using LiveCharts.Geared;
 using LiveCharts.Wpf;
-using SelectedFile.BackEnd;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -627,14 +626,13 @@ namespace ExpoMRF4Utility
 
         private int ScaleValueFromChartToScrollBar(double chartValue, bool shouldRoundDown)
         {
-            MidpointRounding midPointRoundDown = shouldRoundDown ?
-                    MidpointRounding.ToZero : MidpointRounding.AwayFromZero;
+            var scaledValue = _hScrollBar.Maximum * chartValue / _maxValueX;
 
             // Maps a chart X position (0.._maxValueX) onto the scroll bar range (0..Maximum).
             // Example: Maximum 100, _maxValueX 2000, chart value 500 gives 25. The left edge uses
-            // MidpointRounding.ToZero so it is never pushed past the visible start; the right edge
+            // truncation toward zero so it is never pushed past the visible start; the right edge
             // rounds away from zero.
-            return (int)Math.Round(_hScrollBar.Maximum * chartValue / _maxValueX, 0, midPointRoundDown);
+            return shouldRoundDown ? (int)Math.Truncate(scaledValue) : (int)Math.Round(scaledValue, 0, MidpointRounding.AwayFromZero);
         }
 
         private void HScrollBar_ValueChanged(object sender, EventArgs e)

@@ -25,7 +25,7 @@ namespace EvteLin
             try
             {
                 // 1) request packet
-                var request = _packetHandler.Request(PacketIds.RequestApplicationStatus.Id);
+                var request = _packetHandler.Request(PacketIds.RequestApplicationStatus.Id, null);
                 // 2) fill data structures
                 _packetHandler.ParsePacket(request, applicationStatus);
             }

@@ -1,4 +1,4 @@
-using FawUtilities;
+using SyriroUtilities;
 
 namespace EvteLin
 {

@@ -179,7 +179,7 @@ namespace EvteLin
         /// </summary>
         private static int NumberOfSamplesSixMinuteAverage(IMeasurementDataSet measurementDataSet)
         {
-            var wholeSamples = (int)Math.Floor(TimeSpan.FromMinutes(6) / TimeSpan.FromMilliseconds(measurementDataSet.SampleInterval_ms));
+            var wholeSamples = (int)Math.Floor(TimeSpan.FromMinutes(6).Ticks / (double)TimeSpan.FromMilliseconds(measurementDataSet.SampleInterval_ms).Ticks);
             var isDivisible = TimeSpan.FromMinutes(6).TotalMilliseconds % measurementDataSet.SampleInterval_ms == 0;
 
             // When the window does not divide evenly, one extra sample is added so the window

@@ -1,5 +1,5 @@
 using System;
-using FawUtilities;
+using SyriroUtilities;
 
 
 namespace EvteLin

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using SyriroUtilities;
-using EvteLin.ExpomLinkLayer;
-using EvteLin.ExpomLinkLayer.ExpomRf4Packets;
 using SyriroGenericConfigurations;
-using RfExpositionInterfaces.ExpomRF4_Operators;
 using SyriroUtilities.NumberProvider;
 
 namespace EvteLin
@@ -190,7 +187,7 @@ namespace EvteLin
                 if (deviceName[i] == _terminateChar)
                     break;
             }
-            systemStatus.deviceName = new string(deviceName);
+            systemStatus.deviceName = new string(deviceName).TrimEnd(_terminateChar);
             int deviceNameSize = CSizeDeviceName; systemStatusRxpt += deviceNameSize;
 
             // Hours of operation
@@ -294,7 +291,7 @@ namespace EvteLin
                 if (deviceName[i] == _terminateChar)
                     break;
             }
-            systemSettings.DeviceName = new string(deviceName);
+            systemSettings.DeviceName = new string(deviceName).TrimEnd(_terminateChar);
             systemSettingsRxpt += CDeviceNameSize;
 
             // Device Date and Time (Time stamp)
@@ -338,7 +335,7 @@ namespace EvteLin
             for (int i = 0; i < CSsidSize; i++)
                 ssid[i] = (char)rxData[systemSettingsRxpt + i];
 
-            systemSettings.Ssid = new string(ssid);
+            systemSettings.Ssid = new string(ssid).TrimEnd(_terminateChar);
             systemSettingsRxpt += 32;
 
             systemSettingsRxpt++;
@@ -349,7 +346,7 @@ namespace EvteLin
             for (int i = 0; i < CPasswordSize; i++)
                 password[i] = (char)rxData[systemSettingsRxpt + i];
 
-            systemSettings.Password = new string(password);
+            systemSettings.Password = new string(password).TrimEnd(_terminateChar);
         }
         
         public void ParsePacket(byte[] rxData, ILoggerSettings loggerSettings)
@@ -492,7 +489,7 @@ namespace EvteLin
             }
             catch (Exception Ex)
             {
-                throw new RfExpositionInterfaces.ExpomRF4_Operators.ReceivedInvalidData_Exceptions("Invalid time stamp received in measurement data packet.\n\nStack Trace:\n" + Ex.Message + "\n\n" + Ex.StackTrace);
+                throw new ReceivedInvalidData_Exceptions("Invalid time stamp received in measurement data packet.\n\nStack Trace:\n" + Ex.Message + "\n\n" + Ex.StackTrace);
             }
 
             measurementDatumPoint.GpsFixQuality = (char)(rxData[rxpt] & 0x0f);
@@ -744,7 +741,7 @@ namespace EvteLin
             }
             catch (Exception Ex)
             {
-                throw new RfExpositionInterfaces.ExpomRF4_Operators.ReceivedInvalidData_Exceptions("Invalid time stamp received in error log packet.\n\nStack Trace:\n" + Ex.Message + "\n\n" + Ex.StackTrace);
+                throw new ReceivedInvalidData_Exceptions("Invalid time stamp received in error log packet.\n\nStack Trace:\n" + Ex.Message + "\n\n" + Ex.StackTrace);
             }
             // Firmware version
             errorLog.firmwareVersion = ((rxData[rxpt++] * 256) + rxData[rxpt++]).ToString();

@@ -35,7 +35,7 @@ namespace EvteLin
         private string UserTextForUnsopportedFirmwareRelease =>
             "Error: The firmware of the device (i.e. " + $"{MajorRelease}.{MinorRelease}) is not supported by the current software. Please " + "visit our webpage " + Configurations.SyriroWebAdress + " and download the latest ExpoM-RF4 Utility";
 
-        private string UserTextForLegacyFirmwareRlease => "We are sorry but the current firmware of the device is not supported anymore. But don't worry, the data are not lost and this issue is solved in no time. Simply follow the instructions bellow:\n\n1. Visit our webpage (" + Configurations.SyriroWebAdress + ") and download the latest firmware for the ExpoM-RF 4.\n2. Inside the " + Configurations.UtilityName + "ExpoM-RF 4 Utility go to \"Device Settings\" and then \"Firmware Update\" and follow the instructions.\n\n Enjoy the latest greatest.";
+        private string UserTextForLegacyFirmwareRlease => "We are sorry but the current firmware of the device is not supported anymore. But don't worry, the data are not lost and this issue is solved in no time. Simply follow the instructions bellow:\n\n1. Visit our webpage (" + Configurations.SyriroWebAdress + ") and download the latest firmware for the ExpoM-RF 4.\n2. Inside the " + Configurations.UtilityName + " go to \"Device Settings\" and then \"Firmware Update\" and follow the instructions.\n\n Enjoy the latest greatest.";
 
         private ExpomRF4_FwRelease()
         {

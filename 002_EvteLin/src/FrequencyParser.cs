@@ -1,4 +1,4 @@
-using FawGenericConfigurations;
+using SyriroGenericConfigurations;
 
 namespace EvteLin
 {

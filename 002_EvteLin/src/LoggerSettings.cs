@@ -18,7 +18,7 @@ namespace EvteLin
             SampleInterval_ms = 0;
             BandSettings = new List<IBandSettings>();
             MeasurementType = MeasurementTypes.Logger;
-            LoggerMode = LoggerMode.Normal;
+            LoggerMode = LoggerMode.Regular;
         }
 
         /// <summary>

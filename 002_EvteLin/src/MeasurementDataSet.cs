@@ -1,4 +1,3 @@
-using FawExceptions;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

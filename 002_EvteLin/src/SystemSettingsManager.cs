@@ -60,7 +60,7 @@ namespace EvteLin
             try
             {
                 // create packet
-                var request = _packetHandler.Request(PacketIds.RequestSystemSettings.Id);
+                var request = _packetHandler.Request(PacketIds.RequestSystemSettings.Id, null);
                 
                 // fill data structures
                 _packetHandler.ParsePacket(request, systemSettings);

@@ -138,9 +138,11 @@ namespace NorviVex.CommunicationInterfaces
                 StopBits = _cStopBits,
                 Handshake = _cHandshake,
                 ReadTimeout = _cReadTimeout,
-                ReadBufferSize = _cReadBufferSize,
-                ReceivedBytesThreshold = _cReceivedBytesThreshold
+                ReadBufferSize = _cReadBufferSize
             };
+            // Mono's SerialPort throws NotImplementedException for this setter.
+            if (Type.GetType("Mono.Runtime") == null)
+                _activeSerialPort.ReceivedBytesThreshold = _cReceivedBytesThreshold;
 
             if (_activeSerialPort.IsOpen)
                 throw new ComInterface_Exception("Serial is already open!");

@@ -16,3 +16,260 @@
 // ReceivePacket accepts only APP_DATA and strips the 4 link-type bytes.
 // DeviceType codes: 4 = ExpoM-RF4 (FTDI description "ExpoM-RF4").
 // The data link's hello (empty frame answered by an empty frame) comes before GET_CREDENTIALS and CONNECT.
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using NorviVex.DataLinkLayer;
+using NorviVex.DeviceLinkLayer.Packets;
+using SyriroUtilities;
+
+
+namespace NorviVex.DeviceLinkLayer
+{
+    /// <summary>
+    /// Finds devices, opens and closes the session with one of them and carries the application
+    /// messages over its one data link.
+    /// </summary>
+    public class DeviceLink : IDeviceLink, IDeviceLinkVerification
+    {
+        //P U B L I C   P R O P E R T I E S    ////////////////////////////////////////////////////////////////////////////////////
+        #region Public Properties
+        public bool IsLocked { get; set; }
+
+        public IDeviceCredentials DeviceCredentials { get; private set; }
+
+        public bool IsConnected
+        {
+            get { return DeviceIsConnected(); }
+        }
+        #endregion
+
+
+        // PRIVATE FIELDS //////////////////////////////////////////////////////////////////////////////////////////////////////
+
+        // Device link types (see the table at the top of this file)
+        const uint _cGetCredentials = 0x01;
+        const uint _cConnect = 0x02;
+        const uint _cVerifyPin = 0x03;
+        const uint _cVerifyPuk = 0x04;
+        const uint _cSetPin = 0x05;
+        const uint _cDisablePin = 0x06;
+        const uint _cDisconnect = 0x07;
+        const uint _cAppData = 0x10;
+
+        const uint _cCredentials = 0x81;
+        const uint _cConnectionAck = 0x82;
+        const uint _cAccessSpecifier = 0x83;
+
+        const int _cDeviceLinkHeaderSize = 4;
+        const int _cResponseTimeout_ms = 1000;
+
+        readonly IDataLink _dataLink = new DataLink();
+        ILockCodeRequestRelay _lockCodeRequestRelay;
+
+        /// <summary>
+        /// Port of each device found by the last search.
+        /// </summary>
+        readonly Dictionary<int, string> _comLinkIdsOfDevices = new Dictionary<int, string>();
+
+
+        // P U B L I C   M E T H O D S    ///////////////////////////////////////////////////////////////////////////////////
+
+        #region Constructor
+        public DeviceLink(ILockCodeRequestRelay lockCodeRequestRelay)
+        {
+            _lockCodeRequestRelay = lockCodeRequestRelay;
+        }
+        #endregion
+
+        public void OverrideLockCodeRequestRelay(ILockCodeRequestRelay lockCodeRequestRelay)
+        {
+            _lockCodeRequestRelay = lockCodeRequestRelay;
+        }
+
+        /// <summary>
+        /// Every port of this type is opened in turn and asked for its credentials. Ports that cannot be
+        /// opened or do not answer (e.g. held by another program) are skipped. Any open link is closed.
+        /// </summary>
+        public List<int> SearchDevices(DeviceType deviceType)
+        {
+            _comLinkIdsOfDevices.Clear();
+
+            foreach (string comLinkId in _dataLink.GetListOfConnectedSyriroDevices(deviceType.FtdiDescription))
+            {
+                try
+                {
+                    _dataLink.SelectComLink(comLinkId);
+                    _dataLink.SayHello();
+                    IDeviceCredentials deviceCredentials = RequestDeviceCredentials();
+
+                    if (deviceCredentials.DeviceType == deviceType)
+                        _comLinkIdsOfDevices[deviceCredentials.DeviceId] = comLinkId;
+                }
+                catch (Exception)
+                {
+                    // Not a device that can be reached now; the search goes on with the next port.
+                }
+                finally
+                {
+                    _dataLink.UnselectComLink();
+                }
+            }
+
+            return _comLinkIdsOfDevices.Keys.ToList();
+        }
+
+        /// <summary>
+        /// A device that requires a PIN gets it through the lock code request relay; when access is not
+        /// granted the link is closed again and DeviceConnector_Exception_UnableToAccessDevice follows.
+        /// </summary>
+        public void OpenSocket(int deviceId)
+        {
+            if (!_comLinkIdsOfDevices.TryGetValue(deviceId, out string comLinkId))
+                throw new DataLink_Exception("Device " + deviceId + " was not found by the last device search.");
+
+            _dataLink.SelectComLink(comLinkId);
+
+            try
+            {
+                _dataLink.SayHello();
+                DeviceCredentials = RequestDeviceCredentials();
+
+                IConnectionAck connectionAck = new ConnectionAck();
+                connectionAck.ExtractPayload(Request(_cConnect, ToBigEndian((uint)deviceId), _cConnectionAck));
+                IsLocked = connectionAck.LockCodeFlag == connectionAck.LockCodeRequired;
+
+                if (IsLocked && !_lockCodeRequestRelay.RequestLockCode())
+                    throw new DeviceConnector_Exception_UnableToAccessDevice("Access to device " + deviceId + " denied: PIN not verified.");
+            }
+            catch (Exception)
+            {
+                _dataLink.UnselectComLink();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Ends the session with the device and closes the port; does nothing when no link is open.
+        /// </summary>
+        public void CloseSocket()
+        {
+            try
+            {
+                if (DeviceIsConnected())
+                    SendDeviceLinkMessage(_cDisconnect, null);
+            }
+            finally
+            {
+                _dataLink.UnselectComLink();
+            }
+        }
+
+        public bool DeviceIsConnected()
+        {
+            return _dataLink.IsConnected();
+        }
+
+        public void SendPacket(byte[] appMessage)
+        {
+            if (!DeviceIsConnected())
+                throw new SerialClosed_Exceptions("Device link: no device connected.");
+
+            SendDeviceLinkMessage(_cAppData, appMessage);
+        }
+
+        /// <summary>
+        /// Anything but application data is refused with DataLink_Exception.
+        /// </summary>
+        public byte[] ReceivePacket(int timeout_ms)
+        {
+            byte[] message = _dataLink.ReceiveMessage(timeout_ms);
+
+            if (message.Length < _cDeviceLinkHeaderSize || ReadLinkType(message) != _cAppData)
+                throw new DataLink_Exception("Device link: received no application data.");
+
+            return message.Skip(_cDeviceLinkHeaderSize).ToArray();
+        }
+
+        public bool VerifyLockCode(int lockCode)
+        {
+            return RequestAccess(_cVerifyPin, ToBigEndian((uint)lockCode));
+        }
+
+        public bool VerifyPuk(int puk)
+        {
+            return RequestAccess(_cVerifyPuk, ToBigEndian((uint)puk));
+        }
+
+        public bool SetLockCode(int lockCode)
+        {
+            if (!RequestAccess(_cSetPin, ToBigEndian((uint)lockCode)))
+                return false;
+
+            IsLocked = true;
+            return true;
+        }
+
+        public bool DisableLockCode()
+        {
+            if (!RequestAccess(_cDisablePin, null))
+                return false;
+
+            IsLocked = false;
+            return true;
+        }
+
+
+        // P R I V A T E   M E T H O D S    /////////////////////////////////////////////////////////////////////////////////
+
+        IDeviceCredentials RequestDeviceCredentials()
+        {
+            IDeviceCredentials deviceCredentials = new DeviceCredentials();
+            deviceCredentials.ExtractPayload(Request(_cGetCredentials, null, _cCredentials));
+            return deviceCredentials;
+        }
+
+        bool RequestAccess(uint linkType, byte[] payload)
+        {
+            IAccessSpecifier accessSpecifier = new AccessSpecifier();
+            accessSpecifier.ExtractPayload(Request(linkType, payload, _cAccessSpecifier));
+            return accessSpecifier.AccessFlag == accessSpecifier.AccessGranted;
+        }
+
+        /// <summary>
+        /// One device-link round trip; returns the device-link payload of the answer.
+        /// </summary>
+        byte[] Request(uint linkType, byte[] payload, uint responseLinkType)
+        {
+            SendDeviceLinkMessage(linkType, payload);
+            byte[] response = _dataLink.ReceiveMessage(_cResponseTimeout_ms);
+
+            if (response.Length < _cDeviceLinkHeaderSize || ReadLinkType(response) != responseLinkType)
+                throw new DataLink_Exception("Device link: unexpected answer to link type 0x" + linkType.ToString("X2") + ".");
+
+            return response.Skip(_cDeviceLinkHeaderSize).ToArray();
+        }
+
+        void SendDeviceLinkMessage(uint linkType, byte[] payload)
+        {
+            byte[] message = new byte[_cDeviceLinkHeaderSize + (payload == null ? 0 : payload.Length)];
+
+            ToBigEndian(linkType).CopyTo(message, 0);
+            if (payload != null) payload.CopyTo(message, _cDeviceLinkHeaderSize);
+
+            _dataLink.SendMessage(message);
+        }
+
+        static uint ReadLinkType(byte[] message)
+        {
+            return (uint)message[0] << 24 | (uint)message[1] << 16 | (uint)message[2] << 8 | message[3];
+        }
+
+        static byte[] ToBigEndian(uint value)
+        {
+            return new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace NorviVex.CommunicationInterfaces
+{
+    public interface ISerial : IComInterface
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace SyriroUtilities
+{
+    public interface IEmailClient
+    {
+        void SendEmail(string recipient, string subject, string body, bool requestDeliveryNotification);
+    }
+}

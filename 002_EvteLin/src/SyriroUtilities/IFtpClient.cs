@@ -1,0 +1,11 @@
+using System.Net;
+
+namespace SyriroUtilities
+{
+    public interface IFtpClient
+    {
+        void Reset(string host, NetworkCredential credentials, int? port);
+        bool ConnectionSuccessful();
+        bool DirectoryExists(string folder);
+    }
+}

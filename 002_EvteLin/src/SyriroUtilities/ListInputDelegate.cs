@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+namespace SyriroUtilities
+{
+    public delegate void ListInputDelegate<T>(List<T> list);
+}

@@ -1,0 +1,4 @@
+namespace SyriroUtilities
+{
+    public delegate void SingleInputDelegate<T>(T input);
+}

@@ -1,0 +1,4 @@
+namespace SyriroUtilities
+{
+    public delegate void VoidDelegate();
+}

@@ -1,0 +1,41 @@
+using System.Linq;
+using EvteLin;
+using Xunit;
+
+public class LoggerSettingsTests
+{
+    // What the meter sends back: the readout packet id, then the settings laid out as the host writes them.
+    private static byte[] Readout(byte[] settings)
+    {
+        var id = PacketIds.MeasurementSettingsReadout.Id;
+        return new[] { (byte)(id >> 24), (byte)(id >> 16), (byte)(id >> 8), (byte)id }.Concat(settings).ToArray();
+    }
+
+    [Fact]
+    public void LoggerModeGoesToAndFromTheSettingsPacket()
+    {
+        var handler = new ExpomPacketHandler(null);
+        var written = new LoggerSettings { SampleInterval_ms = 2500, LoggerMode = LoggerMode.Calibration };
+        written.BandSettings.Add(new BandSettings { CenterFrequency_kHz = 900000 });
+
+        var packet = handler.ConcatenatePacket(written);
+        var read = new LoggerSettings();
+        handler.ParsePacket(Readout(packet), read);
+
+        Assert.Equal(1, packet[6]);
+        Assert.Equal(LoggerMode.Calibration, read.LoggerMode);
+        Assert.Equal(2500, read.SampleInterval_ms);
+        Assert.Equal(900000, read.BandSettings.Single().CenterFrequency_kHz);
+        // New settings are regular logging, byte 0 on the wire.
+        Assert.Equal(0, handler.ConcatenatePacket(new LoggerSettings())[6]);
+    }
+
+    [Fact]
+    public void ABandNameLongerThan32CharactersIsRefused()
+    {
+        var band = new BandSettings();
+
+        Assert.Throws<BandSettings_Exceptions>(() => band.BandName = new string('x', 33));
+        Assert.Equal(BandSettings.CDefaultBandName, band.BandName);
+    }
+}

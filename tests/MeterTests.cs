@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using EvteLin;
+using NorviVex.DeviceLinkLayer;
+using Xunit;
+
+/// <summary>
+/// Runs the meter stand-in (stubs/Meter) on a socat pseudo-terminal whose program side is linked as
+/// /dev/ttyUSB&lt;n&gt;, registered in a folder of its own for the FTD2XX_NET stand-in. The test process
+/// needs the ioctl library stubs/serialshim in LD_PRELOAD (Mono's SerialPort cannot open a
+/// pseudo-terminal without it) and must be root (socat links into /dev).
+/// </summary>
+public class MeterStandInFixture : IDisposable
+{
+    public const int CDeviceId = 4711;
+    public const int CNumberOfDataSets = 2;
+    public const int CSamplesPerDataSet = 12;
+
+    readonly string _folder = Path.Combine(Path.GetTempPath(), "meter-tests-" + Guid.NewGuid().ToString("N"));
+    readonly Process _socat;
+    readonly Process _meter;
+
+    public MeterStandInFixture()
+    {
+        if (!(Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "").Contains("serialshim"))
+            throw new InvalidOperationException("The meter tests need LD_PRELOAD=<repo>/stubs/serialshim/libserialshim.so (see README).");
+
+        string root = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(root, "ExpoMRF4Utility.slnx")))
+            root = Path.GetDirectoryName(root.TrimEnd('/'));
+        string configuration = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name;
+        string meterExe = Path.Combine(root, "stubs", "Meter", "bin", configuration, "net48", "Meter.exe");
+
+        Directory.CreateDirectory(_folder);
+        string pty = Path.Combine(_folder, "meter");
+        var usedPorts = Directory.GetFileSystemEntries("/dev", "ttyUSB*");
+        string portName = Enumerable.Range(40, 100).Select(n => "/dev/ttyUSB" + n).First(p => !usedPorts.Contains(p));
+
+        _socat = Start("socat", $"pty,raw,echo=0,link={portName} pty,raw,echo=0,link={pty}");
+        WaitFor(() => File.Exists(portName) && File.Exists(pty));
+
+        Environment.SetEnvironmentVariable("FTDI_STANDIN_DIR", _folder);
+        _meter = Start("mono", $"\"{meterExe}\" --pty {pty} --port {portName} --id {CDeviceId} --data-sets {CNumberOfDataSets} --samples {CSamplesPerDataSet}");
+        WaitFor(() => Directory.GetFiles(_folder, "*.device").Length > 0);
+    }
+
+    static Process Start(string fileName, string arguments)
+    {
+        return Process.Start(new ProcessStartInfo(fileName, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+    }
+
+    void WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 100 && !condition(); i++)
+        {
+            if (_socat.HasExited || (_meter?.HasExited ?? false))
+                break;
+            Thread.Sleep(100);
+        }
+        if (!condition())
+            throw new InvalidOperationException("The meter stand-in did not start (socat and mono must be installed, and the tests run as root).");
+    }
+
+    public void Dispose()
+    {
+        // SIGTERM lets the meter remove its registration.
+        Process.Start("kill", "-TERM " + _meter.Id).WaitForExit();
+        _meter.WaitForExit(5000);
+        _socat.Kill();
+        _socat.WaitForExit(5000);
+        Environment.SetEnvironmentVariable("FTDI_STANDIN_DIR", null);
+        Directory.Delete(_folder, true);
+    }
+}
+
+/// <summary>
+/// The program's own DeviceLink, ExpomPacketHandler, DeviceConnector and ExpomRf4, joined as MainWindow
+/// joins them, against the meter stand-in on a serial port.
+/// </summary>
+[Collection("MeterStandIn")]
+public class MeterTests : IClassFixture<MeterStandInFixture>, ILockCodeRequestRelay, IDisposable
+{
+    readonly DeviceLink _deviceLink;
+    readonly IExpomPacketHandler _packetHandler;
+    readonly DeviceConnector _deviceConnector;
+
+    public MeterTests(MeterStandInFixture meter)
+    {
+        _deviceLink = new DeviceLink(this);
+        _packetHandler = new ExpomPacketHandler(_deviceLink);
+        _deviceConnector = new DeviceConnector(_deviceLink, _packetHandler);
+    }
+
+    public bool RequestLockCode() => false;
+
+    public void Dispose() => _deviceConnector.DisconnectDevice();
+
+    /// <summary>
+    /// Refresh, Connect and the device information, as MainWindow.ConnectDevice runs them.
+    /// </summary>
+    IExpomRf4 Connect()
+    {
+        List<int> deviceIds = null;
+        _deviceConnector.ElleLixDeviceIdsReceived += (sender, e) => deviceIds = e.Value;
+        _deviceConnector.InitiateSearchForDevicesAsync(DeviceType.SyriroExpomRf4).Wait();
+        Assert.Equal(new[] { MeterStandInFixture.CDeviceId }, deviceIds);
+
+        _deviceConnector.ConnectToDevice(MeterStandInFixture.CDeviceId);
+        IExpomRf4 expomRf4 = new ExpomRf4(_packetHandler, _deviceLink);
+        expomRf4.CheckFirmwareReleaseCompatibility();
+        expomRf4.UpdateSystemStatusAndSettings();
+        expomRf4.UpdateApplicationStatus();
+        expomRf4.CollectCalibrationTables();
+        return expomRf4;
+    }
+
+    [Fact]
+    public void ConnectFillsTheDeviceInformation()
+    {
+        IExpomRf4 expomRf4 = Connect();
+
+        Assert.Equal(MeterStandInFixture.CDeviceId, expomRf4.DeviceId);
+        Assert.False(expomRf4.DeviceIsLocked);
+        Assert.Equal(4003, expomRf4.FirmwareRelease.ReleaseCode);
+        Assert.Equal("Meter 4711", expomRf4.SystemStatus.deviceName.TrimEnd('\0'));
+        Assert.InRange((expomRf4.SystemSettings.DeviceSystemTime - DateTime.Now).TotalSeconds, -3, 3);
+        Assert.Equal(MeterStandInFixture.CNumberOfDataSets, expomRf4.ApplicationStatus.NumberOfDataSets);
+        Assert.Equal(MeterStandInFixture.CNumberOfDataSets * MeterStandInFixture.CSamplesPerDataSet, expomRf4.SystemStatus.n_samples);
+        Assert.True(expomRf4.CalibrationDataSet.CalibrationDataValid);
+    }
+
+    [Fact]
+    public void LatestDataSetDownloadsWithEverySampleCalibrated()
+    {
+        IExpomRf4 expomRf4 = Connect();
+
+        expomRf4.UpdateMeasurementSummary();
+        MeasurementSessionPacket latest = expomRf4.LatestMeasurementSessionPacket;
+        IMeasurementDataSet dataSet = expomRf4.DownloadSpecificDataSet(latest);
+
+        Assert.Equal(MeterStandInFixture.CNumberOfDataSets, latest.Dataset_ID);
+        Assert.Equal(Enumerable.Range(1, MeterStandInFixture.CSamplesPerDataSet), dataSet.LoggerDataSet.Select(sample => sample.SequenceNumber));
+        Assert.Equal(latest.StartTime, dataSet.LoggerDataSet[0].DateTime);
+        Assert.Equal(latest.EndTime, dataSet.LoggerDataSet.Last().DateTime);
+        Assert.Equal(5, dataSet.AllLoggerBands.Count);
+        Assert.True(dataSet.CalibrationHasBeenComputed);
+        Assert.All(dataSet.LoggerDataSet, sample => Assert.InRange(sample.CalibratedDataRms[0], 0.005, 20));
+    }
+}
