@@ -21,8 +21,9 @@ public class MeterStandInFixture : IDisposable
     public const int CSamplesPerDataSet = 12;
 
     readonly string _folder = Path.Combine(Path.GetTempPath(), "meter-tests-" + Guid.NewGuid().ToString("N"));
-    readonly Process _socat;
-    readonly Process _meter;
+    readonly string _portName;
+    Process _socat;
+    Process _meter;
 
     public MeterStandInFixture()
     {
@@ -35,17 +36,25 @@ public class MeterStandInFixture : IDisposable
         string configuration = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name;
         string meterExe = Path.Combine(root, "stubs", "Meter", "bin", configuration, "net48", "Meter.exe");
 
-        Directory.CreateDirectory(_folder);
         string pty = Path.Combine(_folder, "meter");
         var usedPorts = Directory.GetFileSystemEntries("/dev", "ttyUSB*");
-        string portName = Enumerable.Range(40, 100).Select(n => "/dev/ttyUSB" + n).First(p => !usedPorts.Contains(p));
+        _portName = Enumerable.Range(40, 100).Select(n => "/dev/ttyUSB" + n).First(p => !usedPorts.Contains(p));
 
-        _socat = Start("socat", $"pty,raw,echo=0,link={portName} pty,raw,echo=0,link={pty}");
-        WaitFor(() => File.Exists(portName) && File.Exists(pty));
+        try
+        {
+            Directory.CreateDirectory(_folder);
+            _socat = Start("socat", $"pty,raw,echo=0,link={_portName} pty,raw,echo=0,link={pty}");
+            WaitFor(() => File.Exists(_portName) && File.Exists(pty));
 
-        Environment.SetEnvironmentVariable("FTDI_STANDIN_DIR", _folder);
-        _meter = Start("mono", $"\"{meterExe}\" --pty {pty} --port {portName} --id {CDeviceId} --data-sets {CNumberOfDataSets} --samples {CSamplesPerDataSet}");
-        WaitFor(() => Directory.GetFiles(_folder, "*.device").Length > 0);
+            Environment.SetEnvironmentVariable("FTDI_STANDIN_DIR", _folder);
+            _meter = Start("mono", $"\"{meterExe}\" --pty {pty} --port {_portName} --id {CDeviceId} --data-sets {CNumberOfDataSets} --samples {CSamplesPerDataSet}");
+            WaitFor(() => Directory.GetFiles(_folder, "*.device").Length > 0);
+        }
+        catch
+        {
+            Dispose();
+            throw;
+        }
     }
 
     static Process Start(string fileName, string arguments)
@@ -62,20 +71,33 @@ public class MeterStandInFixture : IDisposable
             Thread.Sleep(100);
         }
         if (!condition())
-            throw new InvalidOperationException("The meter stand-in did not start (socat and mono must be installed, and the tests run as root).");
+            throw new InvalidOperationException("The meter stand-in did not start (it needs socat, mono, the solution built, and root).");
     }
 
+    /// <summary>
+    /// SIGTERM lets the meter remove its registration and socat its link; the meter goes first.
+    /// </summary>
     public void Dispose()
     {
-        // SIGTERM lets the meter remove its registration.
-        Process.Start("kill", "-TERM " + _meter.Id).WaitForExit();
-        _meter.WaitForExit(5000);
-        _socat.Kill();
-        _socat.WaitForExit(5000);
+        foreach (Process process in new[] { _meter, _socat })
+        {
+            if (process == null || process.HasExited)
+                continue;
+            Process.Start("kill", "-TERM " + process.Id).WaitForExit();
+            process.WaitForExit(5000);
+        }
+        File.Delete(_portName);
         Environment.SetEnvironmentVariable("FTDI_STANDIN_DIR", null);
-        Directory.Delete(_folder, true);
+        if (Directory.Exists(_folder))
+            Directory.Delete(_folder, true);
     }
 }
+
+/// <summary>
+/// Alone, so that no other test's load delays an answer beyond the program's short timeouts.
+/// </summary>
+[CollectionDefinition("MeterStandIn", DisableParallelization = true)]
+public class MeterStandInCollection { }
 
 /// <summary>
 /// The program's own DeviceLink, ExpomPacketHandler, DeviceConnector and ExpomRf4, joined as MainWindow

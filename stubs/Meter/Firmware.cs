@@ -115,18 +115,19 @@ namespace Meter
             _clockOffset = options.ClockOffset;
             _deviceName = options.DeviceName;
 
-            byte[] loggerSettings = DefaultLoggerSettings();
+            byte[] loggerSettings = DefaultLoggerSettings(_cLogger);
             _measurementSettings[_cLogger] = options.NoLoggerSettings ? null : loggerSettings;
-            _measurementSettings[_cLoggerDefault] = loggerSettings;
+            _measurementSettings[_cLoggerDefault] = DefaultLoggerSettings(_cLoggerDefault);
             _measurementSettings[_cScanner] = options.NoScanSettings ? null : DefaultScannerSettings();
             _activeBandNames = new List<string> { "GSM 900 DL", "GSM 1800 DL", "UMTS 2100 DL", "WiFi 2.4 GHz", "WiFi 5 GHz" };
             _activeBandNamesTime = DeviceNow;
 
-            // Stored data sets, one hour apart, the last one ending well before now.
+            // Stored data sets with an hour between them, the last one ending an hour ago.
             DateTime now = DeviceNow;
+            TimeSpan spacing = TimeSpan.FromMilliseconds((double)PacketReader.U32(loggerSettings, 0) * options.SamplesPerDataSet) + TimeSpan.FromHours(1);
             for (int i = 0; i < options.NumberOfDataSets; i++)
             {
-                DateTime start = now.AddHours(i - options.NumberOfDataSets).AddMinutes(-options.SamplesPerDataSet * 5 / 60);
+                DateTime start = now - TimeSpan.FromTicks(spacing.Ticks * (options.NumberOfDataSets - i));
                 _dataSets.Add(new DataSet(WholeSeconds(start), loggerSettings, _activeBandNames, options.SamplesPerDataSet));
             }
 
@@ -352,10 +353,13 @@ namespace Meter
             return w.ToArray();
         }
 
-        static byte[] DefaultLoggerSettings()
+        /// <summary>
+        /// Five bands at a 5 s interval.
+        /// </summary>
+        static byte[] DefaultLoggerSettings(int measurementType)
         {
             int[] centerFrequencies_kHz = { 942500, 1842500, 2140000, 2442000, 5500000 };
-            var w = new PacketWriter().U32(5000).U8(centerFrequencies_kHz.Length).U8(_cLogger).U8(0).U8(0);
+            var w = new PacketWriter().U32(5000).U8(centerFrequencies_kHz.Length).U8(measurementType).U8(0).U8(0);
             foreach (int centerFrequency_kHz in centerFrequencies_kHz)
                 w.Bytes(BandSetting(centerFrequency_kHz, centerFrequency_kHz < 2000000 ? 1 : 2));
             return w.ToArray();

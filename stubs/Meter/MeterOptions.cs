@@ -15,6 +15,12 @@ namespace Meter
             "                 [--no-logger-settings] [--no-scan-settings] [--update-mode] [--verbose]";
 
         /// <summary>
+        /// The most data sets whose summary (8 + 28 bytes each) fits the 4095 bytes a
+        /// pseudo-terminal buffers for the program, which waits for a whole frame in its buffer.
+        /// </summary>
+        public const int CMaximumNumberOfDataSets = 145;
+
+        /// <summary>
         /// The meter's side of the pseudo-terminal pair.
         /// </summary>
         public string PtyPath { get; private set; }
@@ -57,7 +63,7 @@ namespace Meter
                     case "--serial": options.SerialNumber = args[++i]; break;
                     case "--name": options.DeviceName = args[++i]; break;
                     case "--pin": options.Pin = ParseNumber(args[++i], 0, 999999); break;
-                    case "--data-sets": options.NumberOfDataSets = ParseNumber(args[++i], 0, 500); break;
+                    case "--data-sets": options.NumberOfDataSets = ParseNumber(args[++i], 0, CMaximumNumberOfDataSets); break;
                     case "--samples": options.SamplesPerDataSet = ParseNumber(args[++i], 1, 100000); break;
                     case "--clock-offset": options.ClockOffset = TimeSpan.FromSeconds(ParseNumber(args[++i], int.MinValue, int.MaxValue)); break;
                     case "--error-logs": options.NumberOfErrorLogs = ParseNumber(args[++i], 0, 10000); break;

@@ -61,7 +61,7 @@ namespace Meter
             byte[] buffer = new byte[4096];
             while (true)
             {
-                int count = input.Read(buffer, 0, buffer.Length);
+                int count = ReadPty(input, buffer);
                 if (count <= 0)
                 {
                     Console.Error.WriteLine("meter: pseudo-terminal closed");
@@ -77,6 +77,21 @@ namespace Meter
                     else
                         ReceiveFrames(data, endpoint);
                 });
+            }
+        }
+
+        /// <summary>
+        /// 0 when the pseudo-terminal is gone (socat stopped).
+        /// </summary>
+        static int ReadPty(FileStream input, byte[] buffer)
+        {
+            try
+            {
+                return input.Read(buffer, 0, buffer.Length);
+            }
+            catch (IOException)
+            {
+                return 0;
             }
         }
 
