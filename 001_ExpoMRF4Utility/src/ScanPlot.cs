@@ -100,7 +100,7 @@ namespace ExpoMRF4Utility
     public void PlotData(IMeasurementDataSet measurementDataSet, DataType dataType, int? selectedScanIndex = null)
     {
       _barChart.Series.Clear();
-      _maxValueX = measurementDataSet.AllScanBands.Count() - 1;
+      _maxValueX = measurementDataSet.AllScanBands.Count();
 
       SetZeroBasedBarLabels(measurementDataSet);
       var scanDatumPoint = selectedScanIndex.HasValue ? measurementDataSet.ScanDataSet[(int)selectedScanIndex] : measurementDataSet.ScanDataSet.First();
