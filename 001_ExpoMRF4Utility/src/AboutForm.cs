@@ -42,7 +42,7 @@ namespace ExpoMRF4Utility
         {
             // On .NET Core UseShellExecute defaults to false, and without the shell a web address
             // cannot be handed to the default browser.
-            Process.Start(new ProcessStartInfo(Configurations.SyriroWebAdress) { UseShellExecute = true });
+            StartWithShell(Configurations.SyriroWebAdress);
         }
 
         /// <summary>
@@ -52,7 +52,19 @@ namespace ExpoMRF4Utility
         {
             // The shell resolves the mailto: scheme to the default e-mail program; this also needs
             // UseShellExecute.
-            Process.Start(new ProcessStartInfo("mailto:" + Configurations.SyriroEmail) { UseShellExecute = true });
+            StartWithShell("mailto:" + Configurations.SyriroEmail);
+        }
+
+        /// <summary>
+        ///     Mono on Linux does not hand an address to the desktop's opener through the shell
+        ///     (it throws "Cannot find the specified file"), so there it goes to xdg-open.
+        /// </summary>
+        private static void StartWithShell(string target)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", target);
+            else
+                Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
         }
 
         protected override void Dispose(bool disposing)
