@@ -24,6 +24,7 @@ using System.Linq;
 using NorviVex.DataLinkLayer;
 using NorviVex.DeviceLinkLayer.Packets;
 using SyriroUtilities;
+using SyriroUtilities.NumberProvider;
 
 
 namespace NorviVex.DeviceLinkLayer
@@ -50,18 +51,18 @@ namespace NorviVex.DeviceLinkLayer
         // PRIVATE FIELDS //////////////////////////////////////////////////////////////////////////////////////////////////////
 
         // Device link types (see the table at the top of this file)
-        const uint _cGetCredentials = 0x01;
-        const uint _cConnect = 0x02;
-        const uint _cVerifyPin = 0x03;
-        const uint _cVerifyPuk = 0x04;
-        const uint _cSetPin = 0x05;
-        const uint _cDisablePin = 0x06;
-        const uint _cDisconnect = 0x07;
-        const uint _cAppData = 0x10;
+        const int _cGetCredentials = 0x01;
+        const int _cConnect = 0x02;
+        const int _cVerifyPin = 0x03;
+        const int _cVerifyPuk = 0x04;
+        const int _cSetPin = 0x05;
+        const int _cDisablePin = 0x06;
+        const int _cDisconnect = 0x07;
+        const int _cAppData = 0x10;
 
-        const uint _cCredentials = 0x81;
-        const uint _cConnectionAck = 0x82;
-        const uint _cAccessSpecifier = 0x83;
+        const int _cCredentials = 0x81;
+        const int _cConnectionAck = 0x82;
+        const int _cAccessSpecifier = 0x83;
 
         const int _cDeviceLinkHeaderSize = 4;
         const int _cResponseTimeout_ms = 1000;
@@ -138,7 +139,7 @@ namespace NorviVex.DeviceLinkLayer
                 DeviceCredentials = RequestDeviceCredentials();
 
                 IConnectionAck connectionAck = new ConnectionAck();
-                connectionAck.ExtractPayload(Request(_cConnect, ToBigEndian((uint)deviceId), _cConnectionAck));
+                connectionAck.ExtractPayload(Request(_cConnect, ByteProvider.Parse(deviceId, 4).Value, _cConnectionAck));
                 IsLocked = connectionAck.LockCodeFlag == connectionAck.LockCodeRequired;
 
                 if (IsLocked && !_lockCodeRequestRelay.RequestLockCode())
@@ -195,17 +196,17 @@ namespace NorviVex.DeviceLinkLayer
 
         public bool VerifyLockCode(int lockCode)
         {
-            return RequestAccess(_cVerifyPin, ToBigEndian((uint)lockCode));
+            return RequestAccess(_cVerifyPin, ByteProvider.Parse(lockCode, 4).Value);
         }
 
         public bool VerifyPuk(int puk)
         {
-            return RequestAccess(_cVerifyPuk, ToBigEndian((uint)puk));
+            return RequestAccess(_cVerifyPuk, ByteProvider.Parse(puk, 4).Value);
         }
 
         public bool SetLockCode(int lockCode)
         {
-            if (!RequestAccess(_cSetPin, ToBigEndian((uint)lockCode)))
+            if (!RequestAccess(_cSetPin, ByteProvider.Parse(lockCode, 4).Value))
                 return false;
 
             IsLocked = true;
@@ -231,7 +232,7 @@ namespace NorviVex.DeviceLinkLayer
             return deviceCredentials;
         }
 
-        bool RequestAccess(uint linkType, byte[] payload)
+        bool RequestAccess(int linkType, byte[] payload)
         {
             IAccessSpecifier accessSpecifier = new AccessSpecifier();
             accessSpecifier.ExtractPayload(Request(linkType, payload, _cAccessSpecifier));
@@ -241,7 +242,7 @@ namespace NorviVex.DeviceLinkLayer
         /// <summary>
         /// One device-link round trip; returns the device-link payload of the answer.
         /// </summary>
-        byte[] Request(uint linkType, byte[] payload, uint responseLinkType)
+        byte[] Request(int linkType, byte[] payload, int responseLinkType)
         {
             SendDeviceLinkMessage(linkType, payload);
             byte[] response = _dataLink.ReceiveMessage(_cResponseTimeout_ms);
@@ -252,24 +253,20 @@ namespace NorviVex.DeviceLinkLayer
             return response.Skip(_cDeviceLinkHeaderSize).ToArray();
         }
 
-        void SendDeviceLinkMessage(uint linkType, byte[] payload)
+        void SendDeviceLinkMessage(int linkType, byte[] payload)
         {
             byte[] message = new byte[_cDeviceLinkHeaderSize + (payload == null ? 0 : payload.Length)];
 
-            ToBigEndian(linkType).CopyTo(message, 0);
+            ByteProvider.Parse(linkType, 4).Value.CopyTo(message, 0);
             if (payload != null) payload.CopyTo(message, _cDeviceLinkHeaderSize);
 
             _dataLink.SendMessage(message);
         }
 
-        static uint ReadLinkType(byte[] message)
+        static int ReadLinkType(byte[] message)
         {
-            return (uint)message[0] << 24 | (uint)message[1] << 16 | (uint)message[2] << 8 | message[3];
-        }
-
-        static byte[] ToBigEndian(uint value)
-        {
-            return new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
+            int index = 0;
+            return ByteProvider.ConcatenateInt(message, ref index, _cDeviceLinkHeaderSize);
         }
     }
 }
