@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using EvteLin;
+using ExpoMRF4Utility;
+using NorviVex.DeviceLinkLayer;
+using SyriroGenericConfigurations;
+using Xunit;
+
+/// <summary>
+/// Jobs of the program against the meter stand-in, each through the library calls its window makes,
+/// in the window's order.
+/// </summary>
+[Collection("MeterStandIn")]
+public class MeterJobsTests : IClassFixture<MeterStandInFixture>, ILockCodeRequestRelay, IDisposable
+{
+    readonly DeviceLink _deviceLink;
+    readonly IExpomPacketHandler _packetHandler;
+    readonly DeviceConnector _deviceConnector;
+
+    public MeterJobsTests(MeterStandInFixture meter)
+    {
+        _deviceLink = new DeviceLink(this);
+        _packetHandler = new ExpomPacketHandler(_deviceLink);
+        _deviceConnector = new DeviceConnector(_deviceLink, _packetHandler);
+    }
+
+    public bool RequestLockCode() => false;
+
+    public void Dispose() => _deviceConnector.DisconnectDevice();
+
+    /// <summary>
+    /// Refresh, Connect and the device information, as MainWindow.ConnectDevice runs them.
+    /// </summary>
+    IExpomRf4 Connect()
+    {
+        List<int> deviceIds = null;
+        _deviceConnector.ElleLixDeviceIdsReceived += (sender, e) => deviceIds = e.Value;
+        _deviceConnector.InitiateSearchForDevicesAsync(DeviceType.SyriroExpomRf4).Wait();
+        Assert.Equal(new[] { MeterStandInFixture.CDeviceId }, deviceIds);
+
+        _deviceConnector.ConnectToDevice(MeterStandInFixture.CDeviceId);
+        IExpomRf4 expomRf4 = new ExpomRf4(_packetHandler, _deviceLink);
+        expomRf4.CheckFirmwareReleaseCompatibility();
+        expomRf4.UpdateSystemStatusAndSettings();
+        expomRf4.UpdateApplicationStatus();
+        expomRf4.CollectCalibrationTables();
+        return expomRf4;
+    }
+
+    /// <summary>
+    /// Job 5, the Sync button (MainWindow.SyncButton_Click) on a meter whose clock is an hour behind.
+    /// </summary>
+    [Fact]
+    public void SyncSetsTheDeviceClockToPcTime()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        ExpomRf4SystemSettings lateClock = expomRf4.SystemSettingsManager.GetSystemSettings();
+        lateClock.DeviceSystemTime = DateTime.Now.AddHours(-1);
+        lateClock.TimeOptions = ExpomRf4SystemSettings.CTimeOptionsSyncTimeMask;
+        _packetHandler.SendPacket(PacketIds.SetSystemSettings.Id, _packetHandler.ConcatenatePacket(lateClock));
+
+        expomRf4.SyncTime();
+
+        Assert.InRange((expomRf4.SystemStatus.DeviceSystemTime - DateTime.Now).TotalSeconds, -3, 3);
+    }
+
+    /// <summary>
+    /// Job 7, "Clear Device" in the Device Data Manager, then the summary it shows when opened again.
+    /// </summary>
+    [Fact]
+    public void ClearDeviceLeavesNoDataSets()
+    {
+        Connect();
+
+        _packetHandler.SendPacket(PacketIds.DeleteLog.Id, null);
+
+        var summary = new MeasurementSummaryPacket();
+        _packetHandler.ParsePacket(_packetHandler.Request(PacketIds.RequestMeasurementSummary.Id, null), summary);
+        Assert.Equal(0, summary.NumberOfMeasurementSessions);
+    }
+
+    /// <summary>
+    /// Job 8, "Run Scan" (MainWindow.RunScan): one scan over the meter's scanner bands.
+    /// </summary>
+    [Fact]
+    public void RunScanAddsAScanOverTheScannerBands()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        var dataManager = new DataManager();
+
+        _packetHandler.ParsePacketScanRequestAck(_packetHandler.Request(PacketIds.RequestScan.Id, null));
+        var datumPoint = new MeasurementDatumPoint();
+        _packetHandler.ParsePacket(_packetHandler.ReceivePacket(20000), datumPoint, expomRf4.CalibrationDataSet);
+        IMeasurementDataSet scanDataSet = new MeasurementDataSet(expomRf4.DeviceId, expomRf4.SystemStatus.deviceName, DateTime.Now, DateTime.Now, 0)
+        { CalibrationHasBeenComputed = expomRf4.CalibrationDataSet.CalibrationDataValid };
+        scanDataSet.AddSample(datumPoint);
+        for (var i = 0; i < scanDataSet.ScanDataSet[0].NumberOfBands; i++)
+            scanDataSet.AllScanBands.Add(scanDataSet.ScanDataSet[0].BandSettings[i]);
+        dataManager.AddData(scanDataSet);
+
+        IMeasurementDataSet scan = dataManager.MeasurementDataSets.Last();
+        ILoggerSettings scannerSettings = expomRf4.LoggerSettingsManager.GetLoggerSettings(MeasurementTypes.Scanner);
+        Assert.Equal(scannerSettings.BandSettings.Select(band => band.CenterFrequency_kHz), scan.AllScanBands.Select(band => band.CenterFrequency_kHz));
+        Assert.All(scan.ScanDataSet[0].CalibratedDataRms, value => Assert.InRange(value, 0.005, 20));
+    }
+
+    /// <summary>
+    /// Job 16, Device Settings: open, rename a band and change the interval, Apply
+    /// (DeviceSettingsWin.WriteToDeviceAction outside developer mode), open again.
+    /// </summary>
+    [Fact]
+    public void AppliedLoggerSettingsReadBack()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        expomRf4.UpdateSystemSettings();
+        expomRf4.UpdateSystemStatus();
+        expomRf4.UpdateLoggerSettings(MeasurementTypes.Logger);
+        ILoggerSettings loggerSettings = expomRf4.LoggerSettings;
+        loggerSettings.BandSettings[0].BandName = "Radio Tower North";
+        string[] bandNames = loggerSettings.BandSettings.Select(band => band.BandName).ToArray();
+
+        expomRf4.LoggerSettings = loggerSettings;
+        ExpomRf4SystemSettings systemSettings = expomRf4.SystemSettings;
+        expomRf4.SystemSettingsManager.WriteSystemSettings(systemSettings.DeviceName, systemSettings.GpsIsEnabled, systemSettings.WifiIsEnabled, "expom-wifi", "wifi-password-placeholder");
+        expomRf4.CheckIfDeviceIsReady(6000);
+        loggerSettings.LoggerMode = LoggerMode.Regular;
+        loggerSettings.ValidateIntervalTime("12", false, systemSettings.GpsIsEnabled);
+        expomRf4.LoggerSettingsManager.WriteLoggerSettings(expomRf4);
+        expomRf4.CheckIfDeviceIsReady(expomRf4.LoggerSettingsManager.WriteToDeviceTimeEstimation_ms(expomRf4.LoggerSettings.BandSettings.Count));
+
+        expomRf4.UpdateLoggerSettings(MeasurementTypes.Logger);
+        Assert.Equal(bandNames, expomRf4.LoggerSettings.BandSettings.Select(band => band.BandName));
+        Assert.Equal(12000, expomRf4.LoggerSettings.SampleInterval_ms);
+    }
+
+    /// <summary>
+    /// Job 20, "Reboot" in Device Settings: the link closes and the main window is told, as it resets
+    /// on ConnectionUnexpectedlyTerminated.
+    /// </summary>
+    [Fact]
+    public void RebootClosesTheLinkAndReportsIt()
+    {
+        Connect();
+        var terminated = new ManualResetEventSlim();
+        _deviceConnector.ConnectionUnexpectedlyTerminated += (sender, e) => terminated.Set();
+
+        _packetHandler.SendPacket(PacketIds.RequestReboot.Id, null);
+        _packetHandler.TerminateConnection();
+
+        Assert.False(_packetHandler.DeviceIsConnected());
+        Assert.True(terminated.Wait(3000));
+    }
+
+    /// <summary>
+    /// Job 24, Calibration Manager: "Write current table to Exposimeter" with table text, then
+    /// "Download from ExpoM" for that table. The table (35 MHz RMS with preamp) is none the meter's
+    /// logger or scanner bands use.
+    /// </summary>
+    [Fact]
+    public void WrittenCalibrationTableReadsBack()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        var calibrationDataHandler = new CalibrationDataHandler(_packetHandler, Configurations.CultureInfo);
+
+        CalibrationTable writtenTable = calibrationDataHandler.ExtractCalibrationTableFromText(
+            $"Device ID:\t{MeterStandInFixture.CDeviceId}\nBand Width:\t35 MHz\nPreamp:\tON\nType:\tRMS\n" +
+            "\t900000\t1800000\n0.01\t1200\t1300\n10\t21000\t22000\n");
+        Assert.Equal(expomRf4.CalibrationDataSet.DeviceId, writtenTable.DeviceId);
+        expomRf4.CalibrationDataSet.SaveToCalibrationDataSet(writtenTable);
+        calibrationDataHandler.DownloadCalibrationTableToDevice(writtenTable);
+
+        var readTable = new CalibrationTable();
+        byte[] request = _packetHandler.ConcatenatePacket(new CalibrationDataRequest { tableID = writtenTable.TableId });
+        _packetHandler.ParsePacket(_packetHandler.Request(PacketIds.RequestCalibrationData.Id, request), readTable);
+        Assert.Equal(new[] { 900000, 1800000 }, readTable.CalibrationFrequencies_kHz.Take(readTable.NumberOfBands));
+        Assert.Equal(new[] { 0.01, 10 }, readTable.PowerLevels_Vm.Take(readTable.NumberOfPowerLevels));
+        Assert.Equal(new[] { 1200u, 1300u, 21000u, 22000u }, new[] { readTable.Entries[0, 0], readTable.Entries[1, 0], readTable.Entries[0, 1], readTable.Entries[1, 1] });
+    }
+
+    /// <summary>
+    /// Job 26, Error Log: the entries as ErrorLogWin downloads them, then "Clear".
+    /// </summary>
+    [Fact]
+    public void ErrorLogDownloadsAndClears()
+    {
+        Connect();
+        var errorLogReport = new ErrorLogReport();
+        var errorLogs = new List<ErrorLog>();
+
+        _packetHandler.ParsePacket(_packetHandler.Request(PacketIds.RequestErrorLog.Id, _packetHandler.ConcatenatePacket(new ErrorLogRequestCmd { cmd = 0 })), errorLogReport);
+        for (var i = 0; i < errorLogReport.nErrorLogs; i++)
+        {
+            errorLogs.Add(new ErrorLog());
+            _packetHandler.ParsePacket(_packetHandler.Request(PacketIds.RequestErrorLog.Id, _packetHandler.ConcatenatePacket(new ErrorLogRequestCmd { cmd = 1 })), errorLogs[i]);
+        }
+        // The meter stand-in holds four entries unless told otherwise.
+        Assert.Equal(new[] { "1 4.3", "2 4.3", "3 4.3", "4 4.3" }, errorLogs.Select(log => $"{log.sequenceNumber} {log.firmwareVersion}.{log.firmwareRevision}"));
+
+        _packetHandler.SendPacket(PacketIds.EraseErrorLog.Id, null);
+        _packetHandler.ParsePacket(_packetHandler.Request(PacketIds.RequestErrorLog.Id, _packetHandler.ConcatenatePacket(new ErrorLogRequestCmd { cmd = 0 })), errorLogReport);
+        Assert.Equal(0, errorLogReport.nErrorLogs);
+    }
+}
