@@ -112,9 +112,8 @@ namespace EvteLin
         private void AddBodyWithInterfix(string timeString)
         {
             var dateString = $"{CurrentStartTime.Year}" + StringSeparatorDateTime.Value + DoubleDigit(CurrentStartTime.Month) + StringSeparatorDateTime.Value + DoubleDigit(CurrentStartTime.Day);
-            // With an interfix the device name follows the time directly with no separator, e.g.
-            // 2024-03-07_X_14-05-09M1.
-            FileName += dateString + StringSeparatorWords.Value + FileNameInterfix + StringSeparatorWords.Value + timeString + DeviceName;
+            // Example: device M1, interfix X, underscore and dash give 2024-03-07_X_14-05-09_M1.
+            FileName += dateString + StringSeparatorWords.Value + FileNameInterfix + StringSeparatorWords.Value + timeString + StringSeparatorWords.Value + DeviceName;
         }
 
         /// <summary>
