@@ -25,7 +25,12 @@ public class MeterStandInFixture : IDisposable
     Process _socat;
     Process _meter;
 
-    public MeterStandInFixture()
+    public MeterStandInFixture() : this("") { }
+
+    /// <summary>
+    /// Starts the meter with further options of its own (see README).
+    /// </summary>
+    protected MeterStandInFixture(string options)
     {
         if (!(Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "").Contains("serialshim"))
             throw new InvalidOperationException("The meter tests need LD_PRELOAD=<repo>/stubs/serialshim/libserialshim.so (see README).");
@@ -47,7 +52,7 @@ public class MeterStandInFixture : IDisposable
             WaitFor(() => File.Exists(_portName) && File.Exists(pty));
 
             Environment.SetEnvironmentVariable("FTDI_STANDIN_DIR", _folder);
-            _meter = Start("mono", $"\"{meterExe}\" --pty {pty} --port {_portName} --id {CDeviceId} --data-sets {CNumberOfDataSets} --samples {CSamplesPerDataSet}");
+            _meter = Start("mono", $"\"{meterExe}\" --pty {pty} --port {_portName} --id {CDeviceId} --data-sets {CNumberOfDataSets} --samples {CSamplesPerDataSet} {options}");
             WaitFor(() => Directory.GetFiles(_folder, "*.device").Length > 0);
         }
         catch

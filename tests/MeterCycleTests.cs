@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using EvteLin;
+using ExpoMRF4Utility;
+using NorviVex.DeviceLinkLayer;
+using Xunit;
+
+/// <summary>
+/// The meter stand-in started in firmware-update mode: its bootloader answers until the update resets it.
+/// </summary>
+public class MeterInUpdateModeFixture : MeterStandInFixture
+{
+    public MeterInUpdateModeFixture() : base("--update-mode") { }
+}
+
+/// <summary>
+/// Job 21, Device Settings > Firmware Update, through FirmwareForm's own controls against the meter's bootloader.
+/// </summary>
+[Collection("MeterStandIn")]
+public class FirmwareUpdateTests : IClassFixture<MeterInUpdateModeFixture>
+{
+    /// <summary>
+    /// 1040 bytes from the user program's start (0x2000), 16 a record, each record with its checksum.
+    /// </summary>
+    static string WriteHexFile()
+    {
+        var hex = new StringBuilder();
+        for (int address = 0x2000; address < 0x2000 + 1040; address += 16)
+        {
+            var record = new List<byte> { 16, (byte)(address >> 8), (byte)address, 0 };
+            record.AddRange(Enumerable.Range(address, 16).Select(i => (byte)(i * 7 + 1)));
+            record.Add((byte)-record.Sum(b => (int)b));
+            hex.AppendLine(":" + string.Concat(record.Select(b => b.ToString("X2"))));
+        }
+        hex.AppendLine(":00000001FF");
+        string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".hex");
+        File.WriteAllText(file, hex.ToString());
+        return file;
+    }
+
+    static void Click(Form form, string button) => ((Button)form.Controls[button]).PerformClick();
+
+    /// <summary>
+    /// Open File (the path typed into the file dialog), the meter's port, Perform Update, as the user
+    /// takes the steps. A timer fills in the file dialog and closes (and counts) any message box. On a
+    /// thread of its own, so that an update that hangs fails.
+    /// </summary>
+    static (string fileInfo, string status, int messageBoxes) Update(string hexFile, string portName)
+    {
+        (string, string, int) result = default;
+        var thread = new Thread(() =>
+        {
+            using (var firmwareForm = new FirmwareForm())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                int messageBoxes = 0;
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (top.Text == "Please choose a firmware file.")
+                    {
+                        top.ActiveControl.Text = hexFile;
+                        top.AcceptButton.PerformClick();
+                        return;
+                    }
+                    top.Close();
+                    messageBoxes++;
+                };
+                firmwareForm.Shown += (s, e) =>
+                {
+                    timer.Start();
+                    Click(firmwareForm, "OpenFileButton");
+                    ((ComboBox)firmwareForm.Controls["ComInterfaceComboBox"]).SelectedItem = portName;
+                    Click(firmwareForm, "UpdateButton");
+                    timer.Stop();
+                    result = (firmwareForm.Controls["FileInfoLabel"].Text, firmwareForm.Controls["FWstatusLabel"].Text, messageBoxes);
+                    firmwareForm.Close();
+                };
+                firmwareForm.ShowDialog();
+            }
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        Assert.True(thread.Join(10000), "The firmware update hangs.");
+        return result;
+    }
+
+    /// <summary>
+    /// The form verifies every page it wrote by reading it back from the meter, so success means the
+    /// image arrived.
+    /// </summary>
+    [Fact]
+    public void FirmwareUpdateWritesAndVerifiesTheImage()
+    {
+        string hexFile = WriteHexFile();
+        // The port the meter registered for the FTD2XX_NET stand-in (description, serial number, port).
+        string portName = File.ReadAllLines(Directory.GetFiles(Environment.GetEnvironmentVariable("FTDI_STANDIN_DIR"), "*.device").Single())[2];
+
+        var (fileInfo, status, messageBoxes) = Update(hexFile, portName);
+        File.Delete(hexFile);
+
+        Assert.Equal(Path.GetFileName(hexFile) + "\nSize: 9kB (18 Pages)", fileInfo);
+        Assert.Equal(("Firmware Update Successful!", 0), (status, messageBoxes));
+    }
+}
+
+/// <summary>
+/// Job 27, one long-term recording cycle: DataRecorder joined with the program's own DeviceLink,
+/// ExpomPacketHandler and ExpomRf4 as MainWindow joins them, without a data/power switcher.
+/// </summary>
+[Collection("MeterStandIn")]
+public class RecordingCycleTests : IClassFixture<MeterStandInFixture>, ILockCodeRequestRelay, IDisposable
+{
+    /// <summary>
+    /// The meter's logger interval: a shorter recording logs no data set.
+    /// </summary>
+    const int CRecordingDuration_s = 5;
+
+    readonly DeviceLink _deviceLink;
+    readonly IExpomPacketHandler _packetHandler;
+    readonly DeviceConnector _deviceConnector;
+
+    public RecordingCycleTests(MeterStandInFixture meter)
+    {
+        _deviceLink = new DeviceLink(this);
+        _packetHandler = new ExpomPacketHandler(_deviceLink);
+        _deviceConnector = new DeviceConnector(_deviceLink, _packetHandler);
+    }
+
+    public bool RequestLockCode() => false;
+
+    public void Dispose() => _deviceConnector.DisconnectDevice();
+
+    /// <summary>
+    /// Refresh, Connect and the device information, as MainWindow.ConnectDevice runs them.
+    /// </summary>
+    IExpomRf4 Connect()
+    {
+        _deviceConnector.InitiateSearchForDevicesAsync(DeviceType.SyriroExpomRf4).Wait();
+        _deviceConnector.ConnectToDevice(MeterStandInFixture.CDeviceId);
+        IExpomRf4 expomRf4 = new ExpomRf4(_packetHandler, _deviceLink);
+        expomRf4.CheckFirmwareReleaseCompatibility();
+        expomRf4.UpdateSystemStatusAndSettings();
+        expomRf4.UpdateApplicationStatus();
+        expomRf4.CollectCalibrationTables();
+        return expomRf4;
+    }
+
+    /// <summary>
+    /// The meter logs while the cycle holds the link closed; the cycle downloads that set with the
+    /// active band names and erases the meter.
+    /// </summary>
+    [Fact]
+    public async Task ACycleDownloadsTheSetLoggedMeanwhileAndErasesTheMeter()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        var dataPowerSwitcher = new DataPowerSwitcher(new CP210xFactory(Environment.Is64BitProcess));
+        dataPowerSwitcher.InitializeConnection();
+        var dataRecorder = new DataRecorder(_deviceLink, expomRf4, dataPowerSwitcher);
+        IMeasurementDataSet dataSet = null;
+        Exception error = null;
+        dataRecorder.DataSetAvailable += (s, e) => dataSet = e;
+        dataRecorder.ErrorOccured += (s, e) => error = e;
+        DateTime start = DateTime.Now;
+
+        await dataRecorder.StartCancellableRecordingAsync(CRecordingDuration_s, CancellationToken.None);
+
+        Assert.Null(error?.Message);
+        Assert.InRange(dataSet.StartTime, start.AddSeconds(-1), start.AddSeconds(1));
+        Assert.Equal(expomRf4.DownloadListOfActiveBandNames().BandNamesList, dataSet.AllLoggerBands.Select(band => band.BandName));
+        expomRf4.UpdateApplicationStatus();
+        Assert.Equal(0, expomRf4.ApplicationStatus.NumberOfDataSets);
+    }
+}
