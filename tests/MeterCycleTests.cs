@@ -115,42 +115,14 @@ public class FirmwareUpdateTests : IClassFixture<MeterInUpdateModeFixture>
 /// ExpomPacketHandler and ExpomRf4 as MainWindow joins them, without a data/power switcher.
 /// </summary>
 [Collection("MeterStandIn")]
-public class RecordingCycleTests : IClassFixture<MeterStandInFixture>, ILockCodeRequestRelay, IDisposable
+public class RecordingCycleTests : MeterConnection, IClassFixture<MeterStandInFixture>
 {
     /// <summary>
     /// The meter's logger interval: a shorter recording logs no data set.
     /// </summary>
     const int CRecordingDuration_s = 5;
 
-    readonly DeviceLink _deviceLink;
-    readonly IExpomPacketHandler _packetHandler;
-    readonly DeviceConnector _deviceConnector;
-
-    public RecordingCycleTests(MeterStandInFixture meter)
-    {
-        _deviceLink = new DeviceLink(this);
-        _packetHandler = new ExpomPacketHandler(_deviceLink);
-        _deviceConnector = new DeviceConnector(_deviceLink, _packetHandler);
-    }
-
-    public bool RequestLockCode() => false;
-
-    public void Dispose() => _deviceConnector.DisconnectDevice();
-
-    /// <summary>
-    /// Refresh, Connect and the device information, as MainWindow.ConnectDevice runs them.
-    /// </summary>
-    IExpomRf4 Connect()
-    {
-        _deviceConnector.InitiateSearchForDevicesAsync(DeviceType.SyriroExpomRf4).Wait();
-        _deviceConnector.ConnectToDevice(MeterStandInFixture.CDeviceId);
-        IExpomRf4 expomRf4 = new ExpomRf4(_packetHandler, _deviceLink);
-        expomRf4.CheckFirmwareReleaseCompatibility();
-        expomRf4.UpdateSystemStatusAndSettings();
-        expomRf4.UpdateApplicationStatus();
-        expomRf4.CollectCalibrationTables();
-        return expomRf4;
-    }
+    public RecordingCycleTests(MeterStandInFixture meter) { }
 
     /// <summary>
     /// The meter logs while the cycle holds the link closed; the cycle downloads that set with the

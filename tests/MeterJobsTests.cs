@@ -13,41 +13,9 @@ using Xunit;
 /// in the window's order.
 /// </summary>
 [Collection("MeterStandIn")]
-public class MeterJobsTests : IClassFixture<MeterStandInFixture>, ILockCodeRequestRelay, IDisposable
+public class MeterJobsTests : MeterConnection, IClassFixture<MeterStandInFixture>
 {
-    readonly DeviceLink _deviceLink;
-    readonly IExpomPacketHandler _packetHandler;
-    readonly DeviceConnector _deviceConnector;
-
-    public MeterJobsTests(MeterStandInFixture meter)
-    {
-        _deviceLink = new DeviceLink(this);
-        _packetHandler = new ExpomPacketHandler(_deviceLink);
-        _deviceConnector = new DeviceConnector(_deviceLink, _packetHandler);
-    }
-
-    public bool RequestLockCode() => false;
-
-    public void Dispose() => _deviceConnector.DisconnectDevice();
-
-    /// <summary>
-    /// Refresh, Connect and the device information, as MainWindow.ConnectDevice runs them.
-    /// </summary>
-    IExpomRf4 Connect()
-    {
-        List<int> deviceIds = null;
-        _deviceConnector.ElleLixDeviceIdsReceived += (sender, e) => deviceIds = e.Value;
-        _deviceConnector.InitiateSearchForDevicesAsync(DeviceType.SyriroExpomRf4).Wait();
-        Assert.Equal(new[] { MeterStandInFixture.CDeviceId }, deviceIds);
-
-        _deviceConnector.ConnectToDevice(MeterStandInFixture.CDeviceId);
-        IExpomRf4 expomRf4 = new ExpomRf4(_packetHandler, _deviceLink);
-        expomRf4.CheckFirmwareReleaseCompatibility();
-        expomRf4.UpdateSystemStatusAndSettings();
-        expomRf4.UpdateApplicationStatus();
-        expomRf4.CollectCalibrationTables();
-        return expomRf4;
-    }
+    public MeterJobsTests(MeterStandInFixture meter) { }
 
     /// <summary>
     /// Job 5, the Sync button (MainWindow.SyncButton_Click) on a meter whose clock is an hour behind.

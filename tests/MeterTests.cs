@@ -108,14 +108,13 @@ public class MeterStandInCollection { }
 /// The program's own DeviceLink, ExpomPacketHandler, DeviceConnector and ExpomRf4, joined as MainWindow
 /// joins them, against the meter stand-in on a serial port.
 /// </summary>
-[Collection("MeterStandIn")]
-public class MeterTests : IClassFixture<MeterStandInFixture>, ILockCodeRequestRelay, IDisposable
+public abstract class MeterConnection : ILockCodeRequestRelay, IDisposable
 {
-    readonly DeviceLink _deviceLink;
-    readonly IExpomPacketHandler _packetHandler;
-    readonly DeviceConnector _deviceConnector;
+    protected readonly DeviceLink _deviceLink;
+    protected readonly IExpomPacketHandler _packetHandler;
+    protected readonly DeviceConnector _deviceConnector;
 
-    public MeterTests(MeterStandInFixture meter)
+    protected MeterConnection()
     {
         _deviceLink = new DeviceLink(this);
         _packetHandler = new ExpomPacketHandler(_deviceLink);
@@ -129,7 +128,7 @@ public class MeterTests : IClassFixture<MeterStandInFixture>, ILockCodeRequestRe
     /// <summary>
     /// Refresh, Connect and the device information, as MainWindow.ConnectDevice runs them.
     /// </summary>
-    IExpomRf4 Connect()
+    protected IExpomRf4 Connect()
     {
         List<int> deviceIds = null;
         _deviceConnector.ElleLixDeviceIdsReceived += (sender, e) => deviceIds = e.Value;
@@ -144,6 +143,12 @@ public class MeterTests : IClassFixture<MeterStandInFixture>, ILockCodeRequestRe
         expomRf4.CollectCalibrationTables();
         return expomRf4;
     }
+}
+
+[Collection("MeterStandIn")]
+public class MeterTests : MeterConnection, IClassFixture<MeterStandInFixture>
+{
+    public MeterTests(MeterStandInFixture meter) { }
 
     [Fact]
     public void ConnectFillsTheDeviceInformation()
