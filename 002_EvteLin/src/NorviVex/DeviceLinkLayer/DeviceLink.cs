@@ -188,10 +188,7 @@ namespace NorviVex.DeviceLinkLayer
         {
             byte[] message = _dataLink.ReceiveMessage(timeout_ms);
 
-            if (message.Length < _cDeviceLinkHeaderSize || ReadLinkType(message) != _cAppData)
-                throw new DataLink_Exception("Device link: received no application data.");
-
-            return message.Skip(_cDeviceLinkHeaderSize).ToArray();
+            return StripLinkHeader(message, _cAppData, "Device link: received no application data.");
         }
 
         public bool VerifyLockCode(int lockCode)
@@ -247,10 +244,7 @@ namespace NorviVex.DeviceLinkLayer
             SendDeviceLinkMessage(linkType, payload);
             byte[] response = _dataLink.ReceiveMessage(_cResponseTimeout_ms);
 
-            if (response.Length < _cDeviceLinkHeaderSize || ReadLinkType(response) != responseLinkType)
-                throw new DataLink_Exception("Device link: unexpected answer to link type 0x" + linkType.ToString("X2") + ".");
-
-            return response.Skip(_cDeviceLinkHeaderSize).ToArray();
+            return StripLinkHeader(response, responseLinkType, "Device link: unexpected answer to link type 0x" + linkType.ToString("X2") + ".");
         }
 
         void SendDeviceLinkMessage(int linkType, byte[] payload)
@@ -263,10 +257,17 @@ namespace NorviVex.DeviceLinkLayer
             _dataLink.SendMessage(message);
         }
 
-        static int ReadLinkType(byte[] message)
+        /// <summary>
+        /// The device-link payload of a message of the expected link type; any other message is
+        /// refused with DataLink_Exception.
+        /// </summary>
+        static byte[] StripLinkHeader(byte[] message, int expectedLinkType, string error)
         {
             int index = 0;
-            return ByteProvider.ConcatenateInt(message, ref index, _cDeviceLinkHeaderSize);
+            if (message.Length < _cDeviceLinkHeaderSize || ByteProvider.ConcatenateInt(message, ref index, _cDeviceLinkHeaderSize) != expectedLinkType)
+                throw new DataLink_Exception(error);
+
+            return message.Skip(_cDeviceLinkHeaderSize).ToArray();
         }
     }
 }
