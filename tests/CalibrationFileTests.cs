@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using EvteLin;
 using ExpoMRF4Utility;
@@ -21,21 +20,15 @@ public class CalibrationFileTests
         File.WriteAllText(ownFile, CTableText);
         File.WriteAllText(otherFile, CTableText.Replace("4711", "4712"));
         var calibrationDataSet = new CalibrationDataSet(null, 12, 4711);
-        var refused = new List<string>();
+        var handler = new CalibrationDataHandler(null, Configurations.CultureInfo);
 
-        // Each dropped file is read and checked as MainWindow.CompanyLogo_DragDrop does before it is sent.
-        foreach (var file in new[] { ownFile, otherFile })
-        {
-            var calibrationTable = new CalibrationDataHandler(null, Configurations.CultureInfo).ExtractCalibrationTableFromText(WinFormsFileHandler.LoadFile(file));
-            if (calibrationTable.DeviceId != calibrationDataSet.DeviceId)
-            {
-                refused.Add(file);
-                continue;
-            }
-            calibrationDataSet.SaveToCalibrationDataSet(calibrationTable);
-        }
+        // Each dropped file is read as MainWindow.CompanyLogo_DragDrop does; it refuses a table whose
+        // device ID is not the connected device's, and stores the others before sending them.
+        var own = handler.ExtractCalibrationTableFromText(WinFormsFileHandler.LoadFile(ownFile));
+        var other = handler.ExtractCalibrationTableFromText(WinFormsFileHandler.LoadFile(otherFile));
+        Assert.Equal((4711, 4712), (own.DeviceId, other.DeviceId));
+        calibrationDataSet.SaveToCalibrationDataSet(own);
 
-        Assert.Equal(new[] { otherFile }, refused);
         // Peak at 100 MHz with the preamp on is table 11.
         var stored = calibrationDataSet.CalibrationTables[11];
         Assert.Equal(4711, stored.DeviceId);

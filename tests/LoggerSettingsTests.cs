@@ -4,13 +4,6 @@ using Xunit;
 
 public class LoggerSettingsTests
 {
-    // What the meter sends back: the readout packet id, then the settings laid out as the host writes them.
-    private static byte[] Readout(byte[] settings)
-    {
-        var id = PacketIds.MeasurementSettingsReadout.Id;
-        return new[] { (byte)(id >> 24), (byte)(id >> 16), (byte)(id >> 8), (byte)id }.Concat(settings).ToArray();
-    }
-
     [Fact]
     public void LoggerModeGoesToAndFromTheSettingsPacket()
     {
@@ -20,7 +13,8 @@ public class LoggerSettingsTests
 
         var packet = handler.ConcatenatePacket(written);
         var read = new LoggerSettings();
-        handler.ParsePacket(Readout(packet), read);
+        // What the meter sends back: the readout packet id, then the settings laid out as the host writes them.
+        handler.ParsePacket(PacketHandlerTests.WithPacketId(PacketIds.MeasurementSettingsReadout, packet), read);
 
         Assert.Equal(1, packet[6]);
         Assert.Equal(LoggerMode.Calibration, read.LoggerMode);

@@ -122,7 +122,6 @@ public class RecordingCycleTests : MeterConnection, IClassFixture<MeterStandInFi
     /// </summary>
     const int CRecordingDuration_s = 5;
 
-    public RecordingCycleTests(MeterStandInFixture meter) { }
 
     /// <summary>
     /// The meter logs while the cycle holds the link closed; the cycle downloads that set with the

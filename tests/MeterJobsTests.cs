@@ -15,7 +15,6 @@ using Xunit;
 [Collection("MeterStandIn")]
 public class MeterJobsTests : MeterConnection, IClassFixture<MeterStandInFixture>
 {
-    public MeterJobsTests(MeterStandInFixture meter) { }
 
     /// <summary>
     /// Job 5, the Sync button (MainWindow.SyncButton_Click) on a meter whose clock is an hour behind.

@@ -148,7 +148,6 @@ public abstract class MeterConnection : ILockCodeRequestRelay, IDisposable
 [Collection("MeterStandIn")]
 public class MeterTests : MeterConnection, IClassFixture<MeterStandInFixture>
 {
-    public MeterTests(MeterStandInFixture meter) { }
 
     [Fact]
     public void ConnectFillsTheDeviceInformation()
@@ -158,7 +157,7 @@ public class MeterTests : MeterConnection, IClassFixture<MeterStandInFixture>
         Assert.Equal(MeterStandInFixture.CDeviceId, expomRf4.DeviceId);
         Assert.False(expomRf4.DeviceIsLocked);
         Assert.Equal(4003, expomRf4.FirmwareRelease.ReleaseCode);
-        Assert.Equal("Meter 4711", expomRf4.SystemStatus.deviceName.TrimEnd('\0'));
+        Assert.Equal("Meter 4711", expomRf4.SystemStatus.deviceName);
         Assert.InRange((expomRf4.SystemSettings.DeviceSystemTime - DateTime.Now).TotalSeconds, -3, 3);
         Assert.Equal(MeterStandInFixture.CNumberOfDataSets, expomRf4.ApplicationStatus.NumberOfDataSets);
         Assert.Equal(MeterStandInFixture.CNumberOfDataSets * MeterStandInFixture.CSamplesPerDataSet, expomRf4.SystemStatus.n_samples);

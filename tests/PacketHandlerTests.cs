@@ -1,14 +1,14 @@
 using System;
 using System.Linq;
 using EvteLin;
+using SyriroUtilities.NumberProvider;
 using Xunit;
 
 public class PacketHandlerTests
 {
-    private static byte[] WithPacketId(PacketId packetId, byte[] payload)
+    internal static byte[] WithPacketId(PacketId packetId, byte[] payload)
     {
-        var id = packetId.Id;
-        return new[] { (byte)(id >> 24), (byte)(id >> 16), (byte)(id >> 8), (byte)id }.Concat(payload).ToArray();
+        return ByteProvider.Parse(packetId.Id, 4).Value.Concat(payload).ToArray();
     }
 
     // Time sync reads the system settings and writes them back: only the time may change.

@@ -104,12 +104,6 @@ public class PlotTests
         Assert.Equal(3, chart.AxisX[0].Labels.Count);
         Assert.Equal(Start.AddSeconds(2).ToString().Replace(' ', '\n'), chart.AxisX[0].Labels[2]);
 
-        var scanChart = new CartesianChart();
-        new ScanPlot(scanChart, new HScrollBar()).PlotData(dataSet, DataTypes.Rms, 0);
-        // A zero bar first; the values of the datum point's unused band slots follow the scan's bands.
-        Assert.Equal(new[] { 0.0 }.Concat(Expected(0, 1)).Concat(Expected(1, 1)).Concat(Expected(2, 1)), Values(scanChart, 0).Take(4));
-        Assert.Equal((0.0, 3.0), (scanChart.AxisX[0].MinValue, scanChart.AxisX[0].MaxValue));
-        Assert.Equal("1 GHz", scanChart.AxisX[0].LabelFormatter(2));
 
         _presenter.MeasurementDataSet = DataSet(0, 1000, 1);
         Assert.Throws<NoDataAvailable_Exceptions>(() => _presenter.DisplayPlot());
@@ -198,6 +192,8 @@ public class PlotTests
 
         scanPlot.PlotData(DataSet(1, 1000, 2), DataTypes.Peak, 1);
         Assert.Equal(new[] { 0.0, 2 * Rms(0, 1), 2 * Rms(1, 1), 2 * Rms(2, 1) }, Values(chart, 0).Take(4));
+        Assert.Equal((0.0, 3.0), (chart.AxisX[0].MinValue, chart.AxisX[0].MaxValue));
+        Assert.Equal("1 GHz", chart.AxisX[0].LabelFormatter(2));
 
         scanPlot.SetManualAxisYScaling(true);
         Assert.Equal(2 * Rms(2, 1), chart.AxisY[0].MaxValue);

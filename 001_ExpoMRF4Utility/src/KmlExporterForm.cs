@@ -43,19 +43,14 @@ namespace KmlGerenator
                 return;
             }
 
-            var saveFileDialog = new SaveFileDialog()
-            {
-                AddExtension = true,
-                FileName = WinFormsFileHandler.GenerateFileNameDate(_measurementDataSet.DeviceId, _measurementDataSet.StartTime),
-                Filter = "KML (*" + Kml.CFileExtension + ")|*" + Kml.CFileExtension,
-                Title = "Where should the file be saved?"
-            };
-            if (saveFileDialog.ShowDialog() != DialogResult.OK)
-                return;
+            var filePathAndName = WinFormsFileHandler.GetFilePathAndName(
+                                    WinFormsFileHandler.GenerateFileNameDate(_measurementDataSet.DeviceId, _measurementDataSet.StartTime),
+                                    "KML (*" + Kml.CFileExtension + ")|*" + Kml.CFileExtension);
+            if (filePathAndName == "") return;
 
             try
             {
-                SaveKml(saveFileDialog.FileName);
+                SaveKml(filePathAndName + Kml.CFileExtension);
             }
             catch (Exception exception)
             {
