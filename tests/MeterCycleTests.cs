@@ -148,4 +148,63 @@ public class RecordingCycleTests : MeterConnection, IClassFixture<MeterStandInFi
         expomRf4.UpdateApplicationStatus();
         Assert.Equal(0, expomRf4.ApplicationStatus.NumberOfDataSets);
     }
+
+    /// <summary>
+    /// Job 28 through the record form and its presenter as MainWindow joins them: an interval changed
+    /// alone is what Save Config writes and what the form shows after loading. The light blinks from
+    /// a worker, as during a recording, and the form still answers the stop.
+    /// </summary>
+    [Fact]
+    public void TheRecordFormSavesAndLoadsTheIntervalAndAnswersAfterTheLightBlinked()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        var dataPowerSwitcher = new DataPowerSwitcher(new CP210xFactory(Environment.Is64BitProcess));
+        RecordFormPresenter Presenter(RecordForm form, RecordingPropertiesConfig config) => new RecordFormPresenter(form,
+            new LongTermRecorder(new DataRecorder(_deviceLink, expomRf4, dataPowerSwitcher), new LocalDataExporter(new MeasurementDataSetParser(
+                SyriroGenericConfigurations.Configurations.CultureInfo)), new SyriroUtilities.EmailClient()),
+            _deviceLink, expomRf4, dataPowerSwitcher, new SyriroUtilities.FtpClient(), config);
+        string folder = Path.GetTempPath();
+        var thread = new Thread(() =>
+        {
+            using (var recordForm = new RecordForm())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+            {
+                T Find<T>(string name) where T : Control => (T)recordForm.Controls.Find(name, true)[0];
+                Find<TextBox>("LocalPathTextBox").Text = folder;
+                Presenter(recordForm, null);
+                timer.Tick += (s, e) => Application.OpenForms[Application.OpenForms.Count - 1].Close();
+                // Mono posts awaited continuations to the first UI thread of the process, so this one pumps itself.
+                recordForm.Shown += (s, e) =>
+                {
+                    Find<NumericUpDown>("DataIntervalUpDown").Value = 0.5m;
+                    timer.Start();
+                    Find<Button>("SaveConfigButton").PerformClick();
+                    timer.Stop();
+                    var blinking = new CancellationTokenSource();
+                    Task animation = Task.Run(() => recordForm.UpdateStartTimesAsync(DateTime.Now, DateTime.Now, blinking.Token));
+                    while (!Find<PictureBox>("RecordingLightPictureBox").Visible)
+                        Application.DoEvents();
+                    blinking.Cancel();
+                    while (!animation.IsCompleted)
+                        Application.DoEvents();
+                    recordForm.UpdateUiForRecordingState(RecordingState.IsReady);
+                    recordForm.Close();
+                };
+                recordForm.ShowDialog();
+            }
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        Assert.True(thread.Join(10000), "The record form hangs.");
+
+        var saved = RecordingPropertiesConfigFileHandler.LoadFile(RecordingPropertiesConfigFileHandler.ConfigFileDirectory);
+        File.Delete(RecordingPropertiesConfigFileHandler.ConfigFileDirectory + "Config.txt");
+        using (var loadedForm = new RecordForm())
+        {
+            // The start after a restart: MainWindow hands the config found to the presenter.
+            Presenter(loadedForm, saved);
+            Assert.Equal((1800, 1800, "0.500"), (saved.CurrentRecordingDuration_s, loadedForm.DataInterval_s,
+                loadedForm.Controls.Find("DataIntervalUpDown", true)[0].Text));
+        }
+    }
 }

@@ -632,6 +632,7 @@ namespace ExpoMRF4Utility
             // 
             // DataIntervalUpDown
             // 
+            this.DataIntervalUpDown.DecimalPlaces = 3;
             this.DataIntervalUpDown.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point);
             this.DataIntervalUpDown.Location = new System.Drawing.Point(118, 25);
             this.DataIntervalUpDown.Margin = new System.Windows.Forms.Padding(2);

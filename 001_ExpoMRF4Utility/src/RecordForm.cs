@@ -263,7 +263,7 @@ namespace ExpoMRF4Utility
 
             // The light is hidden on every state change. Only UpdateStartTimesAsync makes it
             // visible again.
-            RecordingLightPictureBox.Invoke(new MethodInvoker(() =>
+            Invoke(new MethodInvoker(() =>
             {
                 RecordingLightPictureBox.Visible = false;
             }));
@@ -287,10 +287,10 @@ namespace ExpoMRF4Utility
             // _isFolderPathCorrect keep their previous values.
             SetFolderPath(recordingProperties.LocalDestinationFolder);
 
-            // This converts seconds back to hours for the up-down. Assigning a Value outside
-            // Minimum..Maximum throws ArgumentOutOfRangeException, and Math.Max enforces the lower
-            // bound.
-            DataIntervalUpDown.Value = Math.Max(recordingProperties.CurrentRecordingDuration_s / 3600, DataIntervalUpDown.Minimum);
+            // This converts seconds back to hours for the up-down, as a decimal so that fractions
+            // of an hour stay. Assigning a Value outside Minimum..Maximum throws
+            // ArgumentOutOfRangeException, and Math.Max enforces the lower bound.
+            DataIntervalUpDown.Value = Math.Max(recordingProperties.CurrentRecordingDuration_s / 3600m, DataIntervalUpDown.Minimum);
 
             FileNamePrefixTextBox.Text = recordingProperties.FileNamePrefix;
             FileNameInterfixTextBox.Text = recordingProperties.FileNameInterfix;
@@ -443,7 +443,7 @@ namespace ExpoMRF4Utility
         /// </summary>
         public void ToggleAppInstructionsLabel(bool isRecording)
         {
-            StatusProgressInfoTab.Invoke(new MethodInvoker(() =>
+            Invoke(new MethodInvoker(() =>
             {
                 StatusProgressInfoTab.Visible = isRecording;
             }));
@@ -457,9 +457,13 @@ namespace ExpoMRF4Utility
             }
         }
 
+        /// <summary>
+        /// The light starts hidden and so has no handle of its own; the form's Invoke brings the
+        /// toggle to the UI thread, where the light's handle is then created.
+        /// </summary>
         private void ToggleRecordingLight()
         {
-            RecordingLightPictureBox.Invoke(new MethodInvoker(() =>
+            Invoke(new MethodInvoker(() =>
             {
                 RecordingLightPictureBox.Visible = !RecordingLightPictureBox.Visible;
             }));
@@ -550,6 +554,7 @@ namespace ExpoMRF4Utility
         private void RecordingIntervalUpDown_ValueChanged(object sender, EventArgs e)
         {
             AppInstructionsLabel.Text = StartupInfoText();
+            RecordingPropertiesUpdateRequired?.Invoke(this, null);
         }
 
         private void EmailCheckbox_CheckedChanged(object sender, EventArgs e)
