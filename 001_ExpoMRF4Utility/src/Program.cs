@@ -10,6 +10,9 @@ namespace ExpoMRF4Utility
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // As WinForms does by default on Windows, an exception from an event handler is shown
+            // and the program goes on.
+            Application.ThreadException += (sender, e) => MessageBox.Show(e.Exception.Message);
             Application.Run(new MainWindow());
         }
     }
