@@ -4,7 +4,9 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using EvteLin;
+using ExpoMRF4Utility;
 using NorviVex.CommunicationInterfaces;
 using NorviVex.DataLinkLayer;
 using NorviVex.DeviceLinkLayer;
@@ -142,6 +144,15 @@ class PinEntry : ILockCodeRequestRelay
     public bool RequestLockCode() => _pins.Any(pin => LockCodeProcessor.VerifyLockCode(pin));
 }
 
+/// <summary>
+/// MainWindow's answer to the link: its one PIN dialog, opened for every PIN request.
+/// </summary>
+class PinDialog : ILockCodeRequestRelay
+{
+    public LockCodeRequesterForm Form;
+    public bool RequestLockCode() => Form.OpenLockCodeVerificationUserInterface();
+}
+
 [Collection("MeterComInterface")]
 public class DeviceLinkTests
 {
@@ -228,6 +239,44 @@ public class DeviceLinkTests
         lockCodeProcessor.SetLockCode(999999);
         Assert.True(_deviceLink.IsLocked);
         Assert.Equal(999999, _pinMeter.Pin);
+    }
+
+    /// <summary>
+    /// The PIN dialog as MainWindow keeps it, one form for every connect: closed without a PIN it
+    /// grants no access after an earlier unlock, and each open starts with the PUK box unticked.
+    /// </summary>
+    [Fact]
+    public void EveryOpenOfThePinDialogStartsAfresh()
+    {
+        Search();
+        using (var form = new LockCodeRequesterForm(new LockCodeProcessor(_deviceLink)))
+        {
+            var pukCheckBox = (CheckBox)form.Controls.Find("PukCheckBox", true)[0];
+            var pukTicked = new List<bool>();
+            void EnterPin()
+            {
+                form.Controls.Find("LockCodeTextBox", true)[0].Text = "2468";
+                ((Button)form.Controls.Find("OkButton", true)[0]).PerformClick();
+                // A refused code leaves the dialog open, and the user gives up.
+                form.Close();
+            }
+            var answers = new Queue<Action>(new Action[] { EnterPin, () => { pukCheckBox.Checked = true; form.Close(); }, EnterPin });
+            // Shown comes with the first open only.
+            form.VisibleChanged += (s, e) =>
+            {
+                if (form.Visible)
+                    form.BeginInvoke((Action)(() => { pukTicked.Add(pukCheckBox.Checked); answers.Dequeue()(); }));
+            };
+            _deviceLink.OverrideLockCodeRequestRelay(new PinDialog { Form = form });
+
+            _deviceConnector.ConnectToDevice(815);
+            _deviceConnector.DisconnectDevice();
+            Assert.Throws<DeviceConnector_Exception_UnableToAccessDevice>(() => _deviceConnector.ConnectToDevice(815));
+            _deviceConnector.ConnectToDevice(815);
+
+            Assert.Equal(new[] { false, false, false }, pukTicked);
+            Assert.True(_deviceLink.DeviceIsConnected());
+        }
     }
 
     [Fact]

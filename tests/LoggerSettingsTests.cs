@@ -1,5 +1,7 @@
 using System.Linq;
+using System.Windows.Forms;
 using EvteLin;
+using ExpoMRF4Utility;
 using Xunit;
 
 public class LoggerSettingsTests
@@ -31,5 +33,26 @@ public class LoggerSettingsTests
 
         Assert.Throws<BandSettings_Exceptions>(() => band.BandName = new string('x', 33));
         Assert.Equal(BandSettings.CDefaultBandName, band.BandName);
+    }
+
+    /// <summary>
+    /// Band Settings > Add: a band width chosen from the list puts the edges half of it either side
+    /// of the center, half megahertz included.
+    /// </summary>
+    [Fact]
+    public void AddPutsTheEdgesHalfAnOddBandWidthFromTheCenter()
+    {
+        using (var bandSettingsWin = new BandSettingsWin(null, SignalSensitivityLabels.Normal, false, new LoggerSettings(), 0, "Add"))
+        {
+            Control Find(string name) => bandSettingsWin.Controls.Find(name, true)[0];
+            bandSettingsWin.Show();
+            Find("centerFrequency_TextBox").Text = "806";
+            var bandWidthComboBox = (ComboBox)Find("bandWidthComboBox");
+            bandWidthComboBox.Text = "35";
+            bandWidthComboBox.DroppedDown = true;
+            bandWidthComboBox.DroppedDown = false;
+
+            Assert.Equal((788.5f, 823.5f), (float.Parse(Find("bottomFrequency_TextBox").Text), float.Parse(Find("topFrequency_TextBox").Text)));
+        }
     }
 }

@@ -112,7 +112,8 @@ public class PlotTests
 
     /// <summary>
     /// Job 10, the Time Line tab's controls: "Peak Values" redraws the bands with their peaks and
-    /// offers no totals, an unticked band is hidden, the "Marker" row marks the flagged sample, and
+    /// offers no totals, an unticked band is hidden, the "Marker" row marks the flagged sample until
+    /// it is unticked, and
     /// a manual time selection narrows the X axis to its samples; one starting before the set is
     /// refused and the pickers go back to the set's times.
     /// </summary>
@@ -130,6 +131,8 @@ public class PlotTests
         Assert.Equal(new[] { true, false }, chart.Series.Cast<Series>().Select(series => series.Visibility == Visibility.Visible));
         _controls.FrequencyListView.Items[3].Checked = true;
         Assert.Equal(new[] { 1.0 }, chart.AxisX[0].Sections.Select(section => section.Value));
+        _controls.FrequencyListView.Items[3].Checked = false;
+        Assert.Empty(chart.AxisX[0].Sections);
 
         _controls.TimeSelectionOverrideCheckBox.Checked = true;
         _controls.TimeSelectionStartTimePicker.Value = Start.AddSeconds(1);
@@ -137,6 +140,29 @@ public class PlotTests
         _controls.TimeSelectionStartTimePicker.Value = Start.AddMinutes(-1);
         Assert.Contains("out of range", Assert.Single(_messages));
         Assert.Equal(Start, _controls.TimeSelectionStartTimePicker.Value);
+    }
+
+    /// <summary>
+    /// After a replot every step on the time line's scroll bar moves the chart: the chart update a
+    /// step starts hands the bar back without swallowing the next step.
+    /// </summary>
+    [Fact]
+    public void EveryScrollBarStepAfterAReplotMovesTheTimeLine()
+    {
+        var chart = PlotTimeLine(DataSet(100, 1000, 0));
+        _controls.DataTypeComboBox.SelectedIndex = DataTypes.Peak.Index;
+        var minima = new List<double>();
+        foreach (var step in new[] { 5, 10, 20, 30 })
+        {
+            // The chart updates once the UI work in hand is done.
+            var settled = DateTime.Now.AddMilliseconds(100);
+            while (DateTime.Now < settled)
+                Application.DoEvents();
+            _controls.HScrollBar.Value = step;
+            minima.Add(chart.AxisX[0].MinValue);
+        }
+        // The first step meets the flag the replot's update left with the bar where it was.
+        Assert.Equal(new[] { 10.0, 20.0, 30.0 }, minima.Skip(1));
     }
 
     /// <summary>

@@ -396,8 +396,8 @@ namespace ExpoMRF4Utility
                 return;
             }
 
-            topFrequency_TextBox.Text = (centerFrequency + bandWidth.Value_MHz / 2).ToString();
-            bottomFrequency_TextBox.Text = (centerFrequency - bandWidth.Value_MHz / 2).ToString();
+            topFrequency_TextBox.Text = (centerFrequency + bandWidth.Value_MHz / 2f).ToString();
+            bottomFrequency_TextBox.Text = (centerFrequency - bandWidth.Value_MHz / 2f).ToString();
 
             Update();
         }

@@ -957,22 +957,23 @@ namespace ExpoMRF4Utility
                 return;
             }
 
+            ILoggerSettings loggerSettings;
             try
             {
-                _loggerSettings = _loggerSetingsParser.ParseFile(rawString);
+                loggerSettings = _loggerSetingsParser.ParseFile(rawString);
             }
             catch (MeasurementSettings_Exception ex)
             {
                 MessageBox.Show("Logger Settings File could not be parsed.\n\n" + ex.Message + "\n\n" + ex.StackTrace);
                 return;
             }
-            // At this point the parsed settings have already replaced _loggerSettings. Returning
-            // only skips the UI refresh.
-            if (_loggerSettings.BandSettings.Count == 0)
+            if (loggerSettings.BandSettings.Count == 0)
             {
                 MessageBox.Show("Selected file doesn't contain any band settings");
                 return;
             }
+
+            _loggerSettings = loggerSettings;
 
             UpdateLoggerSettingsUi(_developerMode);
         }

@@ -63,6 +63,8 @@ namespace ExpoMRF4Utility
             // Must be set before ShowDialog, because Enter and OK both run the command through
             // this delegate.
             _executeCommand = VerifyLockCode;
+            _lockCodeIsCorrect = false;
+            PukCheckBox.Checked = false;
             InitializeTitleAndSubTextLabel(_lockCodeVerificationTitle, _lockCodeVerificationSubTextLabel);
             EnablePukCheckBox(true);
             InitializeLockCodeTextBox();
@@ -116,7 +118,7 @@ namespace ExpoMRF4Utility
             catch (Exception exception)
             {
                 // Any other error closes the dialog, so OpenLockCodeVerificationUserInterface
-                // returns whatever _lockCodeIsCorrect held before.
+                // returns false.
                 MessageBox.Show("Error occurred while verifying PIN!\n\n" + exception.Message);
                 Close();
                 return;

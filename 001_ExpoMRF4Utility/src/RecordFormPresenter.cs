@@ -100,6 +100,7 @@ namespace ExpoMRF4Utility
                     // On an automated start, leftover data is saved without asking the user and
                     // the device is cleared so the new recording starts empty.
                     var dataPack = _longTermRecorder.DownloadLatestDataSetAndClearDevice();
+                    _longTermRecorder.RecordingProperties.UpdateFileNameForCurrentTime(dataPack.StartTime);
                     _longTermRecorder.SaveSingleDataSet(dataPack);
                 }
                 catch (Exception)

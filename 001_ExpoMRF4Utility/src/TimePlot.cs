@@ -62,6 +62,8 @@ namespace ExpoMRF4Utility
             _cartesianChart = caresianChart;
             _hScrollBar = hScrollBar;
             _hScrollBar.ValueChanged += HScrollBar_ValueChanged;
+            _cartesianChart.UpdaterTick += ChartUpdaterTick;
+            _cartesianChart.DataHover += ChartDataHoverEvent;
         }
 
         public void InitDefaultAxis()
@@ -412,9 +414,6 @@ namespace ExpoMRF4Utility
             _cartesianChart.Hoverable = true;
             _cartesianChart.DisableAnimations = true;
             _cartesianChart.DataTooltip = null;
-            // These handlers are added on every PlotData call without being removed first.
-            _cartesianChart.UpdaterTick += ChartUpdaterTick;
-            _cartesianChart.DataHover += ChartDataHoverEvent;
             // Panning is switched off when the mouse leaves and re-enabled only on a left-button
             // press, so dragging that resumes outside the chart does not scroll it.
             _cartesianChart.Base.MouseLeave += (s, e) =>

@@ -257,11 +257,6 @@ namespace ExpoMRF4Utility
         {
             try
             {
-                // Only the checking of the marker row reaches the TimePlot; unchecking returns
-                // here.
-                if (e.NewValue != CheckState.Checked)
-                    return;
-
                 _timePlot.DisplayMarkerFlags(e.NewValue == CheckState.Checked);
             }
             catch (Exception ex)
