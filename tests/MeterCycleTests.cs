@@ -208,3 +208,60 @@ public class RecordingCycleTests : MeterConnection, IClassFixture<MeterStandInFi
         }
     }
 }
+
+/// <summary>
+/// Job 28's automatic resume, as MainWindow starts it after a restart with a saved config.
+/// </summary>
+[Collection("MeterStandIn")]
+public class AutomatedRecordingTests : MeterConnection, IClassFixture<MeterStandInFixture>
+{
+    /// <summary>
+    /// The set left on the meter is saved, under its own start time, beside the first cycle's file.
+    /// </summary>
+    [Fact]
+    public void AnAutomatedStartKeepsTheLeftoverSetBesideTheFirstCyclesFile()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        expomRf4.UpdateMeasurementSummary();
+        DateTime leftoverStart = expomRf4.LatestMeasurementSessionPacket.StartTime;
+        string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+        var config = new RecordingPropertiesConfig(3600, null, "", "", "", folder, StringSeparatorDateTime.None, StringSeparatorWords.Underscore);
+        var dataPowerSwitcher = new DataPowerSwitcher(new CP210xFactory(Environment.Is64BitProcess));
+        var thread = new Thread(() =>
+        {
+            using (var recordForm = new RecordForm())
+            {
+                var presenter = new RecordFormPresenter(recordForm, new LongTermRecorder(new DataRecorder(_deviceLink, expomRf4, dataPowerSwitcher),
+                    new LocalDataExporter(new MeasurementDataSetParser(SyriroGenericConfigurations.Configurations.CultureInfo)), new SyriroUtilities.EmailClient()),
+                    _deviceLink, expomRf4, dataPowerSwitcher, new SyriroUtilities.FtpClient(), config);
+                void Pump(double seconds)
+                {
+                    DateTime end = DateTime.Now.AddSeconds(seconds);
+                    while (DateTime.Now < end)
+                        Application.DoEvents();
+                }
+                // After the automated start the meter logs a sample; Stop ends the cycle, which saves
+                // its set, and the form is ready again once the recorder has been renewed.
+                recordForm.Shown += (s, e) =>
+                {
+                    var exitButton = (Button)recordForm.Controls.Find("ExitButton", true)[0];
+                    Pump(7);
+                    ((Button)recordForm.Controls.Find("RecordingButton", true)[0]).PerformClick();
+                    while (!exitButton.Enabled)
+                        Application.DoEvents();
+                    Pump(2);
+                    exitButton.PerformClick();
+                };
+                presenter.ShowForm(automatedStart: true);
+            }
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        Assert.True(thread.Join(30000), "The record form hangs.");
+
+        string[] files = Directory.GetFiles(folder, "*.csv").Select(Path.GetFileName).ToArray();
+        Directory.Delete(folder, true);
+        Assert.Equal(2, files.Length);
+        Assert.Contains($"ERF{MeterStandInFixture.CDeviceId}_{leftoverStart:yyyyMMdd}_{leftoverStart:HHmmss}.csv", files);
+    }
+}
