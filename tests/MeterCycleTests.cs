@@ -20,6 +20,20 @@ public class MeterInUpdateModeFixture : MeterStandInFixture
 }
 
 /// <summary>
+/// Runs a form's steps on a UI thread of their own, so that a form that hangs fails the test.
+/// </summary>
+static class UiThread
+{
+    public static void Run(Action steps, int timeout_ms, string hangMessage)
+    {
+        var thread = new Thread(() => steps()) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        Assert.True(thread.Join(timeout_ms), hangMessage);
+    }
+}
+
+/// <summary>
 /// Job 21, Device Settings > Firmware Update, through FirmwareForm's own controls against the meter's bootloader.
 /// </summary>
 [Collection("MeterStandIn")]
@@ -54,7 +68,7 @@ public class FirmwareUpdateTests : IClassFixture<MeterInUpdateModeFixture>
     static (string fileInfo, string status, int messageBoxes) Update(string hexFile, string portName)
     {
         (string, string, int) result = default;
-        var thread = new Thread(() =>
+        UiThread.Run(() =>
         {
             using (var firmwareForm = new FirmwareForm())
             using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
@@ -84,10 +98,7 @@ public class FirmwareUpdateTests : IClassFixture<MeterInUpdateModeFixture>
                 };
                 firmwareForm.ShowDialog();
             }
-        }) { IsBackground = true };
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        Assert.True(thread.Join(10000), "The firmware update hangs.");
+        }, 10000, "The firmware update hangs.");
         return result;
     }
 
@@ -150,6 +161,16 @@ public class RecordingCycleTests : MeterConnection, IClassFixture<MeterStandInFi
     }
 
     /// <summary>
+    /// The record form's presenter with the recorder, exporter and clients, as
+    /// MainWindow.InitializeRecordFormPresenter joins them.
+    /// </summary>
+    internal static RecordFormPresenter Presenter(RecordForm form, DeviceLink deviceLink, IExpomRf4 expomRf4,
+        IDataPowerSwitcher dataPowerSwitcher, RecordingPropertiesConfig config) => new RecordFormPresenter(form,
+        new LongTermRecorder(new DataRecorder(deviceLink, expomRf4, dataPowerSwitcher), new LocalDataExporter(new MeasurementDataSetParser(
+            SyriroGenericConfigurations.Configurations.CultureInfo)), new SyriroUtilities.EmailClient()),
+        deviceLink, expomRf4, dataPowerSwitcher, new SyriroUtilities.FtpClient(), config);
+
+    /// <summary>
     /// Job 28 through the record form and its presenter as MainWindow joins them: an interval changed
     /// alone is what Save Config writes and what the form shows after loading. The light blinks from
     /// a worker, as during a recording, and the form still answers the stop.
@@ -159,19 +180,15 @@ public class RecordingCycleTests : MeterConnection, IClassFixture<MeterStandInFi
     {
         IExpomRf4 expomRf4 = Connect();
         var dataPowerSwitcher = new DataPowerSwitcher(new CP210xFactory(Environment.Is64BitProcess));
-        RecordFormPresenter Presenter(RecordForm form, RecordingPropertiesConfig config) => new RecordFormPresenter(form,
-            new LongTermRecorder(new DataRecorder(_deviceLink, expomRf4, dataPowerSwitcher), new LocalDataExporter(new MeasurementDataSetParser(
-                SyriroGenericConfigurations.Configurations.CultureInfo)), new SyriroUtilities.EmailClient()),
-            _deviceLink, expomRf4, dataPowerSwitcher, new SyriroUtilities.FtpClient(), config);
         string folder = Path.GetTempPath();
-        var thread = new Thread(() =>
+        UiThread.Run(() =>
         {
             using (var recordForm = new RecordForm())
             using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
             {
                 T Find<T>(string name) where T : Control => (T)recordForm.Controls.Find(name, true)[0];
                 Find<TextBox>("LocalPathTextBox").Text = folder;
-                Presenter(recordForm, null);
+                Presenter(recordForm, _deviceLink, expomRf4, dataPowerSwitcher, null);
                 timer.Tick += (s, e) => Application.OpenForms[Application.OpenForms.Count - 1].Close();
                 // Mono posts awaited continuations to the first UI thread of the process, so this one pumps itself.
                 recordForm.Shown += (s, e) =>
@@ -192,17 +209,14 @@ public class RecordingCycleTests : MeterConnection, IClassFixture<MeterStandInFi
                 };
                 recordForm.ShowDialog();
             }
-        }) { IsBackground = true };
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        Assert.True(thread.Join(10000), "The record form hangs.");
+        }, 10000, "The record form hangs.");
 
         var saved = RecordingPropertiesConfigFileHandler.LoadFile(RecordingPropertiesConfigFileHandler.ConfigFileDirectory);
         File.Delete(RecordingPropertiesConfigFileHandler.ConfigFileDirectory + "Config.txt");
         using (var loadedForm = new RecordForm())
         {
             // The start after a restart: MainWindow hands the config found to the presenter.
-            Presenter(loadedForm, saved);
+            Presenter(loadedForm, _deviceLink, expomRf4, dataPowerSwitcher, saved);
             Assert.Equal((1800, 1800, "0.500"), (saved.CurrentRecordingDuration_s, loadedForm.DataInterval_s,
                 loadedForm.Controls.Find("DataIntervalUpDown", true)[0].Text));
         }
@@ -227,13 +241,11 @@ public class AutomatedRecordingTests : MeterConnection, IClassFixture<MeterStand
         string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
         var config = new RecordingPropertiesConfig(3600, null, "", "", "", folder, StringSeparatorDateTime.None, StringSeparatorWords.Underscore);
         var dataPowerSwitcher = new DataPowerSwitcher(new CP210xFactory(Environment.Is64BitProcess));
-        var thread = new Thread(() =>
+        UiThread.Run(() =>
         {
             using (var recordForm = new RecordForm())
             {
-                var presenter = new RecordFormPresenter(recordForm, new LongTermRecorder(new DataRecorder(_deviceLink, expomRf4, dataPowerSwitcher),
-                    new LocalDataExporter(new MeasurementDataSetParser(SyriroGenericConfigurations.Configurations.CultureInfo)), new SyriroUtilities.EmailClient()),
-                    _deviceLink, expomRf4, dataPowerSwitcher, new SyriroUtilities.FtpClient(), config);
+                var presenter = RecordingCycleTests.Presenter(recordForm, _deviceLink, expomRf4, dataPowerSwitcher, config);
                 void Pump(double seconds)
                 {
                     DateTime end = DateTime.Now.AddSeconds(seconds);
@@ -254,10 +266,7 @@ public class AutomatedRecordingTests : MeterConnection, IClassFixture<MeterStand
                 };
                 presenter.ShowForm(automatedStart: true);
             }
-        }) { IsBackground = true };
-        thread.SetApartmentState(ApartmentState.STA);
-        thread.Start();
-        Assert.True(thread.Join(30000), "The record form hangs.");
+        }, 30000, "The record form hangs.");
 
         string[] files = Directory.GetFiles(folder, "*.csv").Select(Path.GetFileName).ToArray();
         Directory.Delete(folder, true);
