@@ -8,6 +8,10 @@ using EvteLin;
 using NorviVex.DeviceLinkLayer;
 using Xunit;
 
+// One collection at a time: the test classes' forms share Mono's one X display connection and
+// Application.OpenForms, which the developer mode test's timer reads.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// Runs the meter stand-in (stubs/Meter) on a socat pseudo-terminal whose program side is linked as
 /// /dev/ttyUSB&lt;n&gt;, registered in a folder of its own for the FTD2XX_NET stand-in. The test process
