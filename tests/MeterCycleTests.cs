@@ -31,6 +31,16 @@ static class UiThread
         thread.Start();
         Assert.True(thread.Join(timeout_ms), hangMessage);
     }
+
+    /// <summary>
+    /// Lets the UI thread work its messages and timers for the given time.
+    /// </summary>
+    public static void Pump(double seconds)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (DateTime.Now < end)
+            Application.DoEvents();
+    }
 }
 
 /// <summary>
@@ -246,22 +256,16 @@ public class AutomatedRecordingTests : MeterConnection, IClassFixture<MeterStand
             using (var recordForm = new RecordForm())
             {
                 var presenter = RecordingCycleTests.Presenter(recordForm, _deviceLink, expomRf4, dataPowerSwitcher, config);
-                void Pump(double seconds)
-                {
-                    DateTime end = DateTime.Now.AddSeconds(seconds);
-                    while (DateTime.Now < end)
-                        Application.DoEvents();
-                }
                 // After the automated start the meter logs a sample; Stop ends the cycle, which saves
                 // its set, and the form is ready again once the recorder has been renewed.
                 recordForm.Shown += (s, e) =>
                 {
                     var exitButton = (Button)recordForm.Controls.Find("ExitButton", true)[0];
-                    Pump(7);
+                    UiThread.Pump(7);
                     ((Button)recordForm.Controls.Find("RecordingButton", true)[0]).PerformClick();
                     while (!exitButton.Enabled)
                         Application.DoEvents();
-                    Pump(2);
+                    UiThread.Pump(2);
                     exitButton.PerformClick();
                 };
                 presenter.ShowForm(automatedStart: true);

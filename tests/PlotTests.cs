@@ -113,9 +113,8 @@ public class PlotTests
     /// <summary>
     /// Job 10, the Time Line tab's controls: "Peak Values" redraws the bands with their peaks and
     /// offers no totals, an unticked band is hidden, the "Marker" row marks the flagged sample until
-    /// it is unticked, and
-    /// a manual time selection narrows the X axis to its samples; one starting before the set is
-    /// refused and the pickers go back to the set's times.
+    /// it is unticked, and a manual time selection narrows the X axis to its samples; one starting
+    /// before the set is refused and the pickers go back to the set's times.
     /// </summary>
     [Fact]
     public void TimeLineShowsPeaksHidesBandsMarksAndZoomsToTheTimeSelection()
@@ -155,9 +154,7 @@ public class PlotTests
         foreach (var step in new[] { 5, 10, 20, 30 })
         {
             // The chart updates once the UI work in hand is done.
-            var settled = DateTime.Now.AddMilliseconds(100);
-            while (DateTime.Now < settled)
-                Application.DoEvents();
+            UiThread.Pump(0.1);
             _controls.HScrollBar.Value = step;
             minima.Add(chart.AxisX[0].MinValue);
         }
