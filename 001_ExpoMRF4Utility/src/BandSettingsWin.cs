@@ -163,29 +163,31 @@ namespace ExpoMRF4Utility
 
                 try
                 {
+                    // Everything that can be refused is read before the band is appended or
+                    // written, so a refused entry leaves the band list as it was.
+                    // Convert to kHz since the unit is used in datalogger configuration
+                    int centerFrequency_kHz = Convert.ToInt32(float.Parse(centerFrequency_TextBox.Text) * 1000);
+                    var bandWidth = Bandwidths.Parse(bandWidthComboBox.Text + " MHz"); // is checked by method itself
+                    var attenuation = DeveloperMode ? Attenuations.Parse(attenuation_ComboBox.Text) : default; // is checked by method itself
+
                     // creation of new Band (if the user wants to add a new one)
                     if (AddApplyButton.Text == CAddText)
                     {
-                        // Appended before the writes below, which address it through BandId; if a
-                        // later step throws, the new band stays in the list.
+                        // Appended before the writes below, which address it through BandId.
                         LoggerSettings.BandSettings.Add(new BandSettings());
                     }
-
-                    // Convert to kHz since the unit is used in datalogger configuration
-                    int centerFrequency_kHz = Convert.ToInt32(float.Parse(centerFrequency_TextBox.Text) * 1000);
 
                     // update stored band settings
                     LoggerSettings.BandSettings[BandId].CenterFrequency_kHz = centerFrequency_kHz;
                     // Only center and bandwidth are stored; top and bottom are derived from them
                     // when the dialog reopens.
                     LoggerSettings.BandSettings[BandId].BandName = bandName;
-                    // If this throws, the center and name written just above stay changed.
-                    LoggerSettings.BandSettings[BandId].BandWidth = Bandwidths.Parse(bandWidthComboBox.Text + " MHz"); // is checked by method itself
+                    LoggerSettings.BandSettings[BandId].BandWidth = bandWidth;
 
                     if (DeveloperMode)
                     {
                         LoggerSettings.BandSettings[BandId].LnaEnabledState = LnaEnabledStates.Parse(enableLna_CheckBox.Checked); // is checked by method itself
-                        LoggerSettings.BandSettings[BandId].Attenuation = Attenuations.Parse(attenuation_ComboBox.Text); // is checked by method itself
+                        LoggerSettings.BandSettings[BandId].Attenuation = attenuation;
 
                         // Antennas should be selected *after* filter updates (above), start/stop frequencies (above and below)
                         // because inverted antenna needs settings from the band object

@@ -850,10 +850,14 @@ namespace ExpoMRF4Utility
         {
             try
             {
-                var bandDefintionWin = new BandSettingsWin(_expomRf4?.FirmwareRelease,
+                // Disposed here: ShowDialog does not dispose the form, and Mono lays out an undisposed
+                // dialog that owned a message box when it is finalized, after its fonts are gone.
+                using (var bandDefintionWin = new BandSettingsWin(_expomRf4?.FirmwareRelease,
                     SignalSensitivityLabels.Parse(SignalSensitivityComboBox.Text),
-                    _developerMode, _loggerSettings, BandListView.Items.Count, "Add");
-                bandDefintionWin.ShowDialog();
+                    _developerMode, _loggerSettings, BandListView.Items.Count, "Add"))
+                {
+                    bandDefintionWin.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -885,10 +889,12 @@ namespace ExpoMRF4Utility
             var selectedItemIndex = BandListView.SelectedIndices[0];
             try
             {
-                var bandDefintionWin = new BandSettingsWin(_expomRf4?.FirmwareRelease,
+                using (var bandDefintionWin = new BandSettingsWin(_expomRf4?.FirmwareRelease,
                     SignalSensitivityLabels.Normal,
-                    _developerMode, _loggerSettings, selectedItemIndex, "Modify");
-                bandDefintionWin.ShowDialog();
+                    _developerMode, _loggerSettings, selectedItemIndex, "Modify"))
+                {
+                    bandDefintionWin.ShowDialog();
+                }
             }
             catch (Exception ex)
             {
@@ -1122,7 +1128,11 @@ namespace ExpoMRF4Utility
             // The dialog starts from the first selected band, and its result is applied to every
             // selected band.
             var signalSensitivity = new SignalSensitivityWin(_developerMode, _loggerSettings.BandSettings[BandListView.SelectedIndices[0]], SignalSensitivityComboBox.Text);
-            signalSensitivity.ShowDialog();
+            // Only OK fills SensitivitySettings; Cancel and Escape leave the bands as they were.
+            if (signalSensitivity.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             foreach (int selectedIndex in BandListView.SelectedIndices)
             {

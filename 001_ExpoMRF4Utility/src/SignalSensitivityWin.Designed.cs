@@ -6,8 +6,8 @@ using EvteLin;
 namespace ExpoMRF4Utility
 {
     /// <summary>
-    /// Callers read SensitivitySettings after the dialog closes. Only OK fills it, so Cancel and
-    /// Escape leave it as newly constructed.
+    /// Callers read SensitivitySettings after the dialog closes. Only OK fills it and answers
+    /// DialogResult.OK, so Cancel and Escape leave it as newly constructed.
     /// </summary>
     public class SignalSensitivityWin : Form
     {
@@ -69,6 +69,7 @@ namespace ExpoMRF4Utility
             if(DeveloperMode)
                 SensitivitySettings.Attenuation = Attenuations.Parse(attenuation_ComboBox.Text);
 
+            DialogResult = DialogResult.OK;
             Close();
         }
 
