@@ -55,4 +55,33 @@ public class LoggerSettingsTests
             Assert.Equal((788.5f, 823.5f), (float.Parse(Find("bottomFrequency_TextBox").Text), float.Parse(Find("topFrequency_TextBox").Text)));
         }
     }
+
+    /// <summary>
+    /// Band Settings > Modify and Add with a band width that is not in the list: the message is closed
+    /// and the band list is as it was. Corrected, Add adds one band.
+    /// </summary>
+    [Fact]
+    public void ARefusedAddOrModifyLeavesTheBandListAndACorrectedAddAddsOneBand()
+    {
+        var loggerSettings = new LoggerSettings();
+        loggerSettings.BandSettings.Add(new BandSettings { CenterFrequency_kHz = 942500, BandWidth = Bandwidths.Parse("75 MHz") });
+        void Confirm(int bandId, string mode, string bandWidth)
+        {
+            using (var bandSettingsWin = new BandSettingsWin(null, SignalSensitivityLabels.Normal, false, loggerSettings, bandId, mode))
+            {
+                Control Find(string name) => bandSettingsWin.Controls.Find(name, true)[0];
+                bandSettingsWin.Show();
+                Find("centerFrequency_TextBox").Text = "1800";
+                Find("bandWidthComboBox").Text = bandWidth;
+                UiThread.Answer(((Button)Find("AddApplyButton")).PerformClick, messageBox => messageBox.Close());
+            }
+        }
+
+        Confirm(0, BandSettingsWin.CModifyText, "36");
+        Confirm(1, BandSettingsWin.CAddText, "36");
+        Assert.Equal((1, 942500, 75), (loggerSettings.BandSettings.Count, loggerSettings.BandSettings[0].CenterFrequency_kHz, loggerSettings.BandSettings[0].BandWidth.Value_MHz));
+
+        Confirm(1, BandSettingsWin.CAddText, "35");
+        Assert.Equal(new[] { 942500, 1800000 }, loggerSettings.BandSettings.Select(band => band.CenterFrequency_kHz));
+    }
 }

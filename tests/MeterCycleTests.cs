@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -26,10 +27,17 @@ static class UiThread
 {
     public static void Run(Action steps, int timeout_ms, string hangMessage)
     {
-        var thread = new Thread(() => steps()) { IsBackground = true };
+        // A failed assertion ends the thread, so it is handed back to fail the test.
+        ExceptionDispatchInfo failure = null;
+        var thread = new Thread(() =>
+        {
+            try { steps(); }
+            catch (Exception exception) { failure = ExceptionDispatchInfo.Capture(exception); }
+        }) { IsBackground = true };
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
         Assert.True(thread.Join(timeout_ms), hangMessage);
+        failure?.Throw();
     }
 
     /// <summary>
@@ -40,6 +48,30 @@ static class UiThread
         DateTime end = DateTime.Now.AddSeconds(seconds);
         while (DateTime.Now < end)
             Application.DoEvents();
+    }
+
+    /// <summary>
+    /// Runs a step that opens a dialog or a message box, and answers that window once it is on top, as a
+    /// user would. Returns the window answered, or null when none opened.
+    /// </summary>
+    public static Form Answer(Action step, Action<Form> answer)
+    {
+        Form answered = null;
+        int openBefore = Application.OpenForms.Count;
+        using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.Count <= openBefore)
+                    return;
+                timer.Stop();
+                answered = Application.OpenForms[Application.OpenForms.Count - 1];
+                answer(answered);
+            };
+            timer.Start();
+            step();
+        }
+        return answered;
     }
 }
 

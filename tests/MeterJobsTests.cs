@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using EvteLin;
 using ExpoMRF4Utility;
 using NorviVex.DeviceLinkLayer;
@@ -100,6 +101,50 @@ public class MeterJobsTests : MeterConnection, IClassFixture<MeterStandInFixture
         expomRf4.UpdateLoggerSettings(MeasurementTypes.Logger);
         Assert.Equal(bandNames, expomRf4.LoggerSettings.BandSettings.Select(band => band.BandName));
         Assert.Equal(12000, expomRf4.LoggerSettings.SampleInterval_ms);
+    }
+
+    /// <summary>
+    /// Job 16 in developer mode, as MainWindow opens Device Settings: Modify on the first band, whose
+    /// dialog is disposed once it closes (Mono would otherwise finalize it after its fonts, which ends
+    /// the program), then Signal Sensitivity on that band with the LNA box toggled: Cancel leaves the
+    /// band, OK sets it.
+    /// </summary>
+    [Fact]
+    public void DeviceSettingsDisposeTheBandDialogAndTakeSignalSensitivityOnlyOnOk()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        UiThread.Run(() =>
+        {
+            using (var deviceSettingsWin = new DeviceSettingsWin(expomRf4, _deviceLink, _packetHandler, true))
+            {
+                Control Find(Form form, string name) => form.Controls.Find(name, true)[0];
+                deviceSettingsWin.Show();
+                var bandListView = (ListView)Find(deviceSettingsWin, "BandListView");
+                bandListView.Items[0].Selected = true;
+                Form bandSettingsWin = UiThread.Answer(((Button)Find(deviceSettingsWin, "ModifyBandButton")).PerformClick,
+                    dialog => ((Button)Find(dialog, "CancelButton")).PerformClick());
+                Assert.True(bandSettingsWin.IsDisposed);
+
+                IBandSettings band = expomRf4.LoggerSettings.BandSettings[0];
+                string lnaBefore = band.LnaEnabledState.Text;
+                void SetSignalSensitivity(string button)
+                {
+                    bandListView.Items[0].Selected = true;
+                    bandListView.ContextMenuStrip.Show(bandListView, 0, 0);
+                    UiThread.Answer(bandListView.ContextMenuStrip.Items["setSignalSesitivityToolStripMenuItem"].PerformClick, dialog =>
+                    {
+                        var lnaCheckBox = (CheckBox)Find(dialog, "enableLna_CheckBox");
+                        lnaCheckBox.Checked = !lnaCheckBox.Checked;
+                        ((Button)Find(dialog, button)).PerformClick();
+                    });
+                    bandListView.ContextMenuStrip.Close();
+                }
+                SetSignalSensitivity("CancelButton");
+                Assert.Equal(lnaBefore, band.LnaEnabledState.Text);
+                SetSignalSensitivity("OkButton");
+                Assert.NotEqual(lnaBefore, band.LnaEnabledState.Text);
+            }
+        }, 60000, "Device Settings hung.");
     }
 
     /// <summary>
