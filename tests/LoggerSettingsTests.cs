@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using EvteLin;
 using ExpoMRF4Utility;
@@ -57,15 +58,16 @@ public class LoggerSettingsTests
     }
 
     /// <summary>
-    /// Band Settings > Modify and Add with a band width that is not in the list: the message is closed
-    /// and the band list is as it was. Corrected, Add adds one band.
+    /// Band Settings > Modify and Add with a band width that is not in the list, or Modify with a top
+    /// frequency that is no number: the message is closed and the band list is as it was. Corrected,
+    /// Add adds one band.
     /// </summary>
     [Fact]
     public void ARefusedAddOrModifyLeavesTheBandListAndACorrectedAddAddsOneBand()
     {
         var loggerSettings = new LoggerSettings();
         loggerSettings.BandSettings.Add(new BandSettings { CenterFrequency_kHz = 942500, BandWidth = Bandwidths.Parse("75 MHz") });
-        void Confirm(int bandId, string mode, string bandWidth)
+        void Confirm(int bandId, string mode, string bandWidth, string topFrequency = null)
         {
             using (var bandSettingsWin = new BandSettingsWin(null, SignalSensitivityLabels.Normal, false, loggerSettings, bandId, mode))
             {
@@ -73,15 +75,35 @@ public class LoggerSettingsTests
                 bandSettingsWin.Show();
                 Find("centerFrequency_TextBox").Text = "1800";
                 Find("bandWidthComboBox").Text = bandWidth;
+                if (topFrequency != null)
+                    Find("topFrequency_TextBox").Text = topFrequency;
                 UiThread.Answer(((Button)Find("AddApplyButton")).PerformClick, messageBox => messageBox.Close());
             }
         }
 
         Confirm(0, BandSettingsWin.CModifyText, "36");
+        Confirm(0, BandSettingsWin.CModifyText, "75", "abc");
         Confirm(1, BandSettingsWin.CAddText, "36");
         Assert.Equal((1, 942500, 75), (loggerSettings.BandSettings.Count, loggerSettings.BandSettings[0].CenterFrequency_kHz, loggerSettings.BandSettings[0].BandWidth.Value_MHz));
 
         Confirm(1, BandSettingsWin.CAddText, "35");
         Assert.Equal(new[] { 942500, 1800000 }, loggerSettings.BandSettings.Select(band => band.CenterFrequency_kHz));
+    }
+
+    /// <summary>
+    /// Device Settings > Apply's progress form closes by itself also when the write was over before
+    /// the bar's task started.
+    /// </summary>
+    [Fact]
+    public void TheProgressFormClosesWhenTheWriteEndedFirst()
+    {
+        UiThread.Run(() =>
+        {
+            using (var progressBarForm = new TimeElapseProgressBarForm(0))
+            {
+                progressBarForm.RunProgressBar(new CancellationToken(true));
+                progressBarForm.ShowDialog();
+            }
+        }, 10000, "The progress form stays open.");
     }
 }

@@ -73,6 +73,105 @@ static class UiThread
         }
         return answered;
     }
+
+    /// <summary>
+    /// Runs a step and closes every message box it opens, on whichever thread, once it is up, as a
+    /// user would. Returns how many there were.
+    /// </summary>
+    public static int CloseMessageBoxes(Action step)
+    {
+        var closed = new HashSet<Form>();
+        void CloseTop(object state)
+        {
+            try
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(form => form.GetType().Name == "MessageBoxForm" && !closed.Contains(form));
+                if (box == null || !box.Visible)
+                    return;
+                lock (closed)
+                    closed.Add(box);
+                box.Invoke((Action)box.Close);
+            }
+            catch (InvalidOperationException) { }   // the list changed meanwhile: the next tick looks again
+        }
+        using (new System.Threading.Timer(CloseTop, null, 300, 300))
+            step();
+        Thread.Sleep(400);
+        lock (closed)
+            return closed.Count;
+    }
+}
+
+/// <summary>
+/// A bootloader written here from FirmwareForm's protocol, on a pseudo-terminal linked as
+/// /dev/ttyUSB&lt;n&gt;, that fails one way: it stops answering after a command, or hands a page back
+/// changed when it is verified.
+/// </summary>
+class FaultyBootloader : IDisposable
+{
+    public readonly string PortName;
+    readonly System.Diagnostics.Process _socat;
+    readonly char _silentAfter;
+    readonly Func<byte[], byte[]> _verifiedPage;
+    readonly Dictionary<int, byte[]> _pages = new Dictionary<int, byte[]>();
+
+    public FaultyBootloader(char silentAfter = ' ', Func<byte[], byte[]> verifiedPage = null)
+    {
+        _silentAfter = silentAfter;
+        _verifiedPage = verifiedPage ?? (page => page);
+        var usedPorts = Directory.GetFileSystemEntries("/dev", "ttyUSB*");
+        PortName = Enumerable.Range(140, 100).Select(n => "/dev/ttyUSB" + n).First(p => !usedPorts.Contains(p));
+        string device = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        _socat = System.Diagnostics.Process.Start("socat", $"pty,raw,echo=0,link={PortName} pty,raw,echo=0,link={device}");
+        while (!File.Exists(PortName) || !File.Exists(device))
+            Thread.Sleep(50);
+        var input = new FileStream(device, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
+        var output = new FileStream(device, FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
+        new Thread(() => Answer(input, output)) { IsBackground = true }.Start();
+    }
+
+    void Answer(Stream input, Stream output)
+    {
+        byte[] Read(int count)
+        {
+            var bytes = new byte[count];
+            for (int received = 0; received < count; )
+                received += input.Read(bytes, received, count - received);
+            return bytes;
+        }
+        void Write(byte[] bytes) { output.Write(bytes, 0, bytes.Length); output.Flush(); }
+        try
+        {
+            for (bool silent = false; ; )
+            {
+                char command = (char)Read(1)[0];
+                byte[] page = command == 'P' || command == 'x' ? Read(2 + 512) : command == 'V' ? Read(2) : null;
+                if (silent)
+                    continue;
+                if (command == '?')
+                    Write(new[] { (byte)'B' });
+                else if (command == 'F' && _silentAfter != 'F')
+                    Write(Encoding.ASCII.GetBytes("READY TO FLASH\n"));
+                else if ((command == 'P' || command == 'x') && _silentAfter != 'P')
+                {
+                    _pages[page[0] << 8 | page[1]] = page.Skip(2).ToArray();
+                    int sum = page.Skip(2).Sum(b => b);
+                    Write(new[] { (byte)(sum >> 8), (byte)sum }.Concat(Encoding.ASCII.GetBytes("ERASE OK\nPAGE WRITE OK\n")).ToArray());
+                }
+                else if (command == 'V')
+                    Write(_verifiedPage(_pages[page[0] << 8 | page[1]]));
+                silent = command == _silentAfter || (command == 'x' && _silentAfter == 'P');
+            }
+        }
+        catch (IOException) { }   // socat has ended
+    }
+
+    public void Dispose()
+    {
+        _socat.Kill();
+        _socat.WaitForExit();
+        File.Delete(PortName);
+    }
 }
 
 /// <summary>
@@ -146,7 +245,8 @@ public class FirmwareUpdateTests : IClassFixture<MeterInUpdateModeFixture>
 
     /// <summary>
     /// The form verifies every page it wrote by reading it back from the meter, so success means the
-    /// image arrived.
+    /// image arrived. Before that, the same image in a file of more than 2.6875 characters per byte of
+    /// flash (less the bootloader) is refused, and not flashed.
     /// </summary>
     [Fact]
     public void FirmwareUpdateWritesAndVerifiesTheImage()
@@ -154,12 +254,40 @@ public class FirmwareUpdateTests : IClassFixture<MeterInUpdateModeFixture>
         string hexFile = WriteHexFile();
         // The port the meter registered for the FTD2XX_NET stand-in (description, serial number, port).
         string portName = File.ReadAllLines(Directory.GetFiles(Environment.GetEnvironmentVariable("FTDI_STANDIN_DIR"), "*.device").Single())[2];
+        string largeFile = hexFile + ".hex";
+        File.WriteAllText(largeFile, File.ReadAllText(hexFile) + new string('\n', 700000));
 
+        Assert.Equal(("No file selected", "update progress", 1), Update(largeFile, portName));
         var (fileInfo, status, messageBoxes) = Update(hexFile, portName);
         File.Delete(hexFile);
+        File.Delete(largeFile);
 
         Assert.Equal(Path.GetFileName(hexFile) + "\nSize: 9kB (18 Pages)", fileInfo);
         Assert.Equal(("Firmware Update Successful!", 0), (status, messageBoxes));
+    }
+
+    /// <summary>
+    /// A device that stops answering the firmware command or a page, or sends a page back short or with
+    /// errors that cancel out in a sum, ends the update with one message and no success.
+    /// </summary>
+    [Fact]
+    public void AnUpdateTheDeviceBreaksOffEndsWithAMessage()
+    {
+        string hexFile = WriteHexFile();
+        foreach (var bootloader in new[]
+        {
+            new FaultyBootloader(silentAfter: 'F'),
+            new FaultyBootloader(silentAfter: 'P'),
+            new FaultyBootloader(verifiedPage: page => page.Take(100).ToArray()),
+            new FaultyBootloader(verifiedPage: page => { page[0]++; page[1]--; return page; }),
+        })
+            using (bootloader)
+            {
+                var (_, status, messageBoxes) = Update(hexFile, bootloader.PortName);
+                Assert.NotEqual("Firmware Update Successful!", status);
+                Assert.Equal(1, messageBoxes);
+            }
+        File.Delete(hexFile);
     }
 }
 
@@ -278,16 +406,39 @@ public class AutomatedRecordingTests : MeterConnection, IClassFixture<MeterStand
     public void AnAutomatedStartKeepsTheLeftoverSetBesideTheFirstCyclesFile()
     {
         IExpomRf4 expomRf4 = Connect();
+        string leftoverFileName = LeftoverFileName(expomRf4);
+        string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+
+        StartAutomatically(_deviceLink, expomRf4, folder);
+
+        string[] files = Directory.GetFiles(folder, "*.csv").Select(Path.GetFileName).ToArray();
+        Directory.Delete(folder, true);
+        Assert.Equal(2, files.Length);
+        Assert.Contains(leftoverFileName, files);
+    }
+
+    /// <summary>
+    /// The name the set left on the meter is saved under: its own start time.
+    /// </summary>
+    internal static string LeftoverFileName(IExpomRf4 expomRf4)
+    {
         expomRf4.UpdateMeasurementSummary();
         DateTime leftoverStart = expomRf4.LatestMeasurementSessionPacket.StartTime;
-        string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+        return $"ERF{MeterStandInFixture.CDeviceId}_{leftoverStart:yyyyMMdd}_{leftoverStart:HHmmss}.csv";
+    }
+
+    /// <summary>
+    /// The automated start into the given folder, and its first cycle, which Stop ends.
+    /// </summary>
+    internal static void StartAutomatically(DeviceLink deviceLink, IExpomRf4 expomRf4, string folder)
+    {
         var config = new RecordingPropertiesConfig(3600, null, "", "", "", folder, StringSeparatorDateTime.None, StringSeparatorWords.Underscore);
         var dataPowerSwitcher = new DataPowerSwitcher(new CP210xFactory(Environment.Is64BitProcess));
         UiThread.Run(() =>
         {
             using (var recordForm = new RecordForm())
             {
-                var presenter = RecordingCycleTests.Presenter(recordForm, _deviceLink, expomRf4, dataPowerSwitcher, config);
+                var presenter = RecordingCycleTests.Presenter(recordForm, deviceLink, expomRf4, dataPowerSwitcher, config);
                 // After the automated start the meter logs a sample; Stop ends the cycle, which saves
                 // its set, and the form is ready again once the recorder has been renewed.
                 recordForm.Shown += (s, e) =>
@@ -303,10 +454,31 @@ public class AutomatedRecordingTests : MeterConnection, IClassFixture<MeterStand
                 presenter.ShowForm(automatedStart: true);
             }
         }, 30000, "The record form hangs.");
+    }
+}
 
-        string[] files = Directory.GetFiles(folder, "*.csv").Select(Path.GetFileName).ToArray();
+/// <summary>
+/// Job 28's automatic resume on a meter of its own, where the leftover set cannot be saved.
+/// </summary>
+[Collection("MeterStandIn")]
+public class AutomatedRecordingWithoutRoomForTheLeftoverTests : MeterConnection, IClassFixture<MeterStandInFixture>
+{
+    /// <summary>
+    /// The meter is erased all the same, so the failure is logged beside the recordings.
+    /// </summary>
+    [Fact]
+    public void AnAutomatedStartLogsALeftoverSetItCouldNotSave()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        string leftoverFileName = AutomatedRecordingTests.LeftoverFileName(expomRf4);
+        string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+        // A folder in the way of the leftover set's file.
+        Directory.CreateDirectory(Path.Combine(folder, leftoverFileName));
+
+        AutomatedRecordingTests.StartAutomatically(_deviceLink, expomRf4, folder);
+
+        string[] errorLogs = Directory.GetFiles(folder, "*_ErrorLog.txt").Select(File.ReadAllText).ToArray();
         Directory.Delete(folder, true);
-        Assert.Equal(2, files.Length);
-        Assert.Contains($"ERF{MeterStandInFixture.CDeviceId}_{leftoverStart:yyyyMMdd}_{leftoverStart:HHmmss}.csv", files);
+        Assert.Contains(errorLogs, errorLog => errorLog.Contains(leftoverFileName));
     }
 }

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
 using EvteLin;
@@ -8,6 +12,36 @@ using ExpoMRF4Utility;
 using NorviVex.DeviceLinkLayer;
 using SyriroGenericConfigurations;
 using Xunit;
+
+/// <summary>
+/// Hands every call on to the program's packet handler, unless Fault answers it with an exception
+/// first, as a meter that stops answering would (a step of the test may run there too).
+/// </summary>
+class PacketHandlerTap : RealProxy
+{
+    readonly IExpomPacketHandler _packetHandler;
+    public Func<IMethodCallMessage, Exception> Fault = call => null;
+
+    public PacketHandlerTap(IExpomPacketHandler packetHandler) : base(typeof(IExpomPacketHandler)) => _packetHandler = packetHandler;
+
+    public override IMessage Invoke(IMessage message)
+    {
+        var call = (IMethodCallMessage)message;
+        try
+        {
+            Exception fault = Fault(call);
+            if (fault != null)
+                return new ReturnMessage(fault, call);
+            return new ReturnMessage(call.MethodBase.Invoke(_packetHandler, call.Args), call.Args, call.ArgCount, call.LogicalCallContext, call);
+        }
+        catch (TargetInvocationException exception)
+        {
+            return new ReturnMessage(exception.InnerException, call);
+        }
+    }
+
+    public static bool IsRequest(IMethodCallMessage call, PacketId packetId) => (int)call.Args[0] == packetId.Id;
+}
 
 /// <summary>
 /// Jobs of the program against the meter stand-in, each through the library calls its window makes,
@@ -33,6 +67,63 @@ public class MeterJobsTests : MeterConnection, IClassFixture<MeterStandInFixture
         expomRf4.SyncTime();
 
         Assert.InRange((expomRf4.SystemStatus.DeviceSystemTime - DateTime.Now).TotalSeconds, -3, 3);
+    }
+
+    /// <summary>
+    /// Job 6 in the Device Data Manager, as MainWindow opens it, both sets ticked each time: a set whose
+    /// request is refused, whose sample goes unanswered, or whose download is stopped is not kept, and
+    /// the set stored before stays whole. Stop leaves the button stopping until the download has ended.
+    /// </summary>
+    [Fact]
+    public void TheDeviceDataManagerKeepsOnlyWholeSets()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        var dataManager = new DataManager();
+        var tap = new PacketHandlerTap(_packetHandler);
+        UiThread.Run(() =>
+        {
+            using (var window = new DeviceDataManagerWin((IExpomPacketHandler)tap.GetTransparentProxy(), dataManager, expomRf4.CalibrationDataSet, expomRf4.DeviceId, expomRf4.SystemStatus.deviceName))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                var downloadButton = (Button)window.Controls.Find("DownloadButton", true)[0];
+                string downloadText = downloadButton.Text;
+                // The download's messages come up on its worker thread.
+                timer.Tick += (s, e) =>
+                {
+                    Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (top != window)
+                        top.BeginInvoke((Action)top.Close);
+                };
+                void Download(Func<IMethodCallMessage, Exception> fault)
+                {
+                    tap.Fault = fault;
+                    foreach (ListViewItem item in ((ListView)window.Controls.Find("DataSetSummaryListView", true)[0]).Items)
+                        item.Checked = true;
+                    downloadButton.PerformClick();
+                    while (downloadButton.Text != downloadText)
+                        Application.DoEvents();
+                    Assert.Equal(new[] { MeterStandInFixture.CSamplesPerDataSet }, dataManager.MeasurementDataSets.Select(set => set.LoggerDataSet.Count));
+                }
+                window.Shown += (s, e) =>
+                {
+                    timer.Start();
+                    int setRequests = 0, sampleRequests = 0;
+                    Download(call => call.MethodName == "SendPacket" && PacketHandlerTap.IsRequest(call, PacketIds.RequestSpecificDataSet) && ++setRequests == 2 ? new IOException("The port is gone.") : null);
+                    Download(call => call.MethodName == "Request" && PacketHandlerTap.IsRequest(call, PacketIds.RequestSample) && ++sampleRequests == 5 ? new TimeoutException() : null);
+                    string buttonTextAfterStop = null;
+                    sampleRequests = 0;
+                    Download(call =>
+                    {
+                        if (call.MethodName == "Request" && PacketHandlerTap.IsRequest(call, PacketIds.RequestSample) && ++sampleRequests == 5)
+                            window.Invoke((Action)(() => { downloadButton.PerformClick(); buttonTextAfterStop = downloadButton.Text; }));
+                        return null;
+                    });
+                    Assert.NotEqual(downloadText, buttonTextAfterStop);
+                    window.Close();
+                };
+                window.ShowDialog();
+            }
+        }, 60000, "The Device Data Manager hangs.");
     }
 
     /// <summary>
@@ -148,6 +239,35 @@ public class MeterJobsTests : MeterConnection, IClassFixture<MeterStandInFixture
     }
 
     /// <summary>
+    /// Job 16 as MainWindow opens Device Settings: Remove takes exactly the bands selected, apart in the
+    /// list; Apply with an interval too long for the meter (in milliseconds past Int32) says that the
+    /// write failed.
+    /// </summary>
+    [Fact]
+    public void DeviceSettingsRemoveTheSelectedBandsAndReportAFailedApply()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        UiThread.Run(() =>
+        {
+            using (var deviceSettingsWin = new DeviceSettingsWin(expomRf4, _deviceLink, _packetHandler, false))
+            {
+                Control Find(string name) => deviceSettingsWin.Controls.Find(name, true)[0];
+                deviceSettingsWin.Show();
+                var bandListView = (ListView)Find("BandListView");
+                string[] BandNames() => bandListView.Items.Cast<ListViewItem>().Select(item => item.Text).ToArray();
+                string[] bandNames = BandNames();
+                bandListView.Items[0].Selected = true;
+                bandListView.Items[2].Selected = true;
+                ((Button)Find("RemoveFrequencyButton")).PerformClick();
+                Assert.Equal(bandNames.Where((name, index) => index != 0 && index != 2), BandNames());
+
+                Find("MeasurementIntervalTextBox").Text = "3000000";
+                Assert.Equal(1, UiThread.CloseMessageBoxes(((Button)Find("ApplySettingsButton")).PerformClick));
+            }
+        }, 60000, "Device Settings hung.");
+    }
+
+    /// <summary>
     /// Job 20, "Reboot" in Device Settings: the link closes and the main window is told, as it resets
     /// on ConnectionUnexpectedlyTerminated.
     /// </summary>
@@ -213,5 +333,33 @@ public class MeterJobsTests : MeterConnection, IClassFixture<MeterStandInFixture
         _packetHandler.SendPacket(PacketIds.EraseErrorLog.Id, null);
         _packetHandler.ParsePacket(_packetHandler.Request(PacketIds.RequestErrorLog.Id, _packetHandler.ConcatenatePacket(new ErrorLogRequestCmd { cmd = 0 })), errorLogReport);
         Assert.Equal(0, errorLogReport.nErrorLogs);
+    }
+}
+
+public class MeterWithoutLoggerSettingsFixture : MeterStandInFixture
+{
+    public MeterWithoutLoggerSettingsFixture() : base("--no-logger-settings") { }
+}
+
+[Collection("MeterStandIn")]
+public class MeterWithoutLoggerSettingsTests : MeterConnection, IClassFixture<MeterWithoutLoggerSettingsFixture>
+{
+    /// <summary>
+    /// Job 16 on a meter that holds no logger settings, GPS off: Device Settings says so and stays open.
+    /// </summary>
+    [Fact]
+    public void DeviceSettingsOpenOnAMeterWithoutLoggerSettings()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        ExpomRf4SystemSettings systemSettings = expomRf4.SystemSettings;
+        expomRf4.SystemSettingsManager.WriteSystemSettings(systemSettings.DeviceName, false, systemSettings.WifiIsEnabled, "expom-wifi", "wifi-password-placeholder");
+        UiThread.Run(() =>
+        {
+            using (var deviceSettingsWin = new DeviceSettingsWin(expomRf4, _deviceLink, _packetHandler, false))
+            {
+                Assert.Equal(1, UiThread.CloseMessageBoxes(deviceSettingsWin.Show));
+                Assert.True(deviceSettingsWin.Visible);
+            }
+        }, 30000, "Device Settings hung.");
     }
 }

@@ -143,7 +143,11 @@ public abstract class MeterConnection : ILockCodeRequestRelay, IDisposable
         IExpomRf4 expomRf4 = new ExpomRf4(_packetHandler, _deviceLink);
         expomRf4.CheckFirmwareReleaseCompatibility();
         expomRf4.UpdateSystemStatusAndSettings();
-        expomRf4.UpdateApplicationStatus();
+        try
+        {
+            expomRf4.UpdateApplicationStatus();
+        }
+        catch (ExpomRf4_ApplicationStatusException) { }   // a warning, which MainWindow shows and goes on
         expomRf4.CollectCalibrationTables();
         return expomRf4;
     }

@@ -143,7 +143,8 @@ public class PlotTests
 
     /// <summary>
     /// After a replot every step on the time line's scroll bar moves the chart: the chart update a
-    /// step starts hands the bar back without swallowing the next step.
+    /// step starts hands the bar back without swallowing the next step. The mouse leaving the chart
+    /// is told once, however often it was plotted.
     /// </summary>
     [Fact]
     public void EveryScrollBarStepAfterAReplotMovesTheTimeLine()
@@ -158,8 +159,12 @@ public class PlotTests
             _controls.HScrollBar.Value = step;
             minima.Add(chart.AxisX[0].MinValue);
         }
-        // The first step meets the flag the replot's update left with the bar where it was.
-        Assert.Equal(new[] { 10.0, 20.0, 30.0 }, minima.Skip(1));
+        Assert.Equal(new[] { 5.0, 10.0, 20.0, 30.0 }, minima);
+
+        int mouseLeaves = 0;
+        _presenter.MouseLeavesChartArea += (sender, e) => mouseLeaves++;
+        typeof(Control).GetMethod("OnMouseLeave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(chart, new object[] { EventArgs.Empty });
+        Assert.Equal(1, mouseLeaves);
     }
 
     /// <summary>

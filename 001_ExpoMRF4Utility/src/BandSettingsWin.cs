@@ -149,8 +149,8 @@ namespace ExpoMRF4Utility
             try
             {
                 // Only top and bottom are range-checked, not the center. These parses sit outside
-                // the inner try, so bad text or an Int32 overflow reaches the outer handler and is
-                // rethrown wrapped.
+                // the inner try: bad text is refused below, and an Int32 overflow reaches the outer
+                // handler and is rethrown wrapped.
                 if (Convert.ToInt32(float.Parse(topFrequency_TextBox.Text) * 1000) > _cHighestProcessableFrequecy_kHz) { MessageBox.Show("Top frequency is out of measurement range (max 7'500 MHz)"); return; }
                 if (Convert.ToInt32(float.Parse(bottomFrequency_TextBox.Text) * 1000) < _cLowestProcessableFrequency_kHz) { MessageBox.Show("Bottom frequency is out of measurement range (min 50 MHz)"); return; }
 
@@ -227,6 +227,11 @@ namespace ExpoMRF4Utility
                 {
                     throw new Exception("Band Settings: Unknown exception occured\n\nStackTrace" + exception.StackTrace);
                 }
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("Invalid entry. \n\n Valid characters are 0-9 and the decimal separator (i.e. point or comma) \n e.g. 1234.5");
+                return;
             }
             catch (Exception exception)
             {

@@ -286,17 +286,10 @@ namespace ExpoMRF4Utility
             }
             else
             {
-                // The worker sees this flag on its next sample and exits download mode itself as
-                // well.
+                // The worker sees this flag on its next sample, drops the set it was downloading
+                // and exits download mode itself, so the button starts no second download before
+                // the worker has ended. The sets stored before stay as they are.
                 _terminateDownloadThread = true;
-
-                ExitDownloadMode();
-
-                // Stopping also drops the newest sample of the newest stored data set.
-                if (_dataManager.MeasurementDataSets.Count > 0)
-                {
-                    RemoveLastSampleOfDataSet(_dataManager.MeasurementDataSets.Last());
-                }
             }
         }
 
@@ -330,10 +323,8 @@ namespace ExpoMRF4Utility
 
         private void RemoveLastSampleOfDataSet(IMeasurementDataSet measurementDataSet)
         {
-            // The index of the last data set is taken before any sample is removed. The set is
-            // removed from the store once its logger or scan list becomes empty.
-            var measurementDataSetsCount = _dataManager.MeasurementDataSets.Count - 1;
-
+            // The set is removed from the store once its logger or scan list becomes empty; a set
+            // that is already gone is not removed a second time.
             if (measurementDataSet.LoggerDataSet.Count > 0)
             {
                 int loggerIndex = measurementDataSet.LoggerDataSet.Count - 1;
@@ -341,7 +332,7 @@ namespace ExpoMRF4Utility
 
                 if (measurementDataSet.LoggerDataSet.Count == 0)
                 {
-                    _dataManager.MeasurementDataSets.RemoveAt(measurementDataSetsCount);
+                    _dataManager.MeasurementDataSets.Remove(measurementDataSet);
                 }
             }
 
@@ -352,7 +343,7 @@ namespace ExpoMRF4Utility
 
                 if (measurementDataSet.ScanDataSet.Count == 0)
                 {
-                    _dataManager.MeasurementDataSets.RemoveAt(measurementDataSetsCount);
+                    _dataManager.MeasurementDataSets.Remove(measurementDataSet);
                 }
             }
         }
@@ -418,7 +409,7 @@ namespace ExpoMRF4Utility
                     }
                     catch (DeviceDataManager_InvokationException)
                     {
-                        return false;
+                        return true;
                     }
 
                     return true;
@@ -548,7 +539,7 @@ namespace ExpoMRF4Utility
                     catch (TimeoutException ex)
                     {
                         MessageBox.Show($"Timeout occurred requesting sample: \n\n" + ex.Message);
-                        return false;
+                        return true;
                     }
                     catch (SyriroUtilities.ReceivedInvalidPattern_Exceptions ex)
                     {
@@ -571,8 +562,9 @@ namespace ExpoMRF4Utility
 
                     // The device's sequence number wins over the loop counter. For example, if i
                     // is 4 (expecting 5) and sample 8 arrives, lostSampleCounter grows by 3 and i
-                    // becomes 7, so the next pass expects 9.
-                    if (measurementDatumSampleParsed != null && measurementDatumSampleParsed.SequenceNumber != i + 1)
+                    // becomes 7, so the next pass expects 9. A sample whose number was never read
+                    // (still 0) leaves the counter as it is.
+                    if (measurementDatumSampleParsed != null && measurementDatumSampleParsed.SequenceNumber > 0 && measurementDatumSampleParsed.SequenceNumber != i + 1)
                     {
                         lostSampleCounter += measurementDatumSampleParsed.SequenceNumber - (i + 1);
                         i = measurementDatumSampleParsed.SequenceNumber - 1;
@@ -604,6 +596,7 @@ namespace ExpoMRF4Utility
             catch (Exception ex)
             {
                 MessageBox.Show($"Unknown error occurred.\n\n" + ex.StackTrace);
+                return true;
             }
 
             return false;

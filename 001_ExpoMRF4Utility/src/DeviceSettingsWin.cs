@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
@@ -441,6 +442,11 @@ namespace ExpoMRF4Utility
 
         void UpdateMinTimeIntervalInfo(bool gpsEnabled)
         {
+            // Without logger settings (none on the device) there is no minimum to show.
+            if (_loggerSettings == null)
+            {
+                return;
+            }
             // see SPMEM-798, logging mode is not used anymore => 3 = ScannerLoggerMode.Logger
             var minTimeInterval = _loggerSettings.CalculateMinInterval_ms(gpsEnabled, 3);
             MeasurementIntervalLabel.Text = "Min. interval time: " +
@@ -464,7 +470,7 @@ namespace ExpoMRF4Utility
 
         void RequestAntennaDisabledStates()
         {
-            var antennaSelectionWin = new AntennaSelectionWin(_loggerSettings);
+            using var antennaSelectionWin = new AntennaSelectionWin(_loggerSettings);
 
             try
             {
@@ -639,7 +645,7 @@ namespace ExpoMRF4Utility
 
         void FirmwareUpdateButton_Click(object sender, EventArgs e)
         {
-            var firmwareForm = new FirmwareForm();
+            using var firmwareForm = new FirmwareForm();
             firmwareForm.ShowDialog();
         }
 
@@ -687,18 +693,26 @@ namespace ExpoMRF4Utility
                                          (_expomRf4.LoggerSettings.BandSettings.Count));
 
 
+            // The continuation hands on a failure the write itself does not report, to be shown
+            // once the progress bar has ended.
             var writeToDeviceTask = Task.Run(WriteToDeviceAction(deviceNameText, ssidText, wifiPasswordText))
-                .ContinueWith(delegate
+                .ContinueWith(delegate (Task writeTask)
                 {
                     _progressBarCancellationTokenSource?.Cancel();
+                    return writeTask.Exception;
                 }
                 );
 
             _progressBarForm.ShowDialog(); // this statement hinders the main thread form being blocked 
                                            // on subsequent call of `ApplySettingsButton_Click`, while the first 
                                            // call is still uncompleted.
+            _progressBarForm.Dispose();
 
             Task.WaitAll(writeToDeviceTask);
+            if (writeToDeviceTask.Result != null)
+            {
+                MessageBox.Show("Writing the settings to the device failed.\n\n" + writeToDeviceTask.Result.InnerException.Message);
+            }
         }
 
         Action WriteToDeviceAction(string deviceNameText, string ssidText, string wifiPasswordText)
@@ -900,8 +914,8 @@ namespace ExpoMRF4Utility
             {
                 MessageBox.Show("Error: " + ex.Message + "\n\nStack Trace:\n" + ex.StackTrace);
             }
-            BandListView.Items[selectedItemIndex].Selected = true;
             UpdateBandListUi();
+            BandListView.Items[selectedItemIndex].Selected = true;
         }
 
         void RemoveFrequencyButton_Click(object sender, EventArgs e)
@@ -911,10 +925,10 @@ namespace ExpoMRF4Utility
                 MessageBox.Show("Please select at least one row from the list");
                 return;
             }
-            // The removal starts at the first selected index and covers as many bands as are
-            // selected. Afterwards the last remaining band is selected.
-            _loggerSettings.RemoveSelectedBands(BandListView.SelectedIndices[0],
-                BandListView.SelectedItems.Count);
+            // Each selected band is removed, the last first, so the indices of the others stay
+            // valid. Afterwards the last remaining band is selected.
+            foreach (int selectedIndex in BandListView.SelectedIndices.Cast<int>().OrderByDescending(index => index))
+                _loggerSettings.RemoveSelectedBands(selectedIndex, 1);
             UpdateBandListUi();
             if (_loggerSettings.NumberOfBands > 0)
             {
@@ -1127,7 +1141,7 @@ namespace ExpoMRF4Utility
 
             // The dialog starts from the first selected band, and its result is applied to every
             // selected band.
-            var signalSensitivity = new SignalSensitivityWin(_developerMode, _loggerSettings.BandSettings[BandListView.SelectedIndices[0]], SignalSensitivityComboBox.Text);
+            using var signalSensitivity = new SignalSensitivityWin(_developerMode, _loggerSettings.BandSettings[BandListView.SelectedIndices[0]], SignalSensitivityComboBox.Text);
             // Only OK fills SensitivitySettings; Cancel and Escape leave the bands as they were.
             if (signalSensitivity.ShowDialog() != DialogResult.OK)
             {

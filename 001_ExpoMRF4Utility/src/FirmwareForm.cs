@@ -222,13 +222,16 @@ namespace ExpoMRF4Utility
                 }
 
             const int userProgAddr = _cUserProgramStartAddress;
-            // Convert.ToInt32(2.6875) rounds to 3, so the limit is 262144 * 3 - 8192 = 778240. It
-            // is compared with the character count of the HEX text, not with binary bytes.
-            int maxFirmwareSize = _cFlashSizeOfMicroController * Convert.ToInt32(2.6875) - userProgAddr;
+            // The limit is 262144 * 2.6875 - 8192 = 696320. It is compared with the character
+            // count of the HEX text, not with binary bytes.
+            int maxFirmwareSize = (int)(_cFlashSizeOfMicroController * 2.6875) - userProgAddr;
 
-            // Parsing continues after this message.
+            // A file over the limit is not parsed, and Update stays off.
             if (tempBin.Length > maxFirmwareSize)
+            {
                 MessageBox.Show("The selected firmware file exceeds the maximum permissible file size");
+                return;
+            }
 
             int current_index = 0;  //prepare from start
 
@@ -406,118 +409,132 @@ namespace ExpoMRF4Utility
 
             _serialPort.DiscardInBuffer();
 
-            PutSerialByte(70); //'F' for Firmware update
-            Thread.Sleep(50);
-            // The reply must match exactly, because ReadLine strips only the NewLine sequence. On
-            // failure the port stays open, and the next click reuses it without setting it up
-            // again.
-            string response = _serialPort.ReadLine();
-            if (response != "READY TO FLASH")
+            // A device that stops answering makes ReadByte, ReadLine and Read throw
+            // TimeoutException after ReadTimeout; the update then ends with a message and the port
+            // is closed.
+            try
             {
-                MessageBox.Show("Device not ready, please retry");
-                return;
-            }
-
-            // loop until all pages are written and confirmed
-            while (current_index < binarySize)
-            { //until not all data written
-                _serialPort.DiscardInBuffer();
-                // The last page is the one that ends at binarySize. Every other page gets the
-                // plain page-write command.
-                if (actual_page == binarySizePages - 1)
-                    PutSerialByte(120); //'x' if last page
-                else PutSerialByte(80); //'P' for Page write
-
-                // The page number goes out high byte first. Example: page 300 (0x12C) is sent as
-                // 0x01, 0x2C.
-                int high_byte = (actual_page >> 8) & 0xFF;
-                int low_byte = actual_page & 0xFF;
-
-                Thread.Sleep(1);
-                PutSerialByte((byte)high_byte);
-                Thread.Sleep(1);
-                PutSerialByte((byte)low_byte);
-                Thread.Sleep(1);
-
-                int checksum_c = 0;
-                for (int i = 0; i < _cPageSizeOfMicroController; i++)
-                    checksum_c += firmwareBinary[current_index + i];
-                _serialPort.Write(firmwareBinary, current_index, _cPageSizeOfMicroController);
-
-                // The device returns its 16-bit sum with the high byte first. This read order must
-                // match the device.
-                int checksum_e = _serialPort.ReadByte() * 256;
-                checksum_e += _serialPort.ReadByte();
-
-                // Two status lines follow the checksum in this order. A wrong text only shows a
-                // message and the write loop goes on.
-                response = _serialPort.ReadLine();
-                if (!response.EndsWith("ERASE OK"))
-                    MessageBox.Show(response);
-
-                response = _serialPort.ReadLine();
-                if (!response.EndsWith("PAGE WRITE OK"))
-                    MessageBox.Show(response);
-
-                // Only the low bytes are compared. On a mismatch neither index moves, so the same
-                // page is sent again on the next pass until they agree.
-                if ((checksum_e & 0x00ff) != (checksum_c & 0x00ff))
+                PutSerialByte(70); //'F' for Firmware update
+                Thread.Sleep(50);
+                // The reply must match exactly, because ReadLine strips only the NewLine sequence. On
+                // failure the port stays open, and the next click reuses it without setting it up
+                // again.
+                string response = _serialPort.ReadLine();
+                if (response != "READY TO FLASH")
                 {
-                    MessageBox.Show("checksum error, retrying\nExpom = " + (checksum_e & 0xffff) + "  C# = " + (checksum_c & 0xffff));
-                } else
-                {
-                    actual_page++;
-                    current_index += _cPageSizeOfMicroController;
-                }
-
-                UpdateProgressBar.Value = actual_page;
-                FWstatusLabel.Text = (100 * actual_page / binarySizePages) + " %";
-                FWstatusLabel.Invalidate();
-                Thread.Sleep(5);
-            }
-
-            FWstatusLabel.Text = "Writing Done.";
-            FWstatusLabel.Text = "Verifying...";
-            Thread.Sleep(100);
-            UpdateProgressBar.Value = 0;
-
-            // Verification restarts at the first user page and offset 8192.
-            actual_page = _cNumberOfPagesReservedForBootloader;
-            current_index = _cUserProgramStartAddress;
-            byte[] temp = new byte[_cPageSizeOfMicroController];
-            while (current_index < binarySize)
-            { //some verification
-                _serialPort.DiscardInBuffer();
-                PutSerialByte(86); //'V' for Verify
-                PutSerialByte((byte)((actual_page >> 8) & 0xFF));
-                PutSerialByte((byte)(actual_page & 0xFF));
-
-                while (_serialPort.BytesToRead < _cPageSizeOfMicroController) ;
-                // This runs only after 512 bytes are buffered, so one Read takes the whole page.
-                _serialPort.Read(temp, 0, _cPageSizeOfMicroController);
-
-                // Sums the byte differences. A non-zero total stops verification at this page.
-                int error = 0;
-                for (int i = 0; i < _cPageSizeOfMicroController; i++)
-                    error += firmwareBinary[current_index + i] - temp[i];
-
-                if (error != 0)
-                {
-                    // The device gets no reset byte and the port stays open on this path.
-                    MessageBox.Show("Verify Error at page #" + actual_page);
+                    MessageBox.Show("Device not ready, please retry");
                     return;
-                } else
-                {
-                    actual_page++;
-                    current_index += _cPageSizeOfMicroController;
-                    UpdateProgressBar.Value = actual_page;
                 }
-            }
 
-            Thread.Sleep(50);
-            PutSerialByte(48); //'0' for reset
-            FWstatusLabel.Text = "Firmware Update Successful!";
-            _serialPort.Close();
+                // loop until all pages are written and confirmed
+                while (current_index < binarySize)
+                { //until not all data written
+                    _serialPort.DiscardInBuffer();
+                    // The last page is the one that ends at binarySize. Every other page gets the
+                    // plain page-write command.
+                    if (actual_page == binarySizePages - 1)
+                        PutSerialByte(120); //'x' if last page
+                    else PutSerialByte(80); //'P' for Page write
+
+                    // The page number goes out high byte first. Example: page 300 (0x12C) is sent as
+                    // 0x01, 0x2C.
+                    int high_byte = (actual_page >> 8) & 0xFF;
+                    int low_byte = actual_page & 0xFF;
+
+                    Thread.Sleep(1);
+                    PutSerialByte((byte)high_byte);
+                    Thread.Sleep(1);
+                    PutSerialByte((byte)low_byte);
+                    Thread.Sleep(1);
+
+                    int checksum_c = 0;
+                    for (int i = 0; i < _cPageSizeOfMicroController; i++)
+                        checksum_c += firmwareBinary[current_index + i];
+                    _serialPort.Write(firmwareBinary, current_index, _cPageSizeOfMicroController);
+
+                    // The device returns its 16-bit sum with the high byte first. This read order must
+                    // match the device.
+                    int checksum_e = _serialPort.ReadByte() * 256;
+                    checksum_e += _serialPort.ReadByte();
+
+                    // Two status lines follow the checksum in this order. A wrong text only shows a
+                    // message and the write loop goes on.
+                    response = _serialPort.ReadLine();
+                    if (!response.EndsWith("ERASE OK"))
+                        MessageBox.Show(response);
+
+                    response = _serialPort.ReadLine();
+                    if (!response.EndsWith("PAGE WRITE OK"))
+                        MessageBox.Show(response);
+
+                    // Only the low bytes are compared. On a mismatch neither index moves, so the same
+                    // page is sent again on the next pass until they agree.
+                    if ((checksum_e & 0x00ff) != (checksum_c & 0x00ff))
+                    {
+                        MessageBox.Show("checksum error, retrying\nExpom = " + (checksum_e & 0xffff) + "  C# = " + (checksum_c & 0xffff));
+                    } else
+                    {
+                        actual_page++;
+                        current_index += _cPageSizeOfMicroController;
+                    }
+
+                    UpdateProgressBar.Value = actual_page;
+                    FWstatusLabel.Text = (100 * actual_page / binarySizePages) + " %";
+                    // The loop holds the UI thread, so the form is repainted here, not later.
+                    Refresh();
+                    Thread.Sleep(5);
+                }
+
+                FWstatusLabel.Text = "Writing Done.";
+                FWstatusLabel.Text = "Verifying...";
+                Thread.Sleep(100);
+                UpdateProgressBar.Value = 0;
+
+                // Verification restarts at the first user page and offset 8192.
+                actual_page = _cNumberOfPagesReservedForBootloader;
+                current_index = _cUserProgramStartAddress;
+                byte[] temp = new byte[_cPageSizeOfMicroController];
+                while (current_index < binarySize)
+                { //some verification
+                    _serialPort.DiscardInBuffer();
+                    PutSerialByte(86); //'V' for Verify
+                    PutSerialByte((byte)((actual_page >> 8) & 0xFF));
+                    PutSerialByte((byte)(actual_page & 0xFF));
+
+                    // Each Read waits at most ReadTimeout for more of the page.
+                    for (int received = 0; received < _cPageSizeOfMicroController; )
+                        received += _serialPort.Read(temp, received, _cPageSizeOfMicroController - received);
+
+                    // Sums the byte differences, each counted positive. A non-zero total stops
+                    // verification at this page.
+                    int error = 0;
+                    for (int i = 0; i < _cPageSizeOfMicroController; i++)
+                        error += Math.Abs(firmwareBinary[current_index + i] - temp[i]);
+
+                    if (error != 0)
+                    {
+                        // The device gets no reset byte and the port stays open on this path.
+                        MessageBox.Show("Verify Error at page #" + actual_page);
+                        return;
+                    } else
+                    {
+                        actual_page++;
+                        current_index += _cPageSizeOfMicroController;
+                        UpdateProgressBar.Value = actual_page;
+                        Refresh();
+                    }
+                }
+
+                Thread.Sleep(50);
+                PutSerialByte(48); //'0' for reset
+                FWstatusLabel.Text = "Firmware Update Successful!";
+                _serialPort.Close();
+            }
+            catch (TimeoutException)
+            {
+                MessageBox.Show("The device stopped answering, please retry");
+                _serialPort.Close();
+            }
         }
 
         /// <summary>
@@ -608,6 +625,9 @@ namespace ExpoMRF4Utility
         {
             if (disposing && (components != null))
                 components.Dispose();
+            // Releases the COM port however the form was closed.
+            if (disposing)
+                _serialPort.Dispose();
             base.Dispose(disposing);
         }
 

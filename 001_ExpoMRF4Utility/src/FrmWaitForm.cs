@@ -37,10 +37,15 @@ namespace ExpoMRF4Utility
 
             // Worker runs on a thread-pool thread, so it must not touch controls directly. The
             // continuation runs on the UI thread captured here. It closes the form whether Worker
-            // finished or threw, and an exception from Worker is not rethrown here.
+            // finished or threw, and shows an exception from Worker first.
             Task.Factory
                 .StartNew(Worker)
-                .ContinueWith(t => Close(), TaskScheduler.FromCurrentSynchronizationContext());
+                .ContinueWith(t =>
+                {
+                    if (t.IsFaulted)
+                        MessageBox.Show(t.Exception.InnerException.Message);
+                    Close();
+                }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>

@@ -103,9 +103,11 @@ namespace ExpoMRF4Utility
                     _longTermRecorder.RecordingProperties.UpdateFileNameForCurrentTime(dataPack.StartTime);
                     _longTermRecorder.SaveSingleDataSet(dataPack);
                 }
-                catch (Exception)
+                catch (Exception exception)
                 {
-                    //Continue even if data set fails to export for some reason
+                    //Continue even if data set fails to export for some reason; the error is
+                    //logged beside the recordings, as ProcessError logs a recording's error
+                    ExportException(exception);
                 }
 
                 return;
@@ -450,9 +452,9 @@ namespace ExpoMRF4Utility
             var nextStartTime = currentStartTime +
                                 TimeSpan.FromSeconds(_longTermRecorder.RecordingProperties.CurrentRecordingDuration_s);
 
-            // The token is read inside the lambda, so if the field is replaced before the task
-            // runs, the task uses the new token.
-            Task.Run(() => _recordForm.UpdateStartTimesAsync(currentStartTime, nextStartTime, _uiAnimationCancellationTokenSource.Token));
+            // The token is taken now, so a later replacement of the field cancels this animation.
+            var token = _uiAnimationCancellationTokenSource.Token;
+            Task.Run(() => _recordForm.UpdateStartTimesAsync(currentStartTime, nextStartTime, token));
         }
 
         private void InitializeLongTermRecorder()

@@ -28,11 +28,12 @@ namespace ExpoMRF4Utility
                 ProgressLabel.Text = String.Format("Processing...{0}%", percentageValue);
                 this.TimeElapseProgressBar.Update();
             });
-            // Spawns a new thread so as to not block with the sleeps!
+            // Spawns a new thread so as to not block with the sleeps! The token is not handed to
+            // Task.Run: the task must run even when already cancelled, to fill the bar and close.
             Task.Run(() =>
             {
                 this.RunProgressBarAsync(progress, _updateInterval_ms, cancellationToken);
-            }, cancellationToken);
+            });
         }
         
         private void RunProgressBarAsync(IProgress<int> progress, int updateInterval_ms, CancellationToken cancellationToken)

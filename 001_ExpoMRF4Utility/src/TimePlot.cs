@@ -64,6 +64,20 @@ namespace ExpoMRF4Utility
             _hScrollBar.ValueChanged += HScrollBar_ValueChanged;
             _cartesianChart.UpdaterTick += ChartUpdaterTick;
             _cartesianChart.DataHover += ChartDataHoverEvent;
+            // Panning is switched off when the mouse leaves and re-enabled only on a left-button
+            // press, so dragging that resumes outside the chart does not scroll it.
+            _cartesianChart.Base.MouseLeave += (s, e) =>
+            {
+                _cartesianChart.Pan = PanningOptions.None;
+                MouseLeavesChartArea?.Invoke(this, null);
+            };
+            _cartesianChart.Base.MouseLeftButtonDown += (s, e) =>
+            {
+                if (_chartPanningEnabled)
+                {
+                    _cartesianChart.Pan = _cChartPanningOptions;
+                }
+            };
         }
 
         public void InitDefaultAxis()
@@ -344,11 +358,11 @@ namespace ExpoMRF4Utility
         {
             if (_maxPeakChartValues != null && _maxRmsChartValues != null && _maxSixMinuteAverageChartValues != null)
             {
-                // Cached maxima are reused when a point count still matches the current data. Only
-                // peak and six-minute lengths are compared, so a different data set with equal
+                // Cached maxima are reused when both point counts still match the current data.
+                // Only peak and six-minute lengths are compared, so a different data set with equal
                 // lengths keeps the old maxima.
                 if (_maxPeakChartValues.Count == loggerData.PeakPerBand.First().Count()
-                    || _maxSixMinuteAverageChartValues.Count == loggerData.SixMinuteAveragePerBand.First().Count())
+                    && _maxSixMinuteAverageChartValues.Count == loggerData.SixMinuteAveragePerBand.First().Count())
                 {
                     return; // use already stored peak, RMS, and 6min. AVG
                 }
@@ -410,24 +424,10 @@ namespace ExpoMRF4Utility
         private void SetChart(SeriesCollection series)
         {
             _cartesianChart.Series = series;
-            _cartesianChart.Zoom = ZoomingOptions.X;
+            _cartesianChart.Zoom = _chartPanningEnabled ? ZoomingOptions.X : ZoomingOptions.None;
             _cartesianChart.Hoverable = true;
             _cartesianChart.DisableAnimations = true;
             _cartesianChart.DataTooltip = null;
-            // Panning is switched off when the mouse leaves and re-enabled only on a left-button
-            // press, so dragging that resumes outside the chart does not scroll it.
-            _cartesianChart.Base.MouseLeave += (s, e) =>
-            {
-                _cartesianChart.Pan = PanningOptions.None;
-                MouseLeavesChartArea?.Invoke(this, null);
-            };
-            _cartesianChart.Base.MouseLeftButtonDown += (s, e) =>
-            {
-                if (_chartPanningEnabled)
-                {
-                    _cartesianChart.Pan = _cChartPanningOptions;
-                }
-            };
         }
 
         private DateTime[] ChartLabels(LoggerData loggerData, DataType dataType)
@@ -605,6 +605,9 @@ namespace ExpoMRF4Utility
 
             SetColorForEachSeries();
             UpdateScrollBarPosition();
+            // A position that did not change raised no ValueChanged to consume the flag, and the
+            // user's next scroll must not be taken for the chart's.
+            _chartTriggeredUpdate = false;
             ChartsAreReady?.Invoke(this, null);
         }
 
