@@ -147,19 +147,20 @@ namespace ExpoMRF4Utility
             catch (IndexOutOfRangeException)
             {
                 MessageBox.Show("Requested table ID (\"" + tableId + "\") is invalid!");
+                return;
             }
             catch (TimeoutException exception)
             {
                 MessageBox.Show("Requested table is not installed!" + exception.Message);
+                return;
             }
             catch (Exception exception)
             {
                 MessageBox.Show("Exception occurred while trying to read calibration data from the device: \n\n" +
                                 exception.Message + "\n\nStack Trace:\n" + exception.StackTrace);
+                return;
             }
 
-            // This also runs after a caught exception and shows whatever the data set holds for
-            // tableId.
             UpdateMainTextBox(_calibrationDataSet.CalibrationTables[tableId]);
             MainTextBox.ForeColor = Color.DarkGreen;
             Thread.Sleep(2);

@@ -110,12 +110,11 @@ namespace ExpoMRF4Utility
                         try {
                             buffer = _packetHandler.ConcatenatePacket(request);
                             serialResponse = _packetHandler.Request(PacketIds.RequestErrorLog.Id, buffer); //send request
-                            // The entry is added before parsing, so a
-                            // ReceivedInvalidData_Exceptions from parsing leaves it in the list
-                            // and the loop moves on to the next entry.
-                            _errorLogs.Add(new ErrorLog());
-
-                            _packetHandler.ParsePacket(serialResponse, _errorLogs[_errorLogs.Count - 1]);
+                            // The entry is added once parsed, so a ReceivedInvalidData_Exceptions
+                            // from parsing leaves it out and the loop moves on to the next entry.
+                            var errorLog = new ErrorLog();
+                            _packetHandler.ParsePacket(serialResponse, errorLog);
+                            _errorLogs.Add(errorLog);
                         }
                         catch (ReceivedInvalidData_Exceptions ee) {
                             MessageBox.Show(

@@ -83,8 +83,10 @@ namespace ExpoMRF4Utility
             string c;                       // color code
             string e;                       // border/outline      NOTE: transparency/opaque is added as first two digits for color and outline strings
             string n;                       // polygon/area color
-            // The first call gets colour 0 and style id "styleCH0".
+            // The first call gets colour 0 and style id "styleCH0". KML writes a colour as
+            // alpha, blue, green, red, so the HTML code's red and blue are swapped.
             c = GetColor(_colorCounter++);
+            c = c.Substring(4, 2) + c.Substring(2, 2) + c.Substring(0, 2);
             // Prefixes the hex alpha to the colour code. For example, 175 becomes "AF", giving
             // "AF" + code for the polygon fill.
             e = _cOutlinecolorTransparency.ToString("X2") + c;
@@ -177,8 +179,8 @@ namespace ExpoMRF4Utility
         // gets a string containing HTML hex color code for color number n
         private string GetColor(int n)
         {
-            // Colours repeat every 16 styles, so style 16 gets the same colour as style 0.
-            return DefaultColors[n % 16];
+            // Colours repeat once every colour of the list has been used.
+            return DefaultColors[n % DefaultColors.Length];
         }
 
         /* WARNING: dirty calculation ignoring the spherical shape of earth vgl. [http://www.movable-type.co.uk/scripts/latlong.html] */

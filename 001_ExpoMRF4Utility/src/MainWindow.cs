@@ -768,12 +768,12 @@ namespace ExpoMRF4Utility
         }
 
         /// <summary>
-        /// Only one tooltip exists at a time. The previous one is removed before a new one is shown
+        /// Only one tooltip exists at a time. The previous one is disposed before a new one is shown
         /// for 5000 ms.
         /// </summary>
         private void DisplayTooltipForMessage(string tooltipMessage)
         {
-            _plotTooltip?.RemoveAll();
+            _plotTooltip?.Dispose();
             _plotTooltip = new ToolTip();
             _plotTooltip.Show(tooltipMessage, this, CursorPositionForTooltip(), 5000);
         }
@@ -937,9 +937,11 @@ namespace ExpoMRF4Utility
 
             try
             {
-                // Last() relies on RunScan appending the new scan set at the end of the list.
+                // Last() relies on RunScan appending the new scan set at the end of the list; a
+                // failed scan appends nothing.
+                var numberOfDataSets = _dataManager.MeasurementDataSets.Count;
                 using (var f = new FrmWaitForm(RunScan)) { f.ShowDialog(this); }
-                if (_dataManager.MeasurementDataSets.Count == 0)
+                if (_dataManager.MeasurementDataSets.Count == numberOfDataSets)
                     return;
 
                 _scanMeasurementDataSet = _dataManager.MeasurementDataSets.Last();
@@ -1167,13 +1169,13 @@ namespace ExpoMRF4Utility
             // The port text is read before the recorder runs; it is used afterwards to reconnect
             // to the same port.
             var selectedDevice = ComDevicesComboBox.SelectedItem.ToString();
-            RecordForm recordForm;
+            RecordForm recordForm = null;
             try
             {
                 recordForm = new RecordForm();
                 InitializeRecordFormPresenter(recordForm, config).ShowForm(config != null);
             }
-            catch (RecordFormPresenter_CancelException) { return; }
+            catch (RecordFormPresenter_CancelException) { recordForm?.Dispose(); return; }
             recordForm.Dispose();
             ResetComDevicesComboBox(selectedDevice);
             // Lock-code requests are handed back to this window before the reconnect.
@@ -1254,7 +1256,9 @@ namespace ExpoMRF4Utility
 
             // Each file is handled on its own: it is checked for readiness (up to 3000 ms), its ID
             // must match the device, and it is stored locally and then sent to the device. A
-            // failing file is reported and the loop continues with the next.
+            // failing file is reported and the loop continues with the next. Success is reported
+            // once at least one table was sent.
+            var numberOfUpdatedTables = 0;
             for (var i = 0; i < filesDragged.Length; i++)
             {
                 CheckIfDeviceIsReady(3000);
@@ -1267,7 +1271,7 @@ namespace ExpoMRF4Utility
                                             " \n\n... doesn't match the device's ID.");
                     _expomRf4.CalibrationDataSet.SaveToCalibrationDataSet(tmpCalTable);
                     calibrationDataHandler.DownloadCalibrationTableToDevice(tmpCalTable);
-
+                    numberOfUpdatedTables++;
                 }
                 catch (DisplayMessage_Exception displayMessageException)
                 {
@@ -1278,7 +1282,8 @@ namespace ExpoMRF4Utility
                     MessageBox.Show("Unknown file! \n\n" + exception.Message + "\n\n" + exception.StackTrace);
                 }
             }
-            MessageBox.Show("You successfully updated the calibration tables.");
+            if (numberOfUpdatedTables > 0)
+                MessageBox.Show("You successfully updated the calibration tables.");
             if (extractPath != "" && Directory.Exists(extractPath)) Directory.Delete(extractPath, true);
         }
 

@@ -64,6 +64,17 @@ namespace ExpoMRF4Utility
       _hScrollBar.ValueChanged += HScrollBar_ValueChanged;
       _barChart.UpdaterTick += BarChart_UpdaterTick;
       _barChart.DataHover += CartesianChartDataHoverEvent;
+      // Attached once here, not on every plot.
+      _barChart.Base.MouseLeave += (s, e) =>
+      {
+        _barChart.Pan = PanningOptions.None;
+        MouseLeavesChartArea?.Invoke(this, null);
+      };
+
+      _barChart.Base.MouseLeftButtonDown += (s, e) =>
+      {
+        _barChart.Pan = PanningOptions.X;
+      };
     }
 
     private void InitDefaultAxis()
@@ -126,19 +137,6 @@ namespace ExpoMRF4Utility
       // the mouse leaves the chart.
       _barChart.Zoom = ZoomingOptions.X;
       _barChart.DataTooltip = null;
-
-      // These handlers are attached again on every PlotData call and never removed, so they pile
-      // up across plots.
-      _barChart.Base.MouseLeave += (s, e) =>
-      {
-        _barChart.Pan = PanningOptions.None;
-        MouseLeavesChartArea?.Invoke(this, null);
-      };
-
-      _barChart.Base.MouseLeftButtonDown += (s, e) =>
-      {
-        _barChart.Pan = PanningOptions.X;
-      };
     }
 
     private void SetupBarChartAxes()

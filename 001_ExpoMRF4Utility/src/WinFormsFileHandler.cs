@@ -21,7 +21,7 @@ namespace ExpoMRF4Utility
         /// <summary>Loads a file with FileExtentionFilter based on the fileDestension inlucing the file extension i.e. *.txt</summary>
         public static string LoadFileWithDialog(string fileExtention, string fileExtensionFilter, string title, string initialDirectory = null)
         {            
-            OpenFileDialog openFileDialog = new OpenFileDialog() { Filter = fileExtensionFilter + "| All files (*.*)|*.*", Title = title };
+            using OpenFileDialog openFileDialog = new OpenFileDialog() { Filter = fileExtensionFilter + "| All files (*.*)|*.*", Title = title };
             if (initialDirectory != null)
                 openFileDialog.InitialDirectory = initialDirectory;
 
@@ -47,10 +47,8 @@ namespace ExpoMRF4Utility
 
             try
             {
-                var fileReader = new StreamReader(filePath);
-                fileContentString = fileReader.ReadToEnd();
-
-                fileReader.Close();
+                using (var fileReader = new StreamReader(filePath))
+                    fileContentString = fileReader.ReadToEnd();
             }
             catch (Exception e)
             {
@@ -65,11 +63,10 @@ namespace ExpoMRF4Utility
         /// <summary>Saves the fileContent  to the specified file path and file name, name given the file extension i.e. ".json"</summary>
         public static void SaveFile(string fileContent, string filePathAndName, string fileExtention)
         {
-            // The writer creates or overwrites the file at the joined path.
-            var settingsWriter = new StreamWriter(filePathAndName + fileExtention);
-
-            settingsWriter.Write(fileContent);
-            settingsWriter.Close();
+            // The writer creates or overwrites the file at the joined path, and is closed even when
+            // writing fails.
+            using (var settingsWriter = new StreamWriter(filePathAndName + fileExtention))
+                settingsWriter.Write(fileContent);
         }
 
         /// <summary>Serializes an object to Json, the indented means the object is a nice looking object with line breaks etc</summary>
@@ -81,7 +78,7 @@ namespace ExpoMRF4Utility
         /// <summary>Gets the file path and file name for a file with the specified file extension i.e. ".txt"</summary>
         public static string GetFilePathAndName(string fileName, string fileExtentionFilter)
         {
-            var fileBrowserDialog = new SaveFileDialog() { AddExtension = true, FileName = fileName, Filter = fileExtentionFilter + "| All files (*.*)|*.*", Title = "Where should the file be saved?" };
+            using var fileBrowserDialog = new SaveFileDialog() { AddExtension = true, FileName = fileName, Filter = fileExtentionFilter + "| All files (*.*)|*.*", Title = "Where should the file be saved?" };
 
             // An empty string signals cancel here, unlike the load and folder dialogs, which
             // throw.
