@@ -19,9 +19,15 @@ public class DataInterpreterTests
             datumPoint.RawDataRms[0] = (uint)i;
             dataSet.AddSample(datumPoint);
         }
+        // Scan samples in the session take no part in the logger averages.
+        for (var i = 0; i < 5; i++)
+            dataSet.AddSample(new MeasurementDatumPoint { MeasurementType = MeasurementTypes.Scanner, DateTime = start });
 
         var averages = DataInterpreter.ComputeSixMinuteAverageForBand(dataSet, 0);
 
         Assert.Equal(Math.Sqrt(Enumerable.Range(0, windowSize).Sum(i => (double)i * i) / windowSize), averages[0], 9);
+        // One average per logger sample from six minutes on; the last one spans the last window.
+        Assert.Equal(count - windowSize + 1, averages.Length);
+        Assert.Equal(Math.Sqrt(Enumerable.Range(count - windowSize, windowSize).Sum(i => (double)i * i) / windowSize), averages.Last(), 9);
     }
 }

@@ -89,10 +89,9 @@ namespace EvteLin
                 }
             }
 
-            // Length is based on TotalNumberOfSamples, which includes scan samples.
-            // SixMinuteAverage stops at the end of the logger list, so trailing windows may be
-            // partial.
-            var sixMinuteAverageResult = new double[measurementDataSet.TotalNumberOfSamples - (int)firstDatumIndex];
+            // Length is based on the logger samples alone, not on TotalNumberOfSamples, which
+            // includes scan samples; so the last window ends at the last logger sample.
+            var sixMinuteAverageResult = new double[measurementDataSet.LoggerDataSet.Count - (int)firstDatumIndex];
 
             for (var i = 0; i < sixMinuteAverageResult.Length; i++)
             {
