@@ -189,4 +189,14 @@ public class MeterTests : MeterConnection, IClassFixture<MeterStandInFixture>
         Assert.True(dataSet.CalibrationHasBeenComputed);
         Assert.All(dataSet.LoggerDataSet, sample => Assert.InRange(sample.CalibratedDataRms[0], 0.005, 20));
     }
+
+    [Fact]
+    public void ASummaryThatCannotBeReadLeavesNoLatestDataSet()
+    {
+        IExpomRf4 expomRf4 = Connect();
+        _deviceConnector.DisconnectDevice();
+
+        Assert.ThrowsAny<Exception>(() => expomRf4.UpdateMeasurementSummary());
+        Assert.Null(expomRf4.LatestMeasurementSessionPacket);
+    }
 }

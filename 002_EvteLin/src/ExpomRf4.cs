@@ -37,7 +37,7 @@ namespace EvteLin
         /// <summary>
         /// Throws when the summary holds zero sessions, since the index would be -1.
         /// UpdateMeasurementSummary never leaves a summary like that behind, because it nulls it
-        /// first.
+        /// whenever the request fails or finds no sessions.
         /// </summary>
         public MeasurementSessionPacket LatestMeasurementSessionPacket => MeasurementSummary?.MeasurementSessions[MeasurementSummary.NumberOfMeasurementSessions - 1];
 
@@ -214,17 +214,19 @@ namespace EvteLin
             }
             catch (ReceivedInvalidData_Exceptions ex)
             {
-                // Only the invalid-data path clears the summary here. After a timeout or other
-                // error, the freshly created empty packet stays assigned.
+                // Every failed request clears the summary, so the freshly created empty packet
+                // does not stay assigned.
                 MeasurementSummary = null;
                 throw new Exception("Exception occured requesting measurement summary - invalid data:\n\n" + ex.Message);
             }
             catch (TimeoutException ex)
             {
+                MeasurementSummary = null;
                 throw new Exception("Exception occurred requesting measurement summary - timeout: \n\n" + ex.Message);
             }
             catch (Exception ex)
             {
+                MeasurementSummary = null;
                 throw new Exception("Exception occurred requesting measurement summary - unknown: \n\n" + ex.Message);
             }
 
