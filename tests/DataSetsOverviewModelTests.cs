@@ -21,4 +21,17 @@ public class DataSetsOverviewModelTests
         Assert.Equal(new[] { "GSM 900", "LTE 800" }, model.GetBandNamesForStartTime(start));
         Assert.Empty(model.GetBandNamesForStartTime(ListOfBandNamesPacket.CDefaultStartTime));
     }
+
+    [Fact]
+    public void EqualBandNameListsAreOneSetEntryAndModelsWithoutSessionsAreEqual()
+    {
+        var lists = new HashSet<ListOfBandNamesPacket>
+        {
+            new ListOfBandNamesPacket(new List<string> { "GSM 900" }),
+            new ListOfBandNamesPacket(new List<string> { "GSM 900" }),
+        };
+
+        Assert.Single(lists);
+        Assert.True(new DataSetsOverviewModel(null).Equals(default(DataSetsOverviewModel)));
+    }
 }

@@ -67,8 +67,7 @@ namespace EvteLin
         #region Debug
 
         /// <summary>
-        /// Compares session sequences only. Band names are ignored, although GetHashCode includes
-        /// the dictionary.
+        /// Compares session sequences only; band names are ignored, in GetHashCode too.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -76,9 +75,8 @@ namespace EvteLin
             {
                 if (NumberOfMeasurementSessions == other.NumberOfMeasurementSessions)
                 {
-                    // SequenceEqual throws if either session list is null while the counts still
-                    // match at 0.
-                    return Enumerable.SequenceEqual(MeasurementSessions, other.MeasurementSessions);
+                    // A null session list counts as empty, as in NumberOfMeasurementSessions.
+                    return NumberOfMeasurementSessions == 0 || Enumerable.SequenceEqual(MeasurementSessions, other.MeasurementSessions);
                 }
             }
 
@@ -89,10 +87,9 @@ namespace EvteLin
         {
             var hashCode = -1027961993;
             hashCode = hashCode * -1521134295 + NumberOfMeasurementSessions.GetHashCode();
-            // These are reference-based hashes of the list and dictionary, so equal models built
-            // from different instances hash differently.
-            hashCode = hashCode * -1521134295 + EqualityComparer<List<MeasurementSessionPacket>>.Default.GetHashCode(MeasurementSessions);
-            hashCode = hashCode * -1521134295 + EqualityComparer<Dictionary<DateTime, List<string>>>.Default.GetHashCode(_bandNamesDictionary);
+            // Hashes the sessions in order, as Equals compares them, so equal models built from
+            // different instances hash alike.
+            hashCode = hashCode * -1521134295 + (MeasurementSessions?.Aggregate(0, (hash, session) => hash * -1521134295 + EqualityComparer<MeasurementSessionPacket>.Default.GetHashCode(session)) ?? 0);
             return hashCode;
         }
         #endregion

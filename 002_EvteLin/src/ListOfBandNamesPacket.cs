@@ -51,8 +51,8 @@ namespace EvteLin
             var hashCode = 677421258;
             hashCode = hashCode * -1521134295 + StartTime.GetHashCode();
             hashCode = hashCode * -1521134295 + NumberOfBandNames.GetHashCode();
-            // Reference-based hash of the list, unlike Equals, which compares the elements.
-            hashCode = hashCode * -1521134295 + EqualityComparer<List<string>>.Default.GetHashCode(BandNamesList);
+            // Hashes the names in order, as Equals compares them.
+            hashCode = hashCode * -1521134295 + BandNamesList.Aggregate(0, (hash, name) => hash * -1521134295 + EqualityComparer<string>.Default.GetHashCode(name));
             return hashCode;
         }
     }
