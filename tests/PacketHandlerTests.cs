@@ -33,4 +33,10 @@ public class PacketHandlerTests
         Assert.Equal(9, read.SsidSize);
         Assert.Equal(packet, handler.ConcatenatePacket(read));
     }
+
+    [Fact]
+    public void TheSpecificDataSetRequestParsesFromItsSpecificationTag()
+    {
+        Assert.Equal(PacketIds.RequestSpecificDataSet, PacketIds.Parse("REQUEST_SPECIFIC_DATA_SET"));
+    }
 }

@@ -73,7 +73,7 @@ namespace EvteLin
       /// The tag text is matched exactly by Parse(string), so any change to it changes which
       /// strings resolve to this identifier.
       /// </summary>
-      public static PacketId RequestSpecificDataSet => new PacketId(12104, "REQUEST_SPECIFIC_DATA_SET ");
+      public static PacketId RequestSpecificDataSet => new PacketId(12104, "REQUEST_SPECIFIC_DATA_SET");
       public static PacketId RequestAllDataSets => new PacketId(12105, "REQUEST_ALL_DATA_SETS");
       public static PacketId RequestSample => new PacketId(12106, "REQUEST_SAMPLE");
       public static PacketId RequestSingleSample => new PacketId(12107, "REQUEST_SINGLE_SAMPLE");
