@@ -10,6 +10,7 @@ public class DataPowerSwitcherTests
     {
         public byte PartNumber = 0x22;
         public int FailingOpens;
+        public bool FailingWrites;
         public readonly List<IntPtr> Closed = new List<IntPtr>();
         public readonly List<ushort> Latches = new List<ushort>();
         private int _opened;
@@ -26,7 +27,7 @@ public class DataPowerSwitcherTests
         public int GetPartNumber(IntPtr handle, byte[] lpbPartNum) { lpbPartNum[0] = PartNumber; return 0; }
         public int GetConfig(IntPtr handle, byte[] lpbConfig, ushort bLength) => 0;
         public int SetConfig(IntPtr handle, byte[] lpbConfig, ushort bLength) => 0;
-        public int WriteLatch(IntPtr handle, ushort mask, ushort latch) { Latches.Add(latch); return 0; }
+        public int WriteLatch(IntPtr handle, ushort mask, ushort latch) { Latches.Add(latch); return FailingWrites ? 1 : 0; }
         public int ReadLatch(IntPtr handle, ushort[] lpLatch) { lpLatch[0] = 0; return 0; }
     }
 
@@ -72,5 +73,20 @@ public class DataPowerSwitcherTests
 
         Assert.Equal(opens, switcher.IsOpen);
         Assert.Single(cp210x.Closed);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AFailedLatchWriteClosesTheHandle(bool toData)
+    {
+        var cp210x = new FakeCP210x();
+        var switcher = new DataPowerSwitcher(cp210x);
+        switcher.InitializeConnection();
+        cp210x.FailingWrites = true;
+
+        Assert.Throws<DataPowerSwitcher_Exception>(() => { if (toData) switcher.SwitchToData(); else switcher.SwitchToPower(); });
+        Assert.False(switcher.IsOpen);
+        Assert.Equal(new[] { new IntPtr(101), new IntPtr(102) }, cp210x.Closed);
     }
 }

@@ -152,6 +152,7 @@ namespace EvteLin
             if (_cp210x.WriteLatch(_switcherDeviceHandle, 0x0F, _gpioLatchValue[0]) != (int)CP210xRuntimeDLL.Result.CP210x_SUCCESS)      // Write the new GPIO latch value defined at latchValue: all four pins have to be written at once (0x0F in mask bitmap)
             {
                 IsAvailable = false;
+                CloseCP210xConnection();
                 throw new DataPowerSwitcher_Exception("Data Power Switcher: CP2102 cannot be accessed (WriteLatch error)");
             }
         }
