@@ -107,6 +107,27 @@ public class SyriroUtilitiesTests
     }
 
     [Fact]
+    public void ADeveloperModeFileKeepsTheAntennasOfABandWithNoneSelected()
+    {
+        var start = new DateTime(2024, 3, 7, 14, 5, 0);
+        var dataSet = new MeasurementDataSet(4711, "Roof", start, start, 1000) { CalibrationHasBeenComputed = true };
+        var point = new MeasurementDatumPoint { MeasurementType = MeasurementTypes.Logger, DateTime = start, NumberOfBands = 2 };
+        point.BandSettings[0] = new BandSettings("GSM 900", 947500, Bandwidths.Bandwidth_35MHz, LnaEnabledStates.Enabled, Attenuations.Attenuation_0dB,
+            AntennaStates.Disabled, AntennaStates.Disabled, AntennaStates.Disabled, AntennaStates.Disabled, false);
+        point.BandSettings[1] = new BandSettings("LTE 800", 806000, Bandwidths.Bandwidth_75MHz, LnaEnabledStates.Enabled, Attenuations.Attenuation_0dB,
+            AntennaStates.Disabled, AntennaStates.Enabled, AntennaStates.Disabled, AntennaStates.Disabled, false);
+        dataSet.AddBandSettings(new List<IBandSettings>(point.BandSettings.Take(2)), MeasurementTypes.Logger);
+        dataSet.AddSample(point);
+
+        var parser = new MeasurementDataSetParser(CultureInfo.InvariantCulture);
+        var loaded = parser.ParseFile(parser.ConcatenateFileContent(MeasurementTypes.Logger, dataSet, true, true, "4.2.0.0"));
+
+        // The disabled flags of antennas 1 to 4, band after band.
+        Assert.Equal(new[] { true, true, true, true, true, false, true, true },
+            loaded.AllLoggerBands.SelectMany(band => new[] { band.Antenna1.Value, band.Antenna2.Value, band.Antenna3.Value, band.Antenna4.Value }));
+    }
+
+    [Fact]
     public void SavedSettingsFileLoadsAgainAndFilesWithoutFooterStillLoad()
     {
         var band = new BandSettings("GSM 900", 947500, Bandwidths.Bandwidth_75MHz, LnaEnabledStates.Disabled, Attenuations.Attenuation_12dB,

@@ -56,8 +56,8 @@ namespace EvteLin
         
         /// <summary>
         /// Written into the cells that hold no value (six-minute averages before enough samples,
-        /// totals in a scan). Because of this, such cells are not empty when split with
-        /// RemoveEmptyEntries.
+        /// totals in a scan, the selected antennas of a band with none). Because of this, such
+        /// cells are not empty when split with RemoveEmptyEntries.
         /// </summary>
         private const string _cNullChar = "\0";
 
@@ -842,8 +842,8 @@ namespace EvteLin
                 for (int j = 0; j < allBands.Count; j++)
                 {
                     // An enabled antenna writes its label followed by a space. A band with none
-                    // enabled leaves an empty cell, which is dropped on parse and shifts the later
-                    // cells.
+                    // enabled writes _cNullChar, so its cell is not dropped on parse.
+                    var cellStart = selectedAntennasLine.Length;
                     if (allBands[j].Antenna1 == AntennaStates.Enabled)
                         selectedAntennasLine += _cAntenna1Text + " ";
 
@@ -855,6 +855,9 @@ namespace EvteLin
 
                     if (allBands[j].Antenna4 == AntennaStates.Enabled)
                         selectedAntennasLine += _cAntenna4Text + " ";
+
+                    if (selectedAntennasLine.Length == cellStart)
+                        selectedAntennasLine += _cNullChar;
 
                     selectedAntennasLine += _tab;
                 }
