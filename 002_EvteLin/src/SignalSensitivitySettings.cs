@@ -17,11 +17,11 @@ namespace EvteLin
 
         public SignalSensitivitySettings()
         {
-            // Defaults are Normal with 0 dB and LNA enabled, which SensitivityDecoder maps to
-            // Sensitive, not Normal. The label is get-only and never updated by the decoder.
+            // Defaults are Normal with 0 dB and LNA disabled, as SensitivityDecoder maps Normal.
+            // The label is get-only and never updated by the decoder.
             SignalSensitivityLabel = SignalSensitivityLabels.Normal;
             Attenuation = Attenuations.Attenuation_0dB;
-            LnaEnabledState = LnaEnabledStates.Enabled;
+            LnaEnabledState = LnaEnabledStates.Disabled;
         }
         #endregion
 
