@@ -20,11 +20,14 @@ public class RecordingTests
     private class OneSetRecorder : IDataRecorder
     {
         private readonly IMeasurementDataSet _dataSet;
+        public Exception Failure;
         public OneSetRecorder(IMeasurementDataSet dataSet) { _dataSet = dataSet; }
         public bool IsDataPowerSwitcherAvailable => false;
         public event EventHandler<IMeasurementDataSet> DataSetAvailable;
         public Task StartCancellableRecordingAsync(int recordingDuration_s, CancellationToken cancellationToken)
         {
+            if (Failure != null)
+                return Task.FromException(Failure);
             DataSetAvailable?.Invoke(this, _dataSet);
             return Task.CompletedTask;
         }
@@ -38,7 +41,7 @@ public class RecordingTests
         return folder;
     }
 
-    private static LongTermRecorder Recorder(RecordingProperties recordingProperties)
+    private static LongTermRecorder Recorder(RecordingProperties recordingProperties, Exception failure = null)
     {
         var start = new DateTime(2024, 3, 7, 14, 5, 9);
         var dataSet = new MeasurementDataSet(4711, "Roof", start, start, 1000) { CalibrationHasBeenComputed = true };
@@ -48,7 +51,7 @@ public class RecordingTests
         dataSet.AddSample(point);
 
         // As MainWindow.InitializeRecordFormPresenter joins them, with the meter's side replaced.
-        return new LongTermRecorder(new OneSetRecorder(dataSet), new LocalDataExporter(new MeasurementDataSetParser(Configurations.CultureInfo)), new EmailClient())
+        return new LongTermRecorder(new OneSetRecorder(dataSet) { Failure = failure }, new LocalDataExporter(new MeasurementDataSetParser(Configurations.CultureInfo)), new EmailClient())
         {
             RecordingProperties = recordingProperties,
         };
@@ -142,5 +145,43 @@ public class RecordingTests
         {
             smtpServer.Stop();
         }
+    }
+
+    [Fact]
+    public void ARecordingThatFailsIsReported()
+    {
+        var longTermRecorder = Recorder(new RecordingProperties(3600, Path.GetTempPath(), "ERF4711", StringSeparatorWords.Underscore, StringSeparatorDateTime.None),
+            new TimeoutException("The meter did not answer."));
+        var reported = new TaskCompletionSource<Exception>();
+        longTermRecorder.ErrorOccured += (s, e) => reported.TrySetResult(e);
+
+        longTermRecorder.StartRecordingAsync();
+
+        Assert.True(reported.Task.Wait(10000));
+        Assert.Equal("The meter did not answer.", reported.Task.Result.Message);
+    }
+
+    [Fact]
+    public void AFailedUploadIsReportedAndTheNextRecordingStarts()
+    {
+        var folder = NewFolder();
+        var longTermRecorder = Recorder(new RecordingProperties(3600, folder, "ERF4711", StringSeparatorWords.Underscore, StringSeparatorDateTime.None));
+        var noServer = new TcpListener(IPAddress.Loopback, 0);
+        noServer.Start();
+        noServer.Stop();
+        longTermRecorder.InitializeFtp("ftp://127.0.0.1", new NetworkCredential("user", "password"), ((IPEndPoint)noServer.LocalEndpoint).Port, longTermRecorder.RecordingProperties);
+        var messages = new List<string>();
+        var next = new TaskCompletionSource<bool>();
+        var complete = new TaskCompletionSource<bool>();
+        longTermRecorder.DisplayStatusMessageRequested += (s, message) => messages.Add(message);
+        longTermRecorder.NewRecordingStarted += (s, e) => { longTermRecorder.CancelRecording(); next.TrySetResult(true); };
+        longTermRecorder.RecordingComplete += (s, e) => complete.TrySetResult(true);
+
+        longTermRecorder.StartRecordingAsync();
+
+        Assert.True(next.Task.Wait(10000));
+        Assert.True(complete.Task.Wait(10000));
+        Assert.Contains(messages, message => message.Contains("FTP"));
+        Directory.Delete(folder, true);
     }
 }

@@ -92,9 +92,12 @@ namespace EvteLin
         public void StartRecordingAsync()
         {
             // The email is sent before the file name is updated, so CurrentStartTime in the first
-            // email is the value set by any earlier update, or the default for a first run.
+            // email is the value set by any earlier update, or the default for a first run. A
+            // cancel of an earlier recording is cleared here, before the task runs, so a cancel
+            // that follows this start is kept.
             SendInitialEmail(RecordingProperties.CurrentRecordingDuration_s);
             RecordingProperties.UpdateFileNameForCurrentTime(DateTime.Now);
+            ResetCancellationToken();
             Task.Run(() => StartRecordingAsyncTask());
         }
 
@@ -115,10 +118,19 @@ namespace EvteLin
             }
         }
 
+        /// <summary>
+        /// A failure of the recording is reported as the recorder's own errors are.
+        /// </summary>
         private async Task StartRecordingAsyncTask()
         {
-            ResetCancellationToken();
-            await _dataRecorder.StartCancellableRecordingAsync(RecordingProperties.CurrentRecordingDuration_s, _cancellationTokenSource.Token);
+            try
+            {
+                await _dataRecorder.StartCancellableRecordingAsync(RecordingProperties.CurrentRecordingDuration_s, _cancellationTokenSource.Token);
+            }
+            catch (Exception ex)
+            {
+                ProcessError(this, ex);
+            }
         }
 
         /// <summary>
@@ -179,8 +191,16 @@ namespace EvteLin
                 return;
             }
             // The remote file name is the current FileName plus .csv, so this must run before
-            // FileName is updated for the next recording.
-            _ftpClient.UploadFile(RecordingProperties.LocalDestinationFolder, RecordingProperties.FtpDestinationFolder, RecordingProperties.FileName + ".csv");
+            // FileName is updated for the next recording. A failed upload is reported and the
+            // recordings go on; the file stays in the local folder.
+            try
+            {
+                _ftpClient.UploadFile(RecordingProperties.LocalDestinationFolder, RecordingProperties.FtpDestinationFolder, RecordingProperties.FileName + ".csv");
+            }
+            catch (Exception ex)
+            {
+                DisplayStatusMessageRequested?.Invoke(this, "Long-Term Recorder: FTP Error\n\n" + ex.Message);
+            }
         }
 
         private void ProcessError(object sender, Exception e)
