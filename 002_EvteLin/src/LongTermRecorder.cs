@@ -91,12 +91,11 @@ namespace EvteLin
         /// </summary>
         public void StartRecordingAsync()
         {
-            // The email is sent before the file name is updated, so CurrentStartTime in the first
-            // email is the value set by any earlier update, or the default for a first run. A
-            // cancel of an earlier recording is cleared here, before the task runs, so a cancel
-            // that follows this start is kept.
-            SendInitialEmail(RecordingProperties.CurrentRecordingDuration_s);
+            // The file name is updated before the email is sent, so CurrentStartTime in the first
+            // email is this start. A cancel of an earlier recording is cleared here, before the
+            // task runs, so a cancel that follows this start is kept.
             RecordingProperties.UpdateFileNameForCurrentTime(DateTime.Now);
+            SendInitialEmail(RecordingProperties.CurrentRecordingDuration_s);
             ResetCancellationToken();
             Task.Run(() => StartRecordingAsyncTask());
         }
@@ -214,8 +213,15 @@ namespace EvteLin
             var emailMessage = LongTermRecordingEmails.ErrorMessage(RecordingProperties.DeviceName, RecordingProperties.CurrentStartTime, exception.Message);
             try
             {
-                // If the debug mail throws, the status recipient is not mailed either.
-                _emailClient.SendEmail(_cDebugEmailAddress, "ExpoM RF4 IoT - Error Occured", emailMessage + "\n\n" + exception.StackTrace, false);
+                // A failed debug mail is reported, and the status recipient is still mailed.
+                try
+                {
+                    _emailClient.SendEmail(_cDebugEmailAddress, "ExpoM RF4 IoT - Error Occured", emailMessage + "\n\n" + exception.StackTrace, false);
+                }
+                catch (Exception ex)
+                {
+                    DisplayStatusMessageRequested?.Invoke(this, EmailErrorStatusMessage(ex));
+                }
                 if(StatusMailRecipient == null)
                 {
                     return;
