@@ -671,7 +671,7 @@ namespace EvteLin
             }
             catch
             {
-                return;
+                throw new PacketHandler_ListOfBandNamesIsInvalidException();
             }
 
             int numberOfBandNames = ByteProvider.ConcatenateInt(rxData, ref rxpt, numberOfBandNamesSize);
@@ -679,7 +679,7 @@ namespace EvteLin
             int expectedPacketSize = headerPreambleSize + timestampSize + numberOfBandNamesSize + bandNameSize * numberOfBandNames;
             if (rxData.Length != expectedPacketSize)
             {
-                return;
+                throw new PacketHandler_ListOfBandNamesIsInvalidException();
             }
 
             bandNamesList.StartTime = timestamp;

@@ -106,11 +106,13 @@ namespace EvteLin
 
         public string GenerateFileName(MeasurementType measurementType)
         {
+            // The clock is read once, so all fields show the same instant.
+            var now = DateTime.Now;
             return "ExpomRF4_"
                 + measurementType.Text + "_"
-                + DateTime.Now.Year.ToString("0000") + "-" + DateTime.Now.Month.ToString("00")
-                + "-" + DateTime.Now.Day.ToString("00") + "_" + DateTime.Now.Hour.ToString("00")
-                + DateTime.Now.Minute.ToString("00") + DateTime.Now.Second.ToString("00");
+                + now.Year.ToString("0000") + "-" + now.Month.ToString("00")
+                + "-" + now.Day.ToString("00") + "_" + now.Hour.ToString("00")
+                + now.Minute.ToString("00") + now.Second.ToString("00");
         }
 
         public ILoggerSettings ParseFile(string fileData)
@@ -185,7 +187,7 @@ namespace EvteLin
             newLoggerSettings.MeasurementType = MeasurementTypes.Parse(inputLines[loop_index++].Trim('\n'));
 
             // Sample Interval:  [seconds]
-            newLoggerSettings.SampleInterval_ms = (int)(Convert.ToDouble(inputLines[loop_index++].Trim('\n'), _dataFormat) * 1000d); // convert from seconds to milliseconds
+            newLoggerSettings.SampleInterval_ms = Convert.ToInt32(Convert.ToDouble(inputLines[loop_index++].Trim('\n'), _dataFormat) * 1000d); // convert from seconds to milliseconds, rounded
 
             // Number of Bands:
             int numberOfBands = Convert.ToInt32(inputLines[loop_index++].Trim('\n'), _dataFormat);
@@ -237,7 +239,7 @@ namespace EvteLin
 
             // Sample Interval [seconds]
             lineData = (fileLines[lineIndex++].Split(_inlineDelimiter, StringSplitOptions.RemoveEmptyEntries));
-            newLoggerSettings.SampleInterval_ms = (int)(Convert.ToDouble(lineData[1].Trim(' '), _dataFormat) * 1000d); // convert from seconds to milliseconds
+            newLoggerSettings.SampleInterval_ms = Convert.ToInt32(Convert.ToDouble(lineData[1].Trim(' '), _dataFormat) * 1000d); // convert from seconds to milliseconds, rounded
 
 
             // Number of bands
