@@ -197,7 +197,7 @@ namespace ExpoMRF4Utility
             UpdateButton.Enabled = false;
             UpdateProgressBar.Enabled = false;
 
-            OpenFileDialog openFileDialog = new OpenFileDialog();
+            using OpenFileDialog openFileDialog = new OpenFileDialog();
 
             openFileDialog.Filter = "ExpoM-ELF Firmware file|*.hex";
             openFileDialog.Title = "Please choose a firmware file.";
@@ -206,10 +206,8 @@ namespace ExpoMRF4Utility
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                StreamReader sr = new StreamReader(openFileDialog.FileName);
-
-                tempBin = sr.ReadToEnd();
-                sr.Close();
+                using (StreamReader sr = new StreamReader(openFileDialog.FileName))
+                    tempBin = sr.ReadToEnd();
             } else
                 try
                 {
