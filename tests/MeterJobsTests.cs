@@ -83,17 +83,9 @@ public class MeterJobsTests : MeterConnection, IClassFixture<MeterStandInFixture
         UiThread.Run(() =>
         {
             using (var window = new DeviceDataManagerWin((IExpomPacketHandler)tap.GetTransparentProxy(), dataManager, expomRf4.CalibrationDataSet, expomRf4.DeviceId, expomRf4.SystemStatus.deviceName))
-            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 var downloadButton = (Button)window.Controls.Find("DownloadButton", true)[0];
                 string downloadText = downloadButton.Text;
-                // The download's messages come up on its worker thread.
-                timer.Tick += (s, e) =>
-                {
-                    Form top = Application.OpenForms[Application.OpenForms.Count - 1];
-                    if (top != window)
-                        top.BeginInvoke((Action)top.Close);
-                };
                 void Download(Func<IMethodCallMessage, Exception> fault)
                 {
                     tap.Fault = fault;
@@ -106,18 +98,21 @@ public class MeterJobsTests : MeterConnection, IClassFixture<MeterStandInFixture
                 }
                 window.Shown += (s, e) =>
                 {
-                    timer.Start();
                     int setRequests = 0, sampleRequests = 0;
-                    Download(call => call.MethodName == "SendPacket" && PacketHandlerTap.IsRequest(call, PacketIds.RequestSpecificDataSet) && ++setRequests == 2 ? new IOException("The port is gone.") : null);
-                    Download(call => call.MethodName == "Request" && PacketHandlerTap.IsRequest(call, PacketIds.RequestSample) && ++sampleRequests == 5 ? new TimeoutException() : null);
                     string buttonTextAfterStop = null;
-                    sampleRequests = 0;
-                    Download(call =>
+                    // The download's messages come up on its worker thread.
+                    Assert.Equal(2, UiThread.CloseMessageBoxes(() =>
                     {
-                        if (call.MethodName == "Request" && PacketHandlerTap.IsRequest(call, PacketIds.RequestSample) && ++sampleRequests == 5)
-                            window.Invoke((Action)(() => { downloadButton.PerformClick(); buttonTextAfterStop = downloadButton.Text; }));
-                        return null;
-                    });
+                        Download(call => call.MethodName == "SendPacket" && PacketHandlerTap.IsRequest(call, PacketIds.RequestSpecificDataSet) && ++setRequests == 2 ? new IOException("The port is gone.") : null);
+                        Download(call => call.MethodName == "Request" && PacketHandlerTap.IsRequest(call, PacketIds.RequestSample) && ++sampleRequests == 5 ? new TimeoutException() : null);
+                        sampleRequests = 0;
+                        Download(call =>
+                        {
+                            if (call.MethodName == "Request" && PacketHandlerTap.IsRequest(call, PacketIds.RequestSample) && ++sampleRequests == 5)
+                                window.Invoke((Action)(() => { downloadButton.PerformClick(); buttonTextAfterStop = downloadButton.Text; }));
+                            return null;
+                        });
+                    }));
                     Assert.NotEqual(downloadText, buttonTextAfterStop);
                     window.Close();
                 };
