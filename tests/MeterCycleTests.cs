@@ -274,14 +274,14 @@ public class FirmwareUpdateTests : IClassFixture<MeterInUpdateModeFixture>
     public void AnUpdateTheDeviceBreaksOffEndsWithAMessage()
     {
         string hexFile = WriteHexFile();
-        foreach (var bootloader in new[]
+        foreach (Func<FaultyBootloader> faultyBootloader in new Func<FaultyBootloader>[]
         {
-            new FaultyBootloader(silentAfter: 'F'),
-            new FaultyBootloader(silentAfter: 'P'),
-            new FaultyBootloader(verifiedPage: page => page.Take(100).ToArray()),
-            new FaultyBootloader(verifiedPage: page => { page[0]++; page[1]--; return page; }),
+            () => new FaultyBootloader(silentAfter: 'F'),
+            () => new FaultyBootloader(silentAfter: 'P'),
+            () => new FaultyBootloader(verifiedPage: page => page.Take(100).ToArray()),
+            () => new FaultyBootloader(verifiedPage: page => { page[0]++; page[1]--; return page; }),
         })
-            using (bootloader)
+            using (var bootloader = faultyBootloader())
             {
                 var (_, status, messageBoxes) = Update(hexFile, bootloader.PortName);
                 Assert.NotEqual("Firmware Update Successful!", status);
