@@ -294,6 +294,9 @@ namespace ExpoMRF4Utility
 
       _chartTriggeredUpdate = true;
       UpdateScrollBarPosition();
+      // A position that did not change raised no ValueChanged to consume the flag, and the user's
+      // next scroll must not be taken for the chart's.
+      _chartTriggeredUpdate = false;
     }
 
     private void HScrollBar_ValueChanged(object sender, EventArgs e)
