@@ -664,18 +664,18 @@ namespace ExpoMRF4Utility
             var batteryVoltageInMilliVolt = _expomRf4.SystemStatus?.BatteryVoltage_mV.ToString() ?? "";
             // The battery percentage is linear between 3600 and 4100 mV: 0.2 * mV - 720. For
             // example, 3600 gives 0, 3850 gives 50 and 4100 gives 100.
-            var batteryCapacity = 0.2d;
-            double coefficientInSeconds = -3600d * batteryCapacity;
-            int voltageRelativeToCapacity =
+            var percentPerMilliVolt = 0.2d;
+            double percentOffset = -3600d * percentPerMilliVolt;
+            int batteryPercentage =
                 _expomRf4.SystemStatus == null
                 ? -1
-                : Convert.ToInt32(batteryCapacity * _expomRf4.SystemStatus.BatteryVoltage_mV + coefficientInSeconds);
+                : Convert.ToInt32(percentPerMilliVolt * _expomRf4.SystemStatus.BatteryVoltage_mV + percentOffset);
             string batteryPercentageString;
             // Above 4100 mV the value is clamped to 100, below 3600 mV to 0. With no status both
             // comparisons are false, and the -1 from above is shown.
             if (_expomRf4.SystemStatus?.BatteryVoltage_mV > 4100) batteryPercentageString = "100";
             else if(_expomRf4.SystemStatus?.BatteryVoltage_mV < 3600) batteryPercentageString = "0";
-            else batteryPercentageString = voltageRelativeToCapacity.ToString();
+            else batteryPercentageString = batteryPercentage.ToString();
 
             DeviceInfoLabel.Text = _expomRf4.DeviceId + "\n" +
                                    gpsState + "\n" +
