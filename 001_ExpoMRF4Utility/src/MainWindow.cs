@@ -92,14 +92,14 @@ namespace ExpoMRF4Utility
 
             _scanPlot = new ScanPlot(ScanPlotBarChart, ScanPlotHScrollBar);
 
-            var c = new TimePlotControls(TimePlotCartesianChart, TimePlotHScrollBar, TimePlotRawDataWarningLabel, TimePlotIntervalLengthWarningLabel, 
+            var timePlotControls = new TimePlotControls(TimePlotCartesianChart, TimePlotHScrollBar, TimePlotRawDataWarningLabel, TimePlotIntervalLengthWarningLabel, 
                 TimePlotFrequencyListView, TimePlotShowTotalCheckBox, TimePlotShowTotalSelectedCheckBox, TimePlotDisplayQualityComboBox, 
                 TimePlotDisplayQualityLabel, TimePlotDataTypeSelector, TimePlotDataTypeLabel, TimePlotManualMaxYCheckBox, TimePlotManualMaxYNumericUpDown, 
                 TimePlotManualTimeSelectionCheckBox, TimeSelectionStartDatePicker, TimeSelectionStartTimePicker, TimeSelectionStopDatePicker, 
                 TimeSelectionStopTimePicker, TimePlotManualTimeSelectionStartLabel, TimePlotManualTimeSelectionStopLabel, 
                 TimePlotManualMaxYInfoTab, TimePlotShowTotalsInfoTab, TimeSelectionInfoTab, TimePlotResetButton);
 
-            _timePlotPresenter = new TimePlotPresenter(_dataManager, c);
+            _timePlotPresenter = new TimePlotPresenter(_dataManager, timePlotControls);
             // This must come after _scanPlot and _timePlotPresenter are built, because it
             // subscribes to their events.
             InitializeEvents();
