@@ -590,8 +590,8 @@ namespace ExpoMRF4Utility
                 var item = new ListViewItem((j++).ToString());
                 item.SubItems.Add(measurementDataSet.DeviceId.ToString());
                 item.SubItems.Add(measurementDataSet.DeviceName);
-                item.SubItems.Add((measurementDataSet.LoggerDataSet).Count().ToString());
-                item.SubItems.Add((measurementDataSet.ScanDataSet).Count().ToString());
+                item.SubItems.Add(measurementDataSet.LoggerDataSet.Count().ToString());
+                item.SubItems.Add(measurementDataSet.ScanDataSet.Count().ToString());
                 item.SubItems.Add(measurementDataSet.StartTime.ToString());
                 item.SubItems.Add(measurementDataSet.StopTime.ToString());
                 // The interval is shown in seconds; for example, 500 ms shows as 0.5.
