@@ -13,14 +13,6 @@ using NorviVex.DeviceLinkLayer;
 
 using SyriroUtilities;
 
-using Application = System.Windows.Forms.Application;
-using Color = System.Drawing.Color;
-using ComboBox = System.Windows.Forms.ComboBox;
-using CursorsEnum = System.Windows.Forms.Cursors;
-using FormsBorderStyle = System.Windows.Forms.FormBorderStyle;
-using SystemColors = System.Drawing.SystemColors;
-using TextBox = System.Windows.Forms.TextBox;
-using View = System.Windows.Forms.View;
 using SyriroGenericConfigurations;
 
 namespace ExpoMRF4Utility
@@ -804,9 +796,9 @@ namespace ExpoMRF4Utility
 
         void CheckIfDeviceIsReady(Int32 timeout)
         {
-            Cursor.Current = CursorsEnum.WaitCursor;
+            Cursor.Current = Cursors.WaitCursor;
             _expomRf4.CheckIfDeviceIsReady(timeout);
-            Cursor.Current = CursorsEnum.Default;
+            Cursor.Current = Cursors.Default;
         }
 
         static Boolean FirwareVersionIsAbove1v9(ExpomRf4SystemStatus systemStatus)
