@@ -146,10 +146,10 @@ namespace ExpoMRF4Utility
                 UpdateFirmwareUpdateButton(deviceIsConnected);
                 UpdateDeviceInteractionButtons(deviceIsConnected);
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
                 MessageBox.Show("Exception occurred while loading device settings window!" +
-                    "\n\n" + e2.Message + "\n\n Stack Trace:\n" + e2.StackTrace);
+                    "\n\n" + ex.Message + "\n\n Stack Trace:\n" + ex.StackTrace);
                 Close();
             }
         }
@@ -503,7 +503,7 @@ namespace ExpoMRF4Utility
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        void MoveItemInBandList(int count)
+        void MoveItemInBandList(int step)
         {
             if (BandListView.SelectedItems.Count <= 0)
             {
@@ -515,18 +515,18 @@ namespace ExpoMRF4Utility
             // the selection and the scroll position.
             int topIndex = BandListView.TopItem.Index;
             int oldIndex = BandListView.Items.IndexOf(BandListView.SelectedItems[0]);
-            // count is -1 to move up and +1 to move down. The returned index is where the band
+            // step is -1 to move up and +1 to move down. The returned index is where the band
             // ended up, so it is used to select it again.
-            int newIndex = _loggerSettings.ChangeBandSettingsIndex(oldIndex, count);
+            int newIndex = _loggerSettings.ChangeBandSettingsIndex(oldIndex, step);
             UpdateBandListUi();
             BandListView.Items[newIndex].Selected = true;
 
             // The view is scrolled by the same step the band moved. At the top or bottom of the
-            // list topIndex + count is out of range; the exception is swallowed and the scroll
+            // list topIndex + step is out of range; the exception is swallowed and the scroll
             // stays where the rebuild left it.
             try
             {
-                BandListView.TopItem = BandListView.Items[topIndex + count];
+                BandListView.TopItem = BandListView.Items[topIndex + step];
             }
             catch (ArgumentOutOfRangeException) { }
         }
@@ -549,10 +549,10 @@ namespace ExpoMRF4Utility
 
             // This is the index of the selected band. Up is disabled on the first row and down on
             // the last; with no selection both arrows keep their previous state.
-            int topIndex = BandListView.Items.IndexOf(BandListView.SelectedItems[0]);
+            int selectedIndex = BandListView.Items.IndexOf(BandListView.SelectedItems[0]);
 
-            ChangeUpButtonAvailability(topIndex != 0);
-            ChangeDownButtonAvailability(topIndex < BandListView.Items.Count - 1);
+            ChangeUpButtonAvailability(selectedIndex != 0);
+            ChangeDownButtonAvailability(selectedIndex < BandListView.Items.Count - 1);
         }
 
         void ChangeDownButtonAvailability(bool enabled)
