@@ -348,7 +348,7 @@ namespace ExpoMRF4Utility
 
             // At most 200 bands can be added here. A loaded file can still exceed that, which is
             // the case the warning label and BandCountIsValid cover.
-            AddBandButton.Enabled = BandListView.Items.Count < 200;
+            AddBandButton.Enabled = BandListView.Items.Count < MeasurementDatumPoint.CMaxNumberOfBands;
             ModifyBandButton.Enabled = BandListView.Items.Count > 0;
             RemoveFrequencyButton.Enabled = BandListView.Items.Count > 0;
             // Outside developer mode, any measurement type other than Logger is read-only. The
@@ -370,7 +370,7 @@ namespace ExpoMRF4Utility
                 }
             }
 
-            BandListWarningLabel.Visible = BandListView.Items.Count > 200;
+            BandListWarningLabel.Visible = BandListView.Items.Count > MeasurementDatumPoint.CMaxNumberOfBands;
 
             // With no device object (designer use) the minimum interval cannot be calculated, so
             // it is skipped.
@@ -571,10 +571,10 @@ namespace ExpoMRF4Utility
 
         bool BandCountIsValid()
         {
-            if (BandListView.Items.Count > 200)
+            if (BandListView.Items.Count > MeasurementDatumPoint.CMaxNumberOfBands)
             {
-                MessageBox.Show($"The number of bands is limited to {200}." +
-                    $" Please remove {BandListView.Items.Count - 200} " +
+                MessageBox.Show($"The number of bands is limited to {MeasurementDatumPoint.CMaxNumberOfBands}." +
+                    $" Please remove {BandListView.Items.Count - MeasurementDatumPoint.CMaxNumberOfBands} " +
                     "bands before applying the settings.");
                 return false;
             }
