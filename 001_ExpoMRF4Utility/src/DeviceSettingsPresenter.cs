@@ -15,7 +15,7 @@ namespace ExpoMRF4Utility
         {
             for (int bandIndex = 0; bandIndex < loggerSettings.BandSettings.Count; bandIndex++)
             {
-                ListViewItem listViewItem = ListViewItem(loggerSettings, developerMode, bandIndex);
+                ListViewItem listViewItem = CreateListViewItem(loggerSettings, developerMode, bandIndex);
                 BandListView.Items.Add(listViewItem);
                 // Uses bandIndex as the row position, so this assumes the list view starts empty;
                 // rows already present would shift which row gets deselected.
@@ -23,21 +23,21 @@ namespace ExpoMRF4Utility
             }
         }
 
-        private ListViewItem ListViewItem(ILoggerSettings loggerSettings, bool developerMode, int bandIndex)
+        private ListViewItem CreateListViewItem(ILoggerSettings loggerSettings, bool developerMode, int bandIndex)
         {
-            string text = loggerSettings.BandSettings[bandIndex].BandName;
+            string bandName = loggerSettings.BandSettings[bandIndex].BandName;
             int centerFrequency_kHz = loggerSettings.BandSettings[bandIndex].CenterFrequency_kHz;
-            string text2 = loggerSettings.BandSettings[bandIndex].BandWidth.Value_MHz.ToString();
-            ListViewItem listViewItem = new ListViewItem(text);
+            string bandWidth_MHz = loggerSettings.BandSettings[bandIndex].BandWidth.Value_MHz.ToString();
+            ListViewItem listViewItem = new ListViewItem(bandName);
             // Converts kHz to MHz for display, e.g. 2400000 kHz shows as 2400.
             listViewItem.SubItems.Add((Convert.ToSingle(centerFrequency_kHz) / 1000f).ToString());
-            listViewItem.SubItems.Add(text2);
+            listViewItem.SubItems.Add(bandWidth_MHz);
             // Subitem order must match the column order of the list view; developer mode appends
             // six columns after bandwidth.
             if (developerMode)
             {
-                string item = loggerSettings.BandSettings[bandIndex].LnaEnabledState.Value ? "on" : "bypassed";
-                listViewItem.SubItems.Add(item);
+                string lnaText = loggerSettings.BandSettings[bandIndex].LnaEnabledState.Value ? "on" : "bypassed";
+                listViewItem.SubItems.Add(lnaText);
                 listViewItem.SubItems.Add(loggerSettings.BandSettings[bandIndex].Attenuation.Text);
                 listViewItem.SubItems.Add(loggerSettings.BandSettings[bandIndex].Antenna1.Text);
                 listViewItem.SubItems.Add(loggerSettings.BandSettings[bandIndex].Antenna2.Text);
