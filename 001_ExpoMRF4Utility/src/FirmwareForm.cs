@@ -566,10 +566,8 @@ namespace ExpoMRF4Utility
                 if (temp >= '0' && temp <= '9') temp -= '0';
                 else if (temp >= 'A' && temp <= 'F') temp -= 'A' - 10;
                 else if (temp >= 'a' && temp <= 'f') temp -= 'a' - 10;
-                // The multiplier is 16 only because this constant is 16, so changing the
-                // bootloader page count changes the number base. Example: "1F" gives 1 * 16 + 15 =
-                // 31.
-                result = _cNumberOfPagesReservedForBootloader * result + temp; //hexadecimal to byte(number) conversion
+                // Example: "1F" gives 1 * 16 + 15 = 31.
+                result = 16 * result + temp; //hexadecimal to byte(number) conversion
             }
 
             return result;
