@@ -234,7 +234,7 @@ namespace ExpoMRF4Utility
             int current_index = 0;  //prepare from start
 
             binarySize = 0;
-            int dataCount, temp1, temp2, temp3;
+            int dataCount, checksum, recordType, address;
             char[] twoAsciiChars = { '0', '0' };
 
             // The buffer covers the whole flash, so an index into it equals the flash address.
@@ -247,36 +247,36 @@ namespace ExpoMRF4Utility
                 // time until the next ':'.
                 if (tempBin[current_index] == ':')
                 { //searching for record start sign
-                    temp1 = 0;//checksum valiable
+                    checksum = 0;//checksum valiable
 
                     current_index++;
                     twoAsciiChars[0] = tempBin[current_index]; //reading record length
                     current_index++;
                     twoAsciiChars[1] = tempBin[current_index];
                     dataCount = Hex2Num(twoAsciiChars);
-                    temp1 += dataCount;
+                    checksum += dataCount;
 
                     current_index++;
                     twoAsciiChars[0] = tempBin[current_index]; //address of the first byte
                     current_index++;
                     twoAsciiChars[1] = tempBin[current_index];
                     // The address field is big-endian. Example: "1A" "40" gives 0x1A40 = 6720.
-                    temp3 = 0x00000100 * Hex2Num(twoAsciiChars);
-                    temp1 += Hex2Num(twoAsciiChars);
+                    address = 0x00000100 * Hex2Num(twoAsciiChars);
+                    checksum += Hex2Num(twoAsciiChars);
 
                     current_index++;
                     twoAsciiChars[0] = tempBin[current_index];
                     current_index++;
                     twoAsciiChars[1] = tempBin[current_index];
-                    temp3 += Hex2Num(twoAsciiChars);
-                    temp1 += Hex2Num(twoAsciiChars);
+                    address += Hex2Num(twoAsciiChars);
+                    checksum += Hex2Num(twoAsciiChars);
 
                     current_index++;
                     twoAsciiChars[0] = tempBin[current_index]; //record type
                     current_index++;
                     twoAsciiChars[1] = tempBin[current_index];
-                    temp2 = Hex2Num(twoAsciiChars);
-                    temp1 += Hex2Num(twoAsciiChars);
+                    recordType = Hex2Num(twoAsciiChars);
+                    checksum += Hex2Num(twoAsciiChars);
 
                     // A record type whose second digit is '1' ends parsing. For Intel HEX that is
                     // the end-of-file record 01.
@@ -285,15 +285,15 @@ namespace ExpoMRF4Utility
 
                     // Only data records (type 00) are copied. Other record types are passed over
                     // by the scan for the next ':'.
-                    if (temp2 == 0x00)
+                    if (recordType == 0x00)
                     {
 
                         // The low 16 bits of binarySize are advanced until they equal the record
                         // address, and the skipped bytes stay zero. Example: binarySize 0x0010 and
                         // address 0x0020 leave 16 zero bytes. A lower address moves on into the
                         // next 64 KB block, because binarySize only grows.
-                        if (binarySize % 65536 != temp3) //attach 00 to the end of the binary if there is address gap
-                            while ((binarySize % 65536) != temp3) binarySize++;
+                        if (binarySize % 65536 != address) //attach 00 to the end of the binary if there is address gap
+                            while ((binarySize % 65536) != address) binarySize++;
 
                         for (int i = 0; i < dataCount; i++)
                         { //reading the bytes of one record
@@ -302,7 +302,7 @@ namespace ExpoMRF4Utility
                             current_index++;
                             twoAsciiChars[1] = tempBin[current_index];//2 ASCII characters => 1 byte 
                             firmwareBinary[binarySize] = (byte)Hex2Num(twoAsciiChars);
-                            temp1 += Hex2Num(twoAsciiChars);
+                            checksum += Hex2Num(twoAsciiChars);
                             binarySize++;
                         }
 
@@ -310,15 +310,15 @@ namespace ExpoMRF4Utility
                         twoAsciiChars[0] = tempBin[current_index];//checksum test
                         current_index++;
                         twoAsciiChars[1] = tempBin[current_index];
-                        // The & binds looser than the minus, so this is (0 - temp1) & 0xFF, the
+                        // The & binds looser than the minus, so this is (0 - checksum) & 0xFF, the
                         // two's complement of the record's byte sum. Example: bytes 03 00 30 00 02
                         // 33 7A sum to 0xE2, so the file must hold 0x1E.
-                        if (Hex2Num(twoAsciiChars) != (0 - temp1 & 0x00ff))
+                        if (Hex2Num(twoAsciiChars) != (0 - checksum & 0x00ff))
                         {
                             FileInfoLabel.Text = "Checksum error at B" + current_index + "!\n";
                             // "App" shows the low byte of the running sum before negation, not the
                             // expected checksum.
-                            FileInfoLabel.Text += " file: " + Hex2Num(twoAsciiChars) + " App: " + (temp1 & 0x00ff);
+                            FileInfoLabel.Text += " file: " + Hex2Num(twoAsciiChars) + " App: " + (checksum & 0x00ff);
                             // UpdateButton stays disabled from the start of this handler, so a
                             // file with a bad checksum cannot be flashed.
                             return;
