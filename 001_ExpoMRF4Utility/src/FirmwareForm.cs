@@ -202,12 +202,12 @@ namespace ExpoMRF4Utility
             openFileDialog.Filter = "ExpoM-ELF Firmware file|*.hex";
             openFileDialog.Title = "Please choose a firmware file.";
 
-            string tempBin;
+            string hexText;
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 using (StreamReader sr = new StreamReader(openFileDialog.FileName))
-                    tempBin = sr.ReadToEnd();
+                    hexText = sr.ReadToEnd();
             } else
                 try
                 {
@@ -225,7 +225,7 @@ namespace ExpoMRF4Utility
             int maxFirmwareSize = (int)(_cFlashSizeOfMicroController * 2.6875) - userProgAddr;
 
             // A file over the limit is not parsed, and Update stays off.
-            if (tempBin.Length > maxFirmwareSize)
+            if (hexText.Length > maxFirmwareSize)
             {
                 MessageBox.Show("The selected firmware file exceeds the maximum permissible file size");
                 return;
@@ -241,40 +241,40 @@ namespace ExpoMRF4Utility
             firmwareBinary = new byte[_cFlashSizeOfMicroController];
             Array.Clear(firmwareBinary, 0, firmwareBinary.Length);
 
-            while (current_index < tempBin.Length)
+            while (current_index < hexText.Length)
             {
                 // Line breaks and the bytes of skipped records are stepped over one character at a
                 // time until the next ':'.
-                if (tempBin[current_index] == ':')
+                if (hexText[current_index] == ':')
                 { //searching for record start sign
                     checksum = 0;//checksum valiable
 
                     current_index++;
-                    twoAsciiChars[0] = tempBin[current_index]; //reading record length
+                    twoAsciiChars[0] = hexText[current_index]; //reading record length
                     current_index++;
-                    twoAsciiChars[1] = tempBin[current_index];
+                    twoAsciiChars[1] = hexText[current_index];
                     dataCount = Hex2Num(twoAsciiChars);
                     checksum += dataCount;
 
                     current_index++;
-                    twoAsciiChars[0] = tempBin[current_index]; //address of the first byte
+                    twoAsciiChars[0] = hexText[current_index]; //address of the first byte
                     current_index++;
-                    twoAsciiChars[1] = tempBin[current_index];
+                    twoAsciiChars[1] = hexText[current_index];
                     // The address field is big-endian. Example: "1A" "40" gives 0x1A40 = 6720.
                     address = 0x00000100 * Hex2Num(twoAsciiChars);
                     checksum += Hex2Num(twoAsciiChars);
 
                     current_index++;
-                    twoAsciiChars[0] = tempBin[current_index];
+                    twoAsciiChars[0] = hexText[current_index];
                     current_index++;
-                    twoAsciiChars[1] = tempBin[current_index];
+                    twoAsciiChars[1] = hexText[current_index];
                     address += Hex2Num(twoAsciiChars);
                     checksum += Hex2Num(twoAsciiChars);
 
                     current_index++;
-                    twoAsciiChars[0] = tempBin[current_index]; //record type
+                    twoAsciiChars[0] = hexText[current_index]; //record type
                     current_index++;
-                    twoAsciiChars[1] = tempBin[current_index];
+                    twoAsciiChars[1] = hexText[current_index];
                     recordType = Hex2Num(twoAsciiChars);
                     checksum += Hex2Num(twoAsciiChars);
 
@@ -298,18 +298,18 @@ namespace ExpoMRF4Utility
                         for (int i = 0; i < dataCount; i++)
                         { //reading the bytes of one record
                             current_index++;
-                            twoAsciiChars[0] = tempBin[current_index];
+                            twoAsciiChars[0] = hexText[current_index];
                             current_index++;
-                            twoAsciiChars[1] = tempBin[current_index];//2 ASCII characters => 1 byte 
+                            twoAsciiChars[1] = hexText[current_index];//2 ASCII characters => 1 byte 
                             firmwareBinary[binarySize] = (byte)Hex2Num(twoAsciiChars);
                             checksum += Hex2Num(twoAsciiChars);
                             binarySize++;
                         }
 
                         current_index++;
-                        twoAsciiChars[0] = tempBin[current_index];//checksum test
+                        twoAsciiChars[0] = hexText[current_index];//checksum test
                         current_index++;
-                        twoAsciiChars[1] = tempBin[current_index];
+                        twoAsciiChars[1] = hexText[current_index];
                         // The & binds looser than the minus, so this is (0 - checksum) & 0xFF, the
                         // two's complement of the record's byte sum. Example: bytes 03 00 30 00 02
                         // 33 7A sum to 0xE2, so the file must hold 0x1E.
