@@ -219,10 +219,9 @@ namespace ExpoMRF4Utility
                     throw new Exception("Error occurred while opening file.");
                 }
 
-            const int userProgAddr = _cUserProgramStartAddress;
             // The limit is 262144 * 2.6875 - 8192 = 696320. It is compared with the character
             // count of the HEX text, not with binary bytes.
-            int maxFirmwareSize = (int)(_cFlashSizeOfMicroController * 2.6875) - userProgAddr;
+            int maxFirmwareSize = (int)(_cFlashSizeOfMicroController * 2.6875) - _cUserProgramStartAddress;
 
             // A file over the limit is not parsed, and Update stays off.
             if (hexText.Length > maxFirmwareSize)
