@@ -348,7 +348,7 @@ namespace ExpoMRF4Utility
                 try
                 {
                     _serialPort.PortName = Convert.ToString(ComInterfaceComboBox.SelectedItem);
-                    _serialPort.BaudRate = Convert.ToInt32(_cBootloaderBaudrate);
+                    _serialPort.BaudRate = _cBootloaderBaudrate;
                     _serialPort.Parity = Parity.None;
                     _serialPort.DataBits = 8;
                     _serialPort.StopBits = StopBits.Two;
