@@ -357,7 +357,7 @@ namespace ExpoMRF4Utility
                     // TimeoutException.
                     _serialPort.ReadTimeout = 2000;
                     _serialPort.ReadBufferSize = 100000;
-                    _serialPort.WriteBufferSize = _cUserProgramStartAddress;
+                    _serialPort.WriteBufferSize = 8192;
                     _serialPort.Open();
                 }
                 catch (Exception)
