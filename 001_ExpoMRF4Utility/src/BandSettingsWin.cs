@@ -109,7 +109,7 @@ namespace ExpoMRF4Utility
             ApplyDataLoggerSettings();
         }
 
-        private static double WindowsScreenScale() => Screen.PrimaryScreen.Bounds.Width / (double)System.Windows.SystemParameters.PrimaryScreenWidth;
+        private static double WindowsScreenScale() => Screen.PrimaryScreen.Bounds.Width / System.Windows.SystemParameters.PrimaryScreenWidth;
 
         private void ApplyDataLoggerSettings()
         {
