@@ -306,10 +306,10 @@ namespace ExpoMRF4Utility
                     // The out arguments write straight into fields of the list's last element,
                     // which only compiles because DataSetListItem is a reference type. On a failed
                     // parse the field is 0, but the item is still kept and counted.
-                    bool success1 = int.TryParse(item.SubItems[0].Text, out dataSetList[^1].dataSetId);
-                    bool success2 = int.TryParse(item.SubItems[1].Text, out dataSetList[^1].nSamples);
+                    bool dataSetIdParsed = int.TryParse(item.SubItems[0].Text, out dataSetList[^1].dataSetId);
+                    bool nSamplesParsed = int.TryParse(item.SubItems[1].Text, out dataSetList[^1].nSamples);
 
-                    if (!success1 || !success2)
+                    if (!dataSetIdParsed || !nSamplesParsed)
                     {
                         MessageBox.Show("String could not be parsed.");
                     }
