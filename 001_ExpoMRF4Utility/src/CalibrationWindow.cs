@@ -65,18 +65,18 @@ namespace ExpoMRF4Utility
 
             // Each frequency starts with a tab, which leaves the first column free above the
             // power-level column.
-            for (var numberOfBands = 0; numberOfBands < calibrationTable.NumberOfBands; numberOfBands++)
-                calibTableStringBuilder.Append("\t" + calibrationTable.CalibrationFrequencies_kHz[numberOfBands]);
+            for (var bandIndex = 0; bandIndex < calibrationTable.NumberOfBands; bandIndex++)
+                calibTableStringBuilder.Append("\t" + calibrationTable.CalibrationFrequencies_kHz[bandIndex]);
 
             calibTableStringBuilder.Append("\n");
 
-            for (var numberOfLevels = 0; numberOfLevels < calibrationTable.NumberOfPowerLevels; numberOfLevels++)
+            for (var levelIndex = 0; levelIndex < calibrationTable.NumberOfPowerLevels; levelIndex++)
             {
-                calibTableStringBuilder.Append(calibrationTable.PowerLevels_Vm[numberOfLevels]);
+                calibTableStringBuilder.Append(calibrationTable.PowerLevels_Vm[levelIndex]);
 
-                for (var numberOfBands = 0; numberOfBands < calibrationTable.NumberOfBands; numberOfBands++)
+                for (var bandIndex = 0; bandIndex < calibrationTable.NumberOfBands; bandIndex++)
                     calibTableStringBuilder.Append(
-                        "\t" + calibrationTable.Entries[numberOfBands, numberOfLevels]);
+                        "\t" + calibrationTable.Entries[bandIndex, levelIndex]);
                 calibTableStringBuilder.Append("\n");
             }
 
