@@ -335,11 +335,11 @@ namespace ExpoMRF4Utility
             string ftpDestinationFolder = (_recordForm.FtpDestinationFolder == "") ? null : _recordForm.FtpDestinationFolder;
             // Example: the space and dash options pick StringSeparatorWords.Space and
             // StringSeparatorDateTime.Dash; otherwise Underscore and None are used.
-            var separatorWordsString = (_recordForm.IsWordSeparatorSpace) ? StringSeparatorWords.Space : StringSeparatorWords.Underscore;
-            var separatorDateTimeString = (_recordForm.IsTimeSeparatorDash) ? StringSeparatorDateTime.Dash : StringSeparatorDateTime.None;
+            var separatorWords = (_recordForm.IsWordSeparatorSpace) ? StringSeparatorWords.Space : StringSeparatorWords.Underscore;
+            var separatorDateTime = (_recordForm.IsTimeSeparatorDash) ? StringSeparatorDateTime.Dash : StringSeparatorDateTime.None;
 
             var recordingProperties = new RecordingProperties(_recordForm.DataInterval_s, _recordForm.LocalPath, fileNamePrefixDeviceId,
-                separatorWordsString, separatorDateTimeString, _recordForm.FileNamePrefix, _recordForm.FileNameInterfix, _recordForm.FileNameSuffix, ftpDestinationFolder);
+                separatorWords, separatorDateTime, _recordForm.FileNamePrefix, _recordForm.FileNameInterfix, _recordForm.FileNameSuffix, ftpDestinationFolder);
             // The file name is stamped with the time the properties are generated, so each call
             // gives a name for that moment.
             recordingProperties.UpdateFileNameForCurrentTime(DateTime.Now);
