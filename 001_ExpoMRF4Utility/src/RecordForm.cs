@@ -568,51 +568,51 @@ namespace ExpoMRF4Utility
 
         private void InterfixInfoTag_MouseHover(object sender, EventArgs e)
         {
-            ToolTip ToolTip1 = new ToolTip(components);
-            ToolTip1.SetToolTip(this.InterfixInfoTag, "If you choose an interfix, it will change the\norder of the date, device name and time.");
+            ToolTip toolTip = new ToolTip(components);
+            toolTip.SetToolTip(this.InterfixInfoTag, "If you choose an interfix, it will change the\norder of the date, device name and time.");
         }
 
         private void CollectionIntervalInfoTab_MouseHover(object sender, EventArgs e)
         {
-            ToolTip ToolTip1 = new ToolTip(components);
-            ToolTip1.SetToolTip(this.CollectionIntervalInfoTab, "The recording interval can be set in one hour intervals\nbetween 1 and 168 hours (a week).");
+            ToolTip toolTip = new ToolTip(components);
+            toolTip.SetToolTip(this.CollectionIntervalInfoTab, "The recording interval can be set in one hour intervals\nbetween 1 and 168 hours (a week).");
         }
 
         private void TimeSeparatorInfoTab_MouseHover(object sender, EventArgs e)
         {
-            ToolTip ToolTip1 = new ToolTip(components);
-            ToolTip1.SetToolTip(this.TimeSeparatorInfoTab, "This defines the character used to separate between time units.");
+            ToolTip toolTip = new ToolTip(components);
+            toolTip.SetToolTip(this.TimeSeparatorInfoTab, "This defines the character used to separate between time units.");
         }
 
         private void WordSeparatorInfoTab_MouseHover(object sender, EventArgs e)
         {
-            ToolTip ToolTip1 = new ToolTip(components);
-            ToolTip1.SetToolTip(this.WordSeparatorInfoTab, "This defines the character used to separate between different words.");
+            ToolTip toolTip = new ToolTip(components);
+            toolTip.SetToolTip(this.WordSeparatorInfoTab, "This defines the character used to separate between different words.");
         }
 
         private void ErrorReportsInfoTab_MouseHover(object sender, EventArgs e)
         {
-            ToolTip ToolTip1 = new ToolTip(components);
-            ToolTip1.SetToolTip(this.ErrorReportsInfoTab, "This email address is used (and only used) to send an email\nin case an error occured and the recording was interupted.");
+            ToolTip toolTip = new ToolTip(components);
+            toolTip.SetToolTip(this.ErrorReportsInfoTab, "This email address is used (and only used) to send an email\nin case an error occured and the recording was interupted.");
         }
 
         private void LocalDestinationInfoTab_MouseHover(object sender, EventArgs e)
         {
-            ToolTip ToolTip1 = new ToolTip(components);
-            ToolTip1.SetToolTip(this.LocalDestinationInfoTab, "Choose a file path that Utility has write access to.\nMost document file locations should fit for this purpose.");
+            ToolTip toolTip = new ToolTip(components);
+            toolTip.SetToolTip(this.LocalDestinationInfoTab, "Choose a file path that Utility has write access to.\nMost document file locations should fit for this purpose.");
         }
 
         private void StatusProgressInfoTab_MouseHover(object sender, EventArgs e)
         {
-            ToolTip ToolTip1 = new ToolTip(components);
-            ToolTip1.SetToolTip(this.StatusProgressInfoTab, "Each time a measurement interval is started, Utility will connect to the device\n" +
+            ToolTip toolTip = new ToolTip(components);
+            toolTip.SetToolTip(this.StatusProgressInfoTab, "Each time a measurement interval is started, Utility will connect to the device\n" +
                 "and download the latest data set. Then the connection is closed and the next\nmeasurement is initiated.");
         }
 
         private void FtpInfoTab_MouseHover(object sender, EventArgs e)
         {
-            ToolTip ToolTip1 = new ToolTip(components);
-            ToolTip1.SetToolTip(this.FtpInfoTab,
+            ToolTip toolTip = new ToolTip(components);
+            toolTip.SetToolTip(this.FtpInfoTab,
                 "This tab offers uses the File Transfer Protocol (FTP) for saving your data remotely.\n" +
                 "For this to work you need a FTP server set up and be in possession of valid login credentials.\n\n" +
                 "These are:\n" +
