@@ -91,11 +91,6 @@ namespace ExpoMRF4Utility {
             TimeSelectionStopLabel = timeSelectionStopLabel;
             ManualAxisYInfoTab = manualAxisYInfoTab;
             ShowTotalsInfoTab = showTotalsInfoTab;
-            // TimeSelectionStartLabel and TimeSelectionStopLabel are assigned a second time from
-            // the same arguments. Moving or deleting either pair of assignments leaves both
-            // properties with the same values.
-            TimeSelectionStartLabel = timeSelectionStartLabel;
-            TimeSelectionStopLabel = timeSelectionStopLabel;
             TimeSelectionInfoTab = timeSelectionInfoTab;
             ResetButton = resetButton;
         }
