@@ -57,9 +57,9 @@ namespace ExpoMRF4Utility
         private readonly Brush _cChartFillBrush = Brushes.Transparent;
         private readonly Brush _cMarkerDashBrush = Brushes.Black;
 
-        public TimePlot(CartesianChart caresianChart, HScrollBar hScrollBar)
+        public TimePlot(CartesianChart cartesianChart, HScrollBar hScrollBar)
         {
-            _cartesianChart = caresianChart;
+            _cartesianChart = cartesianChart;
             _hScrollBar = hScrollBar;
             _hScrollBar.ValueChanged += HScrollBar_ValueChanged;
             _cartesianChart.UpdaterTick += ChartUpdaterTick;
