@@ -442,8 +442,8 @@ namespace ExpoMRF4Utility
                 // are dropped to line the last labels up with the averages. Example: 1000 labels
                 // and 990 averages skips 10. Max(0, ...) prevents a negative skip when averages
                 // outnumber labels.
-                int chartLabelCount = Math.Max(0, loggerData.Labels.Count() - loggerData.SixMinuteAveragePerBand.First().Count());
-                return loggerData.Labels.Skip(chartLabelCount).ToArray();
+                int skippedLabelCount = Math.Max(0, loggerData.Labels.Count() - loggerData.SixMinuteAveragePerBand.First().Count());
+                return loggerData.Labels.Skip(skippedLabelCount).ToArray();
             }
         }
 
