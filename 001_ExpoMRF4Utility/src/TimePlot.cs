@@ -533,11 +533,11 @@ namespace ExpoMRF4Utility
             try
             {
                 // Arrange the seconds, minutes and hour
-                DateTime tempDateTime = DateTime.Parse(dateTimeString);
-                string time = string.Format("{0:HH:mm:ss}", tempDateTime);
+                DateTime parsedDateTime = DateTime.Parse(dateTimeString);
+                string time = string.Format("{0:HH:mm:ss}", parsedDateTime);
 
                 // Arrange the day, month and year
-                string date = string.Format("{0}/{1}/{2} ", DoubleDigit(tempDateTime.Day), DoubleDigit(tempDateTime.Month), tempDateTime.Year);
+                string date = string.Format("{0}/{1}/{2} ", DoubleDigit(parsedDateTime.Day), DoubleDigit(parsedDateTime.Month), parsedDateTime.Year);
                 return date + time;
             }
             catch (Exception)
