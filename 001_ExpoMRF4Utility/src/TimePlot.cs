@@ -24,7 +24,7 @@ namespace ExpoMRF4Utility
 
         public event EventHandler ChartsAreReady;
         public event EventHandler<double> ChartMaxValueUpdated;
-        public event EventHandler<(int DatumPointIndex, string Info)> CurrentDatumPointInfo;
+        public event EventHandler<(int SeriesIndex, string Info)> CurrentDatumPointInfo;
         public event EventHandler MouseLeavesChartArea;
         public event EventHandler<string> ShowMessageBox;
 
@@ -507,13 +507,13 @@ namespace ExpoMRF4Utility
 
         private void ChartDataHoverEvent(object sender, ChartPoint chartPoint)
         {
-            int datumPointIndex;
+            int seriesIndex;
             try
             {
                 // Only series carrying an int Tag are reported; any hover on a series without one
                 // is ignored. The Tag is also the series' index in the collection, used to read
                 // its title.
-                datumPointIndex = (int)((GLineSeries)chartPoint.SeriesView).Tag;
+                seriesIndex = (int)((GLineSeries)chartPoint.SeriesView).Tag;
             }
             catch (Exception)
             {
@@ -522,10 +522,10 @@ namespace ExpoMRF4Utility
 
             var dateTimeValue = (string)new ChartPointLabelConverter().Convert(chartPoint, Type.GetType(""), null, Configurations.CultureInfo);
             dateTimeValue = DateTimeInCorrectFormat(dateTimeValue);
-            var toolTip = _cartesianChart.Series[datumPointIndex].Title + "\n"
+            var toolTip = _cartesianChart.Series[seriesIndex].Title + "\n"
                         + $"Value: {chartPoint.Y} V/m\n"
                         + "Datetime: " + dateTimeValue;
-            CurrentDatumPointInfo?.Invoke(this, (datumPointIndex, toolTip));
+            CurrentDatumPointInfo?.Invoke(this, (seriesIndex, toolTip));
         }
 
         private string DateTimeInCorrectFormat(string dateTimeString)

@@ -444,9 +444,9 @@ namespace ExpoMRF4Utility
         // Eventhandlers
         //----------------------------------------------------------------
 
-        private void TimePlot_CurrentDatumPointInfo(object sender, (int measurementIndex, string message) values)
+        private void TimePlot_CurrentDatumPointInfo(object sender, (int seriesIndex, string message) values)
         {
-            var bandIndex = values.measurementIndex;
+            var bandIndex = values.seriesIndex;
             // Row bandIndex + 1 must exist: indices up to the band count map to a band row or to
             // the marker row.
             if (bandIndex > MeasurementDataSet.AllLoggerBands.Count)
