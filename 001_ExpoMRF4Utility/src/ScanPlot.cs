@@ -223,7 +223,7 @@ namespace ExpoMRF4Utility
       ColumnSeries barChartSeries = new ColumnSeries
       {
         Values = new ChartValues<double>(values),
-        LabelPoint = (charpoint) => scanDatumPoint.BandSettings[(int)charpoint.X].CenterFrequency_kHz.ToString()
+        LabelPoint = (chartPoint) => scanDatumPoint.BandSettings[(int)chartPoint.X].CenterFrequency_kHz.ToString()
       };
 
       if (fillBrush != null)
@@ -249,16 +249,16 @@ namespace ExpoMRF4Utility
     private void UpdateScrollBarPosition()
     {
       _hScrollBar.Value = ScaleValueFromChartToScrollBar(_barChart.AxisX[0].ActualMinValue, shouldRoundDown: true);
-      var tmpLargeChange = ScaleValueFromChartToScrollBar(_barChart.AxisX[0].ActualMaxValue, shouldRoundDown: false) - _hScrollBar.Value;
+      var largeChange = ScaleValueFromChartToScrollBar(_barChart.AxisX[0].ActualMaxValue, shouldRoundDown: false) - _hScrollBar.Value;
 
-      if (tmpLargeChange > 99)
+      if (largeChange > 99)
       {
         // LargeChange is capped at Maximum - 1 by WinForms, so any span above 99 is forced to 101
         // so that the thumb can cover the whole track.
-        tmpLargeChange = 101;//LargeChange sets its maximum to Maximum - 1, so in order for LargeChange to equal Maximum, we enter a slightly bigger value that can maximally be 101 in our case. 
+        largeChange = 101;//LargeChange sets its maximum to Maximum - 1, so in order for LargeChange to equal Maximum, we enter a slightly bigger value that can maximally be 101 in our case. 
       }
 
-      _hScrollBar.LargeChange = tmpLargeChange;
+      _hScrollBar.LargeChange = largeChange;
     }
 
     private int ScaleValueFromChartToScrollBar(double chartValue, bool shouldRoundDown)
