@@ -181,7 +181,7 @@ namespace ExpoMRF4Utility
       // is an integer, this throws.
       for (int i = 1; i < _barLabels.Length; i++)
       {
-        if (int.TryParse(_barLabels[i], out int s))
+        if (int.TryParse(_barLabels[i], out _))
         {
           return i;
         }
