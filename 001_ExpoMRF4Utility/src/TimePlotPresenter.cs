@@ -454,12 +454,12 @@ namespace ExpoMRF4Utility
 
             // Clears the selection highlight of every row after the all-bands row, so only the
             // hovered band stays highlighted.
-            BandListView_SetAllCheckboxesToValue(false);
+            BandListView_SetAllSelectionsToValue(false);
             _controls.FrequencyListView.Items[bandIndex + 1].Selected = true;
             DisplayCurrentDatumPointInfo?.Invoke(this, values.message);
         }
 
-        private void BandListView_SetAllCheckboxesToValue(bool newValue)
+        private void BandListView_SetAllSelectionsToValue(bool newValue)
         {
             for (int index = 1; index < _controls.FrequencyListView.Items.Count; index++)
                 _controls.FrequencyListView.Items[index].Selected = newValue;
