@@ -29,7 +29,7 @@ namespace ExpoMRF4Utility
       // An empty logger set has no first sample to measure time offsets from, so it returns before
       // any index lookup.
       if (measurementDataSet.LoggerDataSet.Count == 0) return;
-      const int bandWeightingDB = 3;
+      const int decimalsPrecision = 3;
 
       // Start and stop times are turned into sample indices; the copied window runs from
       // startIndex to endIndex inclusive, so matching indices 10 and 19 give 10 samples.
@@ -61,8 +61,8 @@ namespace ExpoMRF4Utility
         }
       }
 
-      // Each band gets its own six-minute average with a 3 dB band weighting.
-      var listOf6MinuteAverageOfEachBand = Enumerable.Range(0, numberOfBands).Select(bandIndex => DataInterpreter.ComputeSixMinuteAverageForBand(measurementDataSet, bandIndex, bandWeightingDB)).ToList();
+      // Each band gets its own six-minute average, rounded to three decimals.
+      var listOf6MinuteAverageOfEachBand = Enumerable.Range(0, numberOfBands).Select(bandIndex => DataInterpreter.ComputeSixMinuteAverageForBand(measurementDataSet, bandIndex, decimalsPrecision)).ToList();
 
       // Add throws if the same measurement Id is added twice.
       LoggerDataDict.Add(measurementDataSet.Id, new LoggerData(peakPerBand, rmsPerBand, listOf6MinuteAverageOfEachBand, measurementDataSet.AllLoggerBands.Select(x => x.BandName).ToList(), measurementDataSet.AllLoggerBands.Select(x => x.CenterFrequency_kHz).ToList(), markerFlags, dateTimes, hasCalibration, numberOfBands, measurementDataSet.StartTime, measurementDataSet.StopTime));
