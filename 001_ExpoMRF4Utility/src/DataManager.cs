@@ -112,7 +112,7 @@ namespace ExpoMRF4Utility
     {
       // The first guess assumes a constant interval: 5000 ms after the first sample at 1000 ms per
       // sample gives index 5, clamped to the valid range.
-      var predictedIndexOffset = System.Convert.ToInt32(System.Convert.ToDouble(timeSpan.TotalMilliseconds) / measurementDataSet.SampleInterval_ms);
+      var predictedIndexOffset = System.Convert.ToInt32(timeSpan.TotalMilliseconds / measurementDataSet.SampleInterval_ms);
 
       if (predictedIndexOffset < 0) return 0;
       if (predictedIndexOffset >= measurementDataSet.LoggerDataSet.Count) return measurementDataSet.LoggerDataSet.Count - 1;
