@@ -124,7 +124,7 @@ namespace ExpoMRF4Utility
       // Steps one sample at a time, stopping at either end of the set or on an exact match, but
       // only while the sample sits at least one interval after the target; a sample that is
       // earlier than the target does not enter the loop.
-      while (DeltaTimeSmallerThanInterval(measurementDataSet, dateTimeToBeSearched, indexOffset))
+      while (DeltaTimeAtLeastInterval(measurementDataSet, dateTimeToBeSearched, indexOffset))
       {
         if (measurementDataSet.LoggerDataSet[indexOffset].DateTime > dateTimeToBeSearched)
         {
@@ -144,7 +144,7 @@ namespace ExpoMRF4Utility
       return indexOffset;
     }
 
-    private static bool DeltaTimeSmallerThanInterval(IMeasurementDataSet measurementDataSet, System.DateTime dateTimeToBeSearched, int indexOffset)
+    private static bool DeltaTimeAtLeastInterval(IMeasurementDataSet measurementDataSet, System.DateTime dateTimeToBeSearched, int indexOffset)
     {
       return (measurementDataSet.LoggerDataSet[indexOffset].DateTime - dateTimeToBeSearched).TotalMilliseconds >= measurementDataSet.SampleInterval_ms;
     }
