@@ -36,10 +36,10 @@ namespace ExpoMRF4Utility
         {
             _barSideLength = 2;                                 // 2 m
             BarScale = 100;                                     // amplifier for screen representation of data
-            const float c = 111319.9f;
+            const float metersPerDegree = 111319.9f;
             // Converts the bar edge from metres to degrees. For example, 2 / 111319.9 ≈ 0.00001797
             // degrees.
-            BarBaseSizeDegree = _barSideLength / c;
+            BarBaseSizeDegree = _barSideLength / metersPerDegree;
 
             _colorCounter = 0;                                  // current color is set to the first one
             _styleCounter = 0;                                  // resetting the style counter
