@@ -126,7 +126,7 @@ namespace ExpoMRF4Utility
 
         /************************************ functions for writer kml file ("kml related/specific" functions) ************************************/
 
-        public void AddPoint(char[] longitude, char[] latitude, double hight)
+        public void AddPoint(char[] longitude, char[] latitude, double height)
         {
             // colecting transfomed coordinates
             var p = new string[] { "", "", "", "", "", "", "", "" };	// coordinates of data square
@@ -143,7 +143,7 @@ namespace ExpoMRF4Utility
             p[7] = LatToDecDeg(latitude, (BarBaseSizeDegree * 0.5));
             // Scales the measured value into a bar height in metres. For example, 0.05 × 100 gives
             // 5.0000.
-            var h = hight * BarScale;
+            var h = height * BarScale;
             
             _xmlWriter.WriteStartElement("Placemark");							// start a new placemark
 
