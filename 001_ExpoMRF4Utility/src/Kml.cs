@@ -80,28 +80,28 @@ namespace ExpoMRF4Utility
 
         public void AddStyle()                                  // function for adding style information to the kml file
         {
-            string c;                       // color code
-            string e;                       // border/outline      NOTE: transparency/opaque is added as first two digits for color and outline strings
-            string n;                       // polygon/area color
+            string colorCode;               // color code
+            string outlineColor;            // border/outline      NOTE: transparency/opaque is added as first two digits for color and outline strings
+            string polygonColor;            // polygon/area color
             // The first call gets colour 0 and style id "styleCH0". KML writes a colour as
             // alpha, blue, green, red, so the HTML code's red and blue are swapped.
-            c = GetColor(_colorCounter++);
-            c = c.Substring(4, 2) + c.Substring(2, 2) + c.Substring(0, 2);
+            colorCode = GetColor(_colorCounter++);
+            colorCode = colorCode.Substring(4, 2) + colorCode.Substring(2, 2) + colorCode.Substring(0, 2);
             // Prefixes the hex alpha to the colour code. For example, 175 becomes "AF", giving
             // "AF" + code for the polygon fill.
-            e = _cOutlinecolorTransparency.ToString("X2") + c;
-            n = _cPolygoncolorTransparency.ToString("X2") + c;
+            outlineColor = _cOutlinecolorTransparency.ToString("X2") + colorCode;
+            polygonColor = _cPolygoncolorTransparency.ToString("X2") + colorCode;
 
             _xmlWriter.WriteStartElement("Style");
             _xmlWriter.WriteAttributeString("id", "styleCH" + _styleCounter++);
 
             _xmlWriter.WriteStartElement("PolyStyle");
-            _xmlWriter.WriteElementString("color", n);
+            _xmlWriter.WriteElementString("color", polygonColor);
             _xmlWriter.WriteElementString("outline", "1");      // NOTE: gives the outline color lateron (@m seemingly often doesn't work)
             _xmlWriter.WriteEndElement();
 
             _xmlWriter.WriteStartElement("LineStyle");
-            _xmlWriter.WriteElementString("color", e);
+            _xmlWriter.WriteElementString("color", outlineColor);
             _xmlWriter.WriteEndElement();
 
             _xmlWriter.WriteEndElement();
