@@ -189,18 +189,18 @@ namespace ExpoMRF4Utility
         {
             // Expects "DDMM.mmmmH": index 4 is skipped, and index 9 holds the hemisphere. For
             // example, "4723.5000N" gives 47 + 23.5/60 = 47.391667.
-            var p = (double)10 * (lat[0] - 48) + (double)1 * (lat[1] - 48);
-            var s = ((double)10 * (lat[2] - 48) + (double)1 * (lat[3] - 48)) +
-                    ((double)0.1 * (lat[5] - 48) + (double)0.01 * (lat[6] - 48) + (double)0.001 * (lat[7] - 48) + (double)0.0001 * (lat[8] - 48));
+            var degrees = (double)10 * (lat[0] - 48) + (double)1 * (lat[1] - 48);
+            var minutes = ((double)10 * (lat[2] - 48) + (double)1 * (lat[3] - 48)) +
+                          ((double)0.1 * (lat[5] - 48) + (double)0.01 * (lat[6] - 48) + (double)0.001 * (lat[7] - 48) + (double)0.0001 * (lat[8] - 48));
 
             // The offset is added before the sign is applied, so for 'S' it moves the point toward
             // the equator-mirrored side.
-            p += (s / 60.0) + offsetLat;
+            degrees += (minutes / 60.0) + offsetLat;
             if (lat[9] == 'S')
             {
-                p = -p;
+                degrees = -degrees;
             }
-            return p.ToString("0.000000", _dataFormat);
+            return degrees.ToString("0.000000", _dataFormat);
         }
 
         /* WARNING: dirty calculation ignoring the spherical shape of earth vgl. [http://www.movable-type.co.uk/scripts/latlong.html] */
@@ -208,21 +208,21 @@ namespace ExpoMRF4Utility
         private string LonToDecDeg(char[] lon, char[] lat, double offsetLon)
         {
             // Only the whole degrees of latitude are used for the cosine correction below.
-            var p = (double)10 * (lat[0] - 48) + (double)1 * (lat[1] - 48);
+            var latitudeDegrees = (double)10 * (lat[0] - 48) + (double)1 * (lat[1] - 48);
             // Expects "DDDMM.mmmmH": index 5 is skipped, and index 10 holds the hemisphere. For
             // example, "00830.0000E" gives 8.5.
-            var d = (double)100 * (lon[0] - 48) + (double)10 * (lon[1] - 48) + (double)1 * (lon[2] - 48);
-            var s = ((double)10 * (lon[3] - 48) + (double)1 * (lon[4] - 48)) +
-                    ((double)0.1 * (lon[6] - 48) + (double)0.01 * (lon[7] - 48) + (double)0.001 * (lon[8] - 48) + (double)0.0001 * (lon[9] - 48));
+            var degrees = (double)100 * (lon[0] - 48) + (double)10 * (lon[1] - 48) + (double)1 * (lon[2] - 48);
+            var minutes = ((double)10 * (lon[3] - 48) + (double)1 * (lon[4] - 48)) +
+                          ((double)0.1 * (lon[6] - 48) + (double)0.01 * (lon[7] - 48) + (double)0.001 * (lon[8] - 48) + (double)0.0001 * (lon[9] - 48));
 
             // Widens the longitude offset by 1/cos(lat) so the square keeps its metre size away
             // from the equator. At 47° the factor is about 1.47.
-            d += (s / 60.0) + (offsetLon / Math.Cos(p / 180.0 * Math.PI));
+            degrees += (minutes / 60.0) + (offsetLon / Math.Cos(latitudeDegrees / 180.0 * Math.PI));
             if (lon[10] == 'W')
             {
-                d = -d;
+                degrees = -degrees;
             }
-            return d.ToString("0.000000", _dataFormat);
+            return degrees.ToString("0.000000", _dataFormat);
         }
         public static string CFileExtension = ".kml";
     }
