@@ -65,8 +65,8 @@ namespace ExpoMRF4Utility
         {
             // The writer creates or overwrites the file at the joined path, and is closed even when
             // writing fails.
-            using (var settingsWriter = new StreamWriter(filePathAndName + fileExtention))
-                settingsWriter.Write(fileContent);
+            using (var fileWriter = new StreamWriter(filePathAndName + fileExtention))
+                fileWriter.Write(fileContent);
         }
 
         /// <summary>Serializes an object to Json, the indented means the object is a nice looking object with line breaks etc</summary>
