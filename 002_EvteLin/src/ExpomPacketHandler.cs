@@ -374,18 +374,18 @@ namespace EvteLin
                     int bandwidthIndex = rxData[loggerSettingsRxpt++];
                     int loggerSetting_0 = rxData[loggerSettingsRxpt++];
 
-                    int lnaState = rxData[loggerSettingsRxpt++];
-                    int switchSetting = rxData[loggerSettingsRxpt++];
+                    int antennaSetting = rxData[loggerSettingsRxpt++];
+                    int overRangeSetting = rxData[loggerSettingsRxpt++];
 
                     Attenuation attenuation = Attenuations.Parse((loggerSetting_0 >> 1) & 0x03);
 
                     LnaEnabledState lnaEnabled = (loggerSetting_0 & 0x01) > 0 ? LnaEnabledStates.Enabled : LnaEnabledStates.Disabled;
 
-                    bool antenna1ShouldBeActive = ((lnaState & 0x01) > 0);
-                    bool antenna2ShouldBeActive = ((lnaState & 0x02) > 0);
-                    bool antenna3ShouldBeActive = ((lnaState & 0x04) > 0);
-                    bool antenna4ShouldBeActive = ((lnaState & 0x08) > 0);
-                    bool overRangeIsTriggered = ((switchSetting & 0x01) > 0);
+                    bool antenna1IsDisabled = ((antennaSetting & 0x01) > 0);
+                    bool antenna2IsDisabled = ((antennaSetting & 0x02) > 0);
+                    bool antenna3IsDisabled = ((antennaSetting & 0x04) > 0);
+                    bool antenna4IsDisabled = ((antennaSetting & 0x08) > 0);
+                    bool overRangeIsTriggered = ((overRangeSetting & 0x01) > 0);
 
                     loggerSettings.BandSettings.Add(new BandSettings()
                     {
@@ -393,10 +393,10 @@ namespace EvteLin
                         BandWidth = Bandwidths.Parse(bandwidthIndex),
                         Attenuation = attenuation,
                         LnaEnabledState = lnaEnabled,
-                        Antenna1 = AntennaStates.Parse(antenna1ShouldBeActive),
-                        Antenna2 = AntennaStates.Parse(antenna2ShouldBeActive),
-                        Antenna3 = AntennaStates.Parse(antenna3ShouldBeActive),
-                        Antenna4 = AntennaStates.Parse(antenna4ShouldBeActive),
+                        Antenna1 = AntennaStates.Parse(antenna1IsDisabled),
+                        Antenna2 = AntennaStates.Parse(antenna2IsDisabled),
+                        Antenna3 = AntennaStates.Parse(antenna3IsDisabled),
+                        Antenna4 = AntennaStates.Parse(antenna4IsDisabled),
                         OverRangeIsTriggered = overRangeIsTriggered
                     });
                 }
@@ -556,10 +556,10 @@ namespace EvteLin
                 Attenuation attenuation = Attenuations.Parse((bandSetting_0 >> 1) & 0x03);
 
                 byte bandSettings_1 = rxData[rxpt++];
-                bool antenna1ShouldBeActive = ((bandSettings_1 & 0x01) > 0);
-                bool antenna2ShouldBeActive = ((bandSettings_1 & 0x02) > 0);
-                bool antenna3ShouldBeActive = ((bandSettings_1 & 0x04) > 0);
-                bool antenna4ShouldBeActive = ((bandSettings_1 & 0x08) > 0);
+                bool antenna1IsDisabled = ((bandSettings_1 & 0x01) > 0);
+                bool antenna2IsDisabled = ((bandSettings_1 & 0x02) > 0);
+                bool antenna3IsDisabled = ((bandSettings_1 & 0x04) > 0);
+                bool antenna4IsDisabled = ((bandSettings_1 & 0x08) > 0);
 
                 bool overRangeIsTriggered = ((rxData[rxpt++] & 0x01) > 0);
 
@@ -569,10 +569,10 @@ namespace EvteLin
                     BandWidth = bandwidth,
                     LnaEnabledState = lnaEnabled,
                     Attenuation = attenuation,
-                    Antenna1 = AntennaStates.Parse(antenna1ShouldBeActive),
-                    Antenna2 = AntennaStates.Parse(antenna2ShouldBeActive),
-                    Antenna3 = AntennaStates.Parse(antenna3ShouldBeActive),
-                    Antenna4 = AntennaStates.Parse(antenna4ShouldBeActive),
+                    Antenna1 = AntennaStates.Parse(antenna1IsDisabled),
+                    Antenna2 = AntennaStates.Parse(antenna2IsDisabled),
+                    Antenna3 = AntennaStates.Parse(antenna3IsDisabled),
+                    Antenna4 = AntennaStates.Parse(antenna4IsDisabled),
                     OverRangeIsTriggered = overRangeIsTriggered
                 };
 
