@@ -215,8 +215,8 @@ namespace EvteLin
             systemStatus.BatteryVoltage_mV = (rxData[systemStatusRxpt++] * 256) + rxData[systemStatusRxpt++];
 
             // GPS status
-            int readoutTimeOptions = rxData[systemStatusRxpt++];
-            systemStatus.gps_enabled = ((readoutTimeOptions & 0x0001) > 0);
+            int gpsState = rxData[systemStatusRxpt++];
+            systemStatus.gps_enabled = ((gpsState & 0x0001) > 0);
 
             // USB temperature status
             systemStatus.USB_Status = rxData[systemStatusRxpt++];
@@ -314,11 +314,11 @@ namespace EvteLin
             systemSettings.Current_mA = (rxData[systemSettingsRxpt++] * 256) + rxData[systemSettingsRxpt++];
 
             // GPS
-            int readoutTimeOptions = rxData[systemSettingsRxpt++];
-            systemSettings.GpsIsEnabled = ((readoutTimeOptions & 0x01) > 0 ? true : false);
+            int gpsAndWifiState = rxData[systemSettingsRxpt++];
+            systemSettings.GpsIsEnabled = ((gpsAndWifiState & 0x01) > 0 ? true : false);
 
             // WiFi
-            systemSettings.WifiIsEnabled = (((readoutTimeOptions >> 1) & 0x01) > 0 ? true : false);
+            systemSettings.WifiIsEnabled = (((gpsAndWifiState >> 1) & 0x01) > 0 ? true : false);
 
             systemSettingsRxpt++;
             systemSettingsRxpt++;
