@@ -188,7 +188,7 @@ namespace EvteLin
                     break;
             }
             systemStatus.deviceName = new string(deviceName).TrimEnd(_terminateChar);
-            int deviceNameSize = CSizeDeviceName; systemStatusRxpt += deviceNameSize;
+            systemStatusRxpt += CSizeDeviceName;
 
             // Hours of operation
             systemStatus.Hrs_of_operation = (rxData[systemStatusRxpt++] << 24) + (rxData[systemStatusRxpt++] << 16) + (rxData[systemStatusRxpt++] << 8) + rxData[systemStatusRxpt++];
@@ -336,7 +336,7 @@ namespace EvteLin
                 ssid[i] = (char)rxData[systemSettingsRxpt + i];
 
             systemSettings.Ssid = new string(ssid).TrimEnd(_terminateChar);
-            systemSettingsRxpt += 32;
+            systemSettingsRxpt += CSsidSize;
 
             systemSettingsRxpt++;
 
