@@ -361,7 +361,7 @@ namespace EvteLin
 
             byte numberOfBands = rxData[loggerSettingsRxpt++];
 
-            loggerSettings.MeasurementType = MeasurementTypes.Parse((int)(rxData[loggerSettingsRxpt++]));
+            loggerSettings.MeasurementType = MeasurementTypes.Parse(rxData[loggerSettingsRxpt++]);
             loggerSettings.LoggerMode = (LoggerMode)rxData[loggerSettingsRxpt++];
 
             loggerSettingsRxpt++;
@@ -431,10 +431,10 @@ namespace EvteLin
             calibrationTable.DeviceId = (rxData[rxpt++] << 24) + (rxData[rxpt++] << 16) + (rxData[rxpt++] << 8) + rxData[rxpt++];
 
             // Data Type
-            calibrationTable.DataType = DataTypes.Parse((int)(rxData[rxpt++]));
+            calibrationTable.DataType = DataTypes.Parse(rxData[rxpt++]);
 
             // Bandwidth
-            calibrationTable.Bandwidth = Bandwidths.Parse((int)rxData[rxpt++]);
+            calibrationTable.Bandwidth = Bandwidths.Parse(rxData[rxpt++]);
 
             // Antenna Gain
             calibrationTable.LnaEnabledState = LnaEnabledStates.Parse(Convert.ToBoolean(rxData[rxpt++]));
@@ -523,8 +523,8 @@ namespace EvteLin
 
             measurementDatumPoint.BatteryStateOfCharge = (ushort)(((UInt32)rxData[rxpt++] << 8) + (UInt32)rxData[rxpt++]);
             measurementDatumPoint.BatteryVoltage_mV = (ushort)(((UInt32)rxData[rxpt++] << 8) + (UInt32)rxData[rxpt++]);
-            measurementDatumPoint.Temperature = (ushort)((UInt32)rxData[rxpt++]);
-            measurementDatumPoint.MarkerFlag = ((int)rxData[rxpt++] > 0);
+            measurementDatumPoint.Temperature = rxData[rxpt++];
+            measurementDatumPoint.MarkerFlag = (rxData[rxpt++] > 0);
 
             rxpt++;
 
@@ -549,7 +549,7 @@ namespace EvteLin
             for (int bandIndex = 0; bandIndex < measurementDatumPoint.NumberOfBands; bandIndex++)
             {
                 int centerFrequency_kHz = ((rxData[rxpt++] << 24) + (rxData[rxpt++] << 16) + (rxData[rxpt++] << 8) + rxData[rxpt++]);
-                Bandwidth bandwidth = Bandwidths.Parse((int)rxData[rxpt++]);
+                Bandwidth bandwidth = Bandwidths.Parse(rxData[rxpt++]);
 
                 byte bandSetting_0 = rxData[rxpt++];
                 LnaEnabledState lnaEnabled = (bandSetting_0 & 0x01) > 0 ? LnaEnabledStates.Enabled : LnaEnabledStates.Disabled;
@@ -919,7 +919,7 @@ namespace EvteLin
                 txData[index++] = (byte)(loggerSettings.BandSettings[i].Antenna1.BitValue | (loggerSettings.BandSettings[i].Antenna2.BitValue << 1)
                                 | (loggerSettings.BandSettings[i].Antenna3.BitValue << 2) | (loggerSettings.BandSettings[i].Antenna4.BitValue << 3));
 
-                txData[index++] = (byte)0;
+                txData[index++] = 0;
             }
             
             return txData;
