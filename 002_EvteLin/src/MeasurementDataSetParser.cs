@@ -187,14 +187,14 @@ namespace EvteLin
             currentLineCells = fileLines[i++].Split(
                 _inlineDelimiters,
                 StringSplitOptions.RemoveEmptyEntries);
-            bool calibrationHasBeenComputedMessage = CalibrationDataSet.ParseCalibrationIndicator(currentLineCells[1]);
+            bool calibrationHasBeenComputed = CalibrationDataSet.ParseCalibrationIndicator(currentLineCells[1]);
 
 
             currentLineCells = fileLines[i++].Split(
                 _inlineDelimiters,
                 StringSplitOptions.RemoveEmptyEntries);
 
-            string[] allBandsNames2MinLine = null;
+            string[] bandNamesLine = null;
             string[] dataHeaderLine, bandWidthLine;
             string[] PreampLine = null;
             string[] AttenuationLine = null;
@@ -212,13 +212,13 @@ namespace EvteLin
                 // is skipped. Older files have no such line.
                 if (release.Item1 >= 4) i++; //Set File Structure Version ... not used in this parser decision
 
-                if (release.Item1 >= 2) allBandsNames2MinLine = fileLines[i++].Split(_inlineDelimiters, StringSplitOptions.RemoveEmptyEntries);
+                if (release.Item1 >= 2) bandNamesLine = fileLines[i++].Split(_inlineDelimiters, StringSplitOptions.RemoveEmptyEntries);
 
                 dataHeaderLine = fileLines[i++].Split(_inlineDelimiters, StringSplitOptions.RemoveEmptyEntries);
 
                 bandWidthLine = fileLines[i++].Split(_inlineDelimiters, StringSplitOptions.RemoveEmptyEntries);
 
-                bands = BandSettingsFromDataHeaderUserMode(dataFormat, allBandsNames2MinLine, dataHeaderLine, bandWidthLine,
+                bands = BandSettingsFromDataHeaderUserMode(dataFormat, bandNamesLine, dataHeaderLine, bandWidthLine,
                     sigSettings.LnaEnabledState, sigSettings.Attenuation, release);
             }
             else // Developer Mode file
@@ -229,7 +229,7 @@ namespace EvteLin
 
                 if (release.Item1 >= 2)
                 {
-                    allBandsNames2MinLine = currentLineCells;
+                    bandNamesLine = currentLineCells;
                     dataHeaderLine = fileLines[i++].Split(_inlineDelimiters, StringSplitOptions.RemoveEmptyEntries);
                 } 
                 else
@@ -247,13 +247,13 @@ namespace EvteLin
 
                 SelectedAntennaLine = fileLines[i++].Split(_inlineDelimiters, StringSplitOptions.RemoveEmptyEntries);
 
-                bands = BandSettingsFromHeaderDeveloperMode(dataFormat, allBandsNames2MinLine, dataHeaderLine, bandWidthLine, PreampLine, AttenuationLine, SelectedAntennaLine, release);
+                bands = BandSettingsFromHeaderDeveloperMode(dataFormat, bandNamesLine, dataHeaderLine, bandWidthLine, PreampLine, AttenuationLine, SelectedAntennaLine, release);
             }
 
             IMeasurementDataSet newDataSet =
                 new MeasurementDataSet(deviceId, deviceName, startTime, stopTime, sampleInterval)
                 {
-                    CalibrationHasBeenComputed = calibrationHasBeenComputedMessage
+                    CalibrationHasBeenComputed = calibrationHasBeenComputed
                 };
 
 
