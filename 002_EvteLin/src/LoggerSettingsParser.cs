@@ -235,11 +235,11 @@ namespace EvteLin
             // Position 0 is assumed to be the generic dashed title line and is skipped. The
             // settings type is the tab-separated value on the next line.
             var lineData = (fileLines[lineIndex++].Split(_inlineDelimiter, StringSplitOptions.RemoveEmptyEntries));
-            newLoggerSettings.MeasurementType = MeasurementTypes.Parse(lineData[1].Trim(' '));
+            newLoggerSettings.MeasurementType = MeasurementTypes.Parse(lineData[_cDataIndex].Trim(' '));
 
             // Sample Interval [seconds]
             lineData = (fileLines[lineIndex++].Split(_inlineDelimiter, StringSplitOptions.RemoveEmptyEntries));
-            newLoggerSettings.SampleInterval_ms = Convert.ToInt32(Convert.ToDouble(lineData[1].Trim(' '), _dataFormat) * 1000d); // convert from seconds to milliseconds, rounded
+            newLoggerSettings.SampleInterval_ms = Convert.ToInt32(Convert.ToDouble(lineData[_cDataIndex].Trim(' '), _dataFormat) * 1000d); // convert from seconds to milliseconds, rounded
 
 
             // Number of bands
@@ -287,14 +287,14 @@ namespace EvteLin
 
             // Band Name
             var lineData = fileLines[lineIndex++].Split(_inlineDelimiter, StringSplitOptions.RemoveEmptyEntries);
-            if (lineData[0].Trim(' ') != _cBandNameText)
+            if (lineData[_cTextIndex].Trim(' ') != _cBandNameText)
             {
                 throw new MeasurementSettings_Exception($"Could not find \"{_cBandNameText}\"");
             }
 
             return new BandSettings()
             {
-                BandName = (lineData.Length <= 1) ? "" : lineData[1].Trim(' '),
+                BandName = (lineData.Length <= 1) ? "" : lineData[_cDataIndex].Trim(' '),
                 CenterFrequency_kHz = Convert.ToInt32(GetLine(fileLines, ref lineIndex), _dataFormat),
                 BandWidth = Bandwidths.Parse(GetLine(fileLines, ref lineIndex)),
                 LnaEnabledState = LnaEnabledStates.Parse(GetLine(fileLines, ref lineIndex)),
@@ -318,7 +318,7 @@ namespace EvteLin
         {
             // Takes the value after the tab and ignores the label, so reordered lines are misread
             // without any error being raised.
-            return fileLines[index++].Split(_inlineDelimiter, StringSplitOptions.RemoveEmptyEntries)[1].Trim(' ');
+            return fileLines[index++].Split(_inlineDelimiter, StringSplitOptions.RemoveEmptyEntries)[_cDataIndex].Trim(' ');
         }
     }
 }
