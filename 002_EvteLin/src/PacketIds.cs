@@ -111,10 +111,10 @@ namespace EvteLin
       /// </summary>
       public static PacketId Parse( string tag )
       {
-         foreach( var packetType in AllProperties() )
+         foreach( var packetId in AllProperties() )
          {
-            if( tag == packetType.Tag )
-               return packetType;
+            if( tag == packetId.Tag )
+               return packetId;
          }
          // An unknown tag throws Packet_Exceptions, just as an unknown numeric identifier does.
          throw new Packet_Exceptions( $"Parsing Packet: unknown tag: {tag}." );
