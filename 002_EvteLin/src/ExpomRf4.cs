@@ -70,14 +70,14 @@ namespace EvteLin
         }
 
         /// <summary>
-        /// Used as a liveness probe. A reply that does not fit the two-byte firmware release packet
-        /// fails in Request or ParsePacket, and that failure propagates to the caller.
+        /// Used as a liveness probe. The request is retried up to twice; a failure in Request or
+        /// ParsePacket propagates to the caller.
         /// </summary>
         public void CheckIfDeviceIsReady(int timeout_ms)
         {
-            var expectedPacketLength = 2;
+            var numberOfRetries = 2;
 
-            var receivedData = _expomPacketHandler.Request(PacketIds.RequestFirmwareRelease.Id, null, timeout_ms, expectedPacketLength);
+            var receivedData = _expomPacketHandler.Request(PacketIds.RequestFirmwareRelease.Id, null, timeout_ms, numberOfRetries);
             _expomPacketHandler.ParsePacket(receivedData, FirmwareRelease);
         }
 
@@ -209,8 +209,8 @@ namespace EvteLin
 
             try
             {
-                var recevedData = _expomPacketHandler.Request(PacketIds.RequestMeasurementSummary.Id, null);
-                _expomPacketHandler.ParsePacket(recevedData, MeasurementSummary);
+                var receivedData = _expomPacketHandler.Request(PacketIds.RequestMeasurementSummary.Id, null);
+                _expomPacketHandler.ParsePacket(receivedData, MeasurementSummary);
             }
             catch (ReceivedInvalidData_Exceptions ex)
             {
@@ -257,16 +257,16 @@ namespace EvteLin
 
             _expomPacketHandler.SendPacket(PacketIds.RequestSpecificDataSet.Id, packet);
 
-            RequestSample requestDataSet = new RequestSample();
+            RequestSample requestSample = new RequestSample();
 
             // One round trip per sample with a 150 ms timeout. For example, 400 samples can take
             // up to about 60 s before a timeout surfaces.
             for (int k = 0; k < measurementSession.NumberOfMeasurements; k++)
             {
-                packet = _expomPacketHandler.ConcatenatePacket(requestDataSet);
+                packet = _expomPacketHandler.ConcatenatePacket(requestSample);
 
-                const int cSingleMeasurementDataSetPacketLength = 1;
-                var foundData = _expomPacketHandler.Request(PacketIds.RequestSample.Id, packet, 150, cSingleMeasurementDataSetPacketLength);
+                const int cNumberOfRetries = 1;
+                var foundData = _expomPacketHandler.Request(PacketIds.RequestSample.Id, packet, 150, cNumberOfRetries);
                 var datum = new MeasurementDatumPoint();
 
                 // add data points
