@@ -1,7 +1,6 @@
 using System;
 using NorviVex.DeviceLinkLayer;
 using System.Linq;
-using EvteLin;
 
 
 namespace EvteLin
