@@ -135,7 +135,7 @@ namespace EvteLin
             // system.
             SampleInterval_ms = Convert.ToInt32(intervalNumeric * 1000);
             var minIntervalRequiredToAvoidIgnored =
-                CalculateMinInterval_ms(gpsIsEnabled, NumberOfActiveBands());
+                CalculateMinInterval_ms(gpsIsEnabled, NumberOfActiveAntennas());
 
             // The 0.5 s floor applies whether or not calibration mode is on.
             if (SampleInterval_ms < 500)
@@ -157,35 +157,35 @@ namespace EvteLin
         /// Counts the enabled antennas of the first band only. It returns 0 when there are no
         /// bands, so the minimum interval falls back to 600 ms plus GPS.
         /// </summary>
-        private int NumberOfActiveBands()
+        private int NumberOfActiveAntennas()
         {
-            var numberOfActiveBands = 0;
+            var numberOfActiveAntennas = 0;
             if (BandSettings == null || BandSettings.Count == 0)
             {
-                return numberOfActiveBands;
+                return numberOfActiveAntennas;
             }
 
             if (BandSettings[0].Antenna1 == AntennaStates.Enabled)
             {
-                numberOfActiveBands++;
+                numberOfActiveAntennas++;
             }
 
             if (BandSettings[0].Antenna2 == AntennaStates.Enabled)
             {
-                numberOfActiveBands++;
+                numberOfActiveAntennas++;
             }
 
             if (BandSettings[0].Antenna3 == AntennaStates.Enabled)
             {
-                numberOfActiveBands++;
+                numberOfActiveAntennas++;
             }
 
             if (BandSettings[0].Antenna4 == AntennaStates.Enabled)
             {
-                numberOfActiveBands++;
+                numberOfActiveAntennas++;
             }
             
-            return numberOfActiveBands;
+            return numberOfActiveAntennas;
         }
     }
 }
