@@ -33,7 +33,7 @@ namespace EvteLin
 
             // The 200-band limit matches MeasurementDatumPoint.CMaxNumberOfBands, the size of the
             // per-sample arrays.
-            if (NumberOfBands > 200)
+            if (NumberOfBands > MeasurementDatumPoint.CMaxNumberOfBands)
             {
                 throw new InvalidLoggerSettings_Exceptions("Number of bands exceeds maximum allowed bands!");
             }
