@@ -107,7 +107,7 @@ namespace EvteLin
                 // level; the extra 1 subtracts the frequency line. Example: 10 non-empty lines
                 // give 10 - 4 - 1 = 5 levels.
                 calibrationTable.NumberOfPowerLevels = LoadSettingsMessages.Length - count - 1;
-                if (calibrationTable.NumberOfPowerLevels > 20)
+                if (calibrationTable.NumberOfPowerLevels > CalibrationTable.CMaximumNumberOfPowerLevels)
                 {
                     throw new ArgumentOutOfRangeException("Calibration Manager - Error: Too many power levels found");
                 }
@@ -119,7 +119,7 @@ namespace EvteLin
                 // At most 173 frequency columns are allowed; the band count comes from this line,
                 // so every following row must have at least that many entries after its level
                 // value.
-                if (Lines.Length > 173)
+                if (Lines.Length > CalibrationTable.CMaximumNumberOfBands)
                 {
                     throw new ArgumentOutOfRangeException("Calibration Manager - Error: Too many bands found.");
                 }
