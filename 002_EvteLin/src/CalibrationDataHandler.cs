@@ -66,7 +66,7 @@ namespace EvteLin
             {
                 //read header and load it to device settings
                 Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
-                if (Lines[0] == "Device ID")
+                if (Lines[0] == CalibrationTable.CDeviceIdString)
                 {
                     calibrationTable.DeviceId = Convert.ToInt32(Lines[1], _dataFormat);
                 }
@@ -75,7 +75,7 @@ namespace EvteLin
                     throw new Exception("Calibration Table Header: Device ID not found.");
                 }
                 Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
-                if (Lines[0] == "Band Width")
+                if (Lines[0] == CalibrationTable.CBandWidthString)
                 {
                     calibrationTable.Bandwidth = Bandwidths.Parse(Regex.Replace(Lines[1], @"\t", ""));
                 }
@@ -85,7 +85,7 @@ namespace EvteLin
                 }
                 Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
                 // Spaces are removed from this key only, so "Pre amp" is accepted too.
-                if (Lines[0].Replace(" ", "") == "Preamp")
+                if (Lines[0].Replace(" ", "") == CalibrationTable.CPreamplifierString)
                 {
                     calibrationTable.LnaEnabledState = LnaEnabledStates.Parse(Regex.Replace(Lines[1], @"\t", ""));
                 }
@@ -94,7 +94,7 @@ namespace EvteLin
                     throw new Exception("Calibration Table Header: Preamp parameter not found.");
                 }
                 Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
-                if (Lines[0] == "Type")
+                if (Lines[0] == CalibrationTable.CTypeString)
                 {
                     calibrationTable.DataType = DataTypes.Parse(Regex.Replace(Lines[1], @"\t", ""));
                 }
