@@ -47,56 +47,56 @@ namespace EvteLin
         /// </summary>
         public CalibrationTable ExtractCalibrationTableFromText(string FileData)
         {
-            char[] SplitLinesChars = { ':' };
+            char[] SplitKeyValueChars = { ':' };
             char[] SplitNewlineChars = { '\r', '\n' };
-            char[] SplitTabSpaceChars = { '\t' };
+            char[] SplitTabChars = { '\t' };
             int count = 0;
-            string[] Lines;
-            string[] LoadSettingsMessages;
+            string[] Fields;
+            string[] FileLines;
             // Splitting on both CR and LF with empty entries removed handles CRLF and LF files
             // alike.
-            LoadSettingsMessages = FileData.Split(SplitNewlineChars, StringSplitOptions.RemoveEmptyEntries);
+            FileLines = FileData.Split(SplitNewlineChars, StringSplitOptions.RemoveEmptyEntries);
             CalibrationTable calibrationTable = new CalibrationTable();
 
-            if (LoadSettingsMessages.Length <= 0)
+            if (FileLines.Length <= 0)
             {
                 throw new Exception("Calibration Manager - Error: Table is empty");
             }
             else
             {
                 //read header and load it to device settings
-                Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
-                if (Lines[0] == CalibrationTable.CDeviceIdString)
+                Fields = FileLines[count++].Split(SplitKeyValueChars, StringSplitOptions.RemoveEmptyEntries);
+                if (Fields[0] == CalibrationTable.CDeviceIdString)
                 {
-                    calibrationTable.DeviceId = Convert.ToInt32(Lines[1], _dataFormat);
+                    calibrationTable.DeviceId = Convert.ToInt32(Fields[1], _dataFormat);
                 }
                 else
                 {
                     throw new Exception("Calibration Table Header: Device ID not found.");
                 }
-                Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
-                if (Lines[0] == CalibrationTable.CBandWidthString)
+                Fields = FileLines[count++].Split(SplitKeyValueChars, StringSplitOptions.RemoveEmptyEntries);
+                if (Fields[0] == CalibrationTable.CBandWidthString)
                 {
-                    calibrationTable.Bandwidth = Bandwidths.Parse(Regex.Replace(Lines[1], @"\t", ""));
+                    calibrationTable.Bandwidth = Bandwidths.Parse(Regex.Replace(Fields[1], @"\t", ""));
                 }
                 else
                 {
                     throw new Exception("Calibration Table Header: Band width not found.");
                 }
-                Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
+                Fields = FileLines[count++].Split(SplitKeyValueChars, StringSplitOptions.RemoveEmptyEntries);
                 // Spaces are removed from this key only, so "Pre amp" is accepted too.
-                if (Lines[0].Replace(" ", "") == CalibrationTable.CPreamplifierString)
+                if (Fields[0].Replace(" ", "") == CalibrationTable.CPreamplifierString)
                 {
-                    calibrationTable.LnaEnabledState = LnaEnabledStates.Parse(Regex.Replace(Lines[1], @"\t", ""));
+                    calibrationTable.LnaEnabledState = LnaEnabledStates.Parse(Regex.Replace(Fields[1], @"\t", ""));
                 }
                 else
                 {
                     throw new Exception("Calibration Table Header: Preamp parameter not found.");
                 }
-                Lines = LoadSettingsMessages[count++].Split(SplitLinesChars, StringSplitOptions.RemoveEmptyEntries);
-                if (Lines[0] == CalibrationTable.CTypeString)
+                Fields = FileLines[count++].Split(SplitKeyValueChars, StringSplitOptions.RemoveEmptyEntries);
+                if (Fields[0] == CalibrationTable.CTypeString)
                 {
-                    calibrationTable.DataType = DataTypes.Parse(Regex.Replace(Lines[1], @"\t", ""));
+                    calibrationTable.DataType = DataTypes.Parse(Regex.Replace(Fields[1], @"\t", ""));
                 }
                 else
                 {
@@ -106,7 +106,7 @@ namespace EvteLin
                 // Everything after the four header lines and the frequency line counts as a power
                 // level; the extra 1 subtracts the frequency line. Example: 10 non-empty lines
                 // give 10 - 4 - 1 = 5 levels.
-                calibrationTable.NumberOfPowerLevels = LoadSettingsMessages.Length - count - 1;
+                calibrationTable.NumberOfPowerLevels = FileLines.Length - count - 1;
                 if (calibrationTable.NumberOfPowerLevels > CalibrationTable.CMaximumNumberOfPowerLevels)
                 {
                     throw new ArgumentOutOfRangeException("Calibration Manager - Error: Too many power levels found");
@@ -114,33 +114,33 @@ namespace EvteLin
 
 
                 // Read frequencies
-                Lines = LoadSettingsMessages[count++]
-                    .Split(SplitTabSpaceChars, StringSplitOptions.RemoveEmptyEntries);
+                Fields = FileLines[count++]
+                    .Split(SplitTabChars, StringSplitOptions.RemoveEmptyEntries);
                 // At most 173 frequency columns are allowed; the band count comes from this line,
                 // so every following row must have at least that many entries after its level
                 // value.
-                if (Lines.Length > CalibrationTable.CMaximumNumberOfBands)
+                if (Fields.Length > CalibrationTable.CMaximumNumberOfBands)
                 {
                     throw new ArgumentOutOfRangeException("Calibration Manager - Error: Too many bands found.");
                 }
-                calibrationTable.NumberOfBands = Lines.Length;
-                for (int i = 0; i < Lines.Length; i++)
+                calibrationTable.NumberOfBands = Fields.Length;
+                for (int i = 0; i < Fields.Length; i++)
                 {
-                    calibrationTable.CalibrationFrequencies_kHz[i] = Convert.ToInt32(Lines[i], _dataFormat);
+                    calibrationTable.CalibrationFrequencies_kHz[i] = Convert.ToInt32(Fields[i], _dataFormat);
                 }
 
                 // Read entries and power levels	
                 for (int j = 0; j < calibrationTable.NumberOfPowerLevels; j++)
                 {
-                    Lines = LoadSettingsMessages[count++]
-                        .Split(SplitTabSpaceChars, StringSplitOptions.RemoveEmptyEntries);
+                    Fields = FileLines[count++]
+                        .Split(SplitTabChars, StringSplitOptions.RemoveEmptyEntries);
                     calibrationTable.PowerLevels_Vm[j] =
-                        double.Parse(Lines[0], _dataFormat);
+                        double.Parse(Fields[0], _dataFormat);
                     for (int i = 0; i < calibrationTable.NumberOfBands; i++)
                     {
                         // Entries are indexed [band, level]; column 0 of each row is the power
                         // level, so band i reads column i + 1.
-                        calibrationTable.Entries[i, j] = Convert.ToUInt32(Lines[i + 1], _dataFormat);
+                        calibrationTable.Entries[i, j] = Convert.ToUInt32(Fields[i + 1], _dataFormat);
                     }
                 }
             }
