@@ -64,36 +64,36 @@ namespace EvteLin
                 }
             }
 
-            double dbm;
+            double fieldStrength_Vm;
             // Readings at or above the top entry clamp to the highest level.
             if (rawData >= calibTable.Entries[frequencyEntryIndex, nmbrOfPwrLevels - 1])
             {
                 // Raw value at or above the highest entry: use the highest power level.
-                dbm = calibTable.PowerLevels_Vm[nmbrOfPwrLevels - 1];
+                fieldStrength_Vm = calibTable.PowerLevels_Vm[nmbrOfPwrLevels - 1];
             }
             else if (rawData > calibTable.Entries[frequencyEntryIndex, 0])
             {
                 // In-variable (value of byte) is in a normal range.
-                double unitA = Convert.ToDouble((calibTable.Entries[frequencyEntryIndex, entryLevelIndex] - rawData));
-                if (unitA == 0)
+                double distanceToUpperEntry = Convert.ToDouble((calibTable.Entries[frequencyEntryIndex, entryLevelIndex] - rawData));
+                if (distanceToUpperEntry == 0)
                 {
-                    dbm = calibTable.PowerLevels_Vm[entryLevelIndex];
+                    fieldStrength_Vm = calibTable.PowerLevels_Vm[entryLevelIndex];
                 }
                 else
                 {
                     // Interpolate between the neighbouring power levels.
-                    double unitB = Convert.ToDouble(calibTable.Entries[frequencyEntryIndex, entryLevelIndex] - calibTable.Entries[frequencyEntryIndex, entryLevelIndex - 1]);
-                    double unitA1 = calibTable.PowerLevels_Vm[entryLevelIndex - 1];
-                    double unitB1 = calibTable.PowerLevels_Vm[entryLevelIndex];
+                    double entrySpacing = Convert.ToDouble(calibTable.Entries[frequencyEntryIndex, entryLevelIndex] - calibTable.Entries[frequencyEntryIndex, entryLevelIndex - 1]);
+                    double lowerLevel_Vm = calibTable.PowerLevels_Vm[entryLevelIndex - 1];
+                    double upperLevel_Vm = calibTable.PowerLevels_Vm[entryLevelIndex];
                     // Linear interpolation, e.g. entries 100 and 200 at levels 1.0 and 3.0 with
                     // raw 150: 3.0 - 0.5 * 2.0 = 2.0.
-                    dbm = unitB1 - (unitA / unitB) * (unitB1 - unitA1);
+                    fieldStrength_Vm = upperLevel_Vm - (distanceToUpperEntry / entrySpacing) * (upperLevel_Vm - lowerLevel_Vm);
                 }
             }
             else
             {
                 // Readings at or below the lowest entry clamp to the lowest level.
-                dbm = calibTable.PowerLevels_Vm[0];
+                fieldStrength_Vm = calibTable.PowerLevels_Vm[0];
             }
 
             // Non-zero only when the matched band is not the first, so frequencyEntryIndex - 1 is
@@ -101,53 +101,53 @@ namespace EvteLin
             if (remainingFrequency_kHz != 0)
             {
                 // Interpolation with near frequency if value is not exactly at a defined point.
-                int entryLevelIndex2 = 0;
+                int lowerBandLevelIndex = 0;
 
                 for (int entryLevel = 0; entryLevel < nmbrOfPwrLevels; entryLevel++)
                 {
-                    entryLevelIndex2 = entryLevel;
+                    lowerBandLevelIndex = entryLevel;
                     if (calibTable.Entries[frequencyEntryIndex - 1, entryLevel] >= rawData)
                     {
                         break;
                     }
                 }
 
-                double dbmTemp;
+                double lowerBandFieldStrength_Vm;
                 if (rawData >= calibTable.Entries[frequencyEntryIndex - 1, nmbrOfPwrLevels - 1])
                 {
-                    dbmTemp = calibTable.PowerLevels_Vm[nmbrOfPwrLevels - 1];
+                    lowerBandFieldStrength_Vm = calibTable.PowerLevels_Vm[nmbrOfPwrLevels - 1];
                 }
                 else if (rawData > calibTable.Entries[frequencyEntryIndex - 1, 0])
                 {
-                    double unitA = Convert.ToDouble((calibTable.Entries[frequencyEntryIndex - 1, entryLevelIndex2] - rawData));
-                    if (unitA == 0)
+                    double distanceToUpperEntry = Convert.ToDouble((calibTable.Entries[frequencyEntryIndex - 1, lowerBandLevelIndex] - rawData));
+                    if (distanceToUpperEntry == 0)
                     {
-                        dbmTemp = calibTable.PowerLevels_Vm[entryLevelIndex2];
+                        lowerBandFieldStrength_Vm = calibTable.PowerLevels_Vm[lowerBandLevelIndex];
                     }
                     else
                     {
-                        double unitB = Convert.ToDouble(calibTable.Entries[frequencyEntryIndex - 1, entryLevelIndex2] - calibTable.Entries[frequencyEntryIndex - 1, entryLevelIndex2 - 1]);
-                        double unitA1 = calibTable.PowerLevels_Vm[entryLevelIndex2 - 1];
-                        double unitB1 = calibTable.PowerLevels_Vm[entryLevelIndex2];
-                        dbmTemp = unitB1 - (unitA / unitB) * (unitB1 - unitA1);
+                        double entrySpacing = Convert.ToDouble(calibTable.Entries[frequencyEntryIndex - 1, lowerBandLevelIndex] - calibTable.Entries[frequencyEntryIndex - 1, lowerBandLevelIndex - 1]);
+                        double lowerLevel_Vm = calibTable.PowerLevels_Vm[lowerBandLevelIndex - 1];
+                        double upperLevel_Vm = calibTable.PowerLevels_Vm[lowerBandLevelIndex];
+                        lowerBandFieldStrength_Vm = upperLevel_Vm - (distanceToUpperEntry / entrySpacing) * (upperLevel_Vm - lowerLevel_Vm);
                     }
                 }
                 else
                 {
-                    dbmTemp = calibTable.PowerLevels_Vm[0];
+                    lowerBandFieldStrength_Vm = calibTable.PowerLevels_Vm[0];
                 }
 
                 // Spacing between the two calibration frequencies that enclose the input.
-                double tempFreq = calibTable.CalibrationFrequencies_kHz[frequencyEntryIndex] - calibTable.CalibrationFrequencies_kHz[frequencyEntryIndex - 1];
+                double frequencySpacing_kHz = calibTable.CalibrationFrequencies_kHz[frequencyEntryIndex] - calibTable.CalibrationFrequencies_kHz[frequencyEntryIndex - 1];
                 // Blends toward the lower band, e.g. remaining 400 of 1000 kHz spacing moves 40
                 // percent of the way from this band's value to the lower one.
-                dbm -= (dbm - dbmTemp) * (remainingFrequency_kHz / tempFreq);
+                fieldStrength_Vm -= (fieldStrength_Vm - lowerBandFieldStrength_Vm) * (remainingFrequency_kHz / frequencySpacing_kHz);
             }
 
             // Attenuation is applied last, as a multiplier on the interpolated value.
-            dbm *= attenuation.CalibrationFactor;
+            fieldStrength_Vm *= attenuation.CalibrationFactor;
 
-            return dbm;
+            return fieldStrength_Vm;
         }
     }
 }
