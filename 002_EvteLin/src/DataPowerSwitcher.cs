@@ -13,7 +13,7 @@ namespace EvteLin
 
         const int _cGpioLatchDataValue = 0;
         const int _cGpioLatchPowerValue = 12;
-        const int _cGpioLatchUplugValue = 3;
+        const int _cGpioLatchUnplugValue = 3;
 
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace EvteLin
         /// </summary>
         public void UnplugDevice()
         {
-            _gpioLatchValue[0] |= _cGpioLatchUplugValue;
+            _gpioLatchValue[0] |= _cGpioLatchUnplugValue;
             WriteGpioLatch();
         }
 
