@@ -1,8 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 
-//default constructor desynchronized with next usage
-// сonstructor was created and calib_tables values are assigned
-#pragma warning disable CS8618
 namespace EvteLin
 {
    /// <summary>
