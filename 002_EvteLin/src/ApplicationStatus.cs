@@ -31,6 +31,6 @@ namespace EvteLin
         public const int CNoScanSettingsAvailableMask = 0x01;
 
         public const int CMeasurementIsRunningShift = 0x02;
-        public const int CMeausrementIsRunningMask = 0x01;
+        public const int CMeasurementIsRunningMask = 0x01;
     }
 }
