@@ -24,8 +24,8 @@ namespace EvteLin
             try
             {
                 // fill data structures
-                var request = _packetHandler.Request(PacketIds.RequestSystemSettings.Id, null, 1000, 0);
-                _packetHandler.ParsePacket(request, systemSettings);
+                var response = _packetHandler.Request(PacketIds.RequestSystemSettings.Id, null, 1000, 0);
+                _packetHandler.ParsePacket(response, systemSettings);
 
                 // set time now
                 systemSettings.DeviceSystemTime = DateTime.Now;
@@ -83,9 +83,9 @@ namespace EvteLin
 			try
 			{
                 // create  packet
-                var request = _packetHandler.Request(PacketIds.RequestSystemSettings.Id, null, 3000, 0);
+                var response = _packetHandler.Request(PacketIds.RequestSystemSettings.Id, null, 3000, 0);
                 // fill data structures
-                _packetHandler.ParsePacket(request, systemSettings);
+                _packetHandler.ParsePacket(response, systemSettings);
             }
 			catch (ReceivedInvalidPattern_Exceptions invalidPatternException)
 			{

@@ -60,10 +60,10 @@ namespace EvteLin
             try
             {
                 // create packet
-                var request = _packetHandler.Request(PacketIds.RequestSystemSettings.Id, null);
+                var response = _packetHandler.Request(PacketIds.RequestSystemSettings.Id, null);
                 
                 // fill data structures
-                _packetHandler.ParsePacket(request, systemSettings);
+                _packetHandler.ParsePacket(response, systemSettings);
             }
             catch (ReceivedInvalidPattern_Exceptions invalidPatternException)
             {

@@ -23,9 +23,9 @@ namespace EvteLin
 			try
 			{
                 // create packet
-                var request = _packetHandler.Request(PacketIds.RequestSystemStatus.Id, null, 5000,0);
+                var response = _packetHandler.Request(PacketIds.RequestSystemStatus.Id, null, 5000,0);
                 // fill data structures
-                _packetHandler.ParsePacket(request, systemStatus);
+                _packetHandler.ParsePacket(response, systemStatus);
             }
 			catch (ArgumentException)
 			{
