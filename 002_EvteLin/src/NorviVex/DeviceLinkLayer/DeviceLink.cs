@@ -251,7 +251,7 @@ namespace NorviVex.DeviceLinkLayer
         {
             byte[] message = new byte[_cDeviceLinkHeaderSize + (payload == null ? 0 : payload.Length)];
 
-            ByteProvider.Parse(linkType, 4).Value.CopyTo(message, 0);
+            ByteProvider.Parse(linkType, _cDeviceLinkHeaderSize).Value.CopyTo(message, 0);
             if (payload != null) payload.CopyTo(message, _cDeviceLinkHeaderSize);
 
             _dataLink.SendMessage(message);
