@@ -25,9 +25,9 @@ namespace EvteLin
             try
             {
                 // 1) request packet
-                var request = _packetHandler.Request(PacketIds.RequestApplicationStatus.Id, null);
+                var response = _packetHandler.Request(PacketIds.RequestApplicationStatus.Id, null);
                 // 2) fill data structures
-                _packetHandler.ParsePacket(request, applicationStatus);
+                _packetHandler.ParsePacket(response, applicationStatus);
             }
 
             // check for errors

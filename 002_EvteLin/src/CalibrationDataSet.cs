@@ -114,11 +114,11 @@ namespace EvteLin
                         _packetHandler.ConcatenatePacket(calibrationDataRequest);
 
                     // Each request uses 300 and 2 as extra arguments to the packet handler.
-                    var requestCalibration = _packetHandler.Request(PacketIds.RequestCalibrationData.Id,
+                    var calibrationResponse = _packetHandler.Request(PacketIds.RequestCalibrationData.Id,
                         concatenateCalibrationDataRequest, 300, 2);
 
                     // parse calibData and fill the calibrationTables
-                    _packetHandler.ParsePacket(requestCalibration, CalibrationTables[i]);
+                    _packetHandler.ParsePacket(calibrationResponse, CalibrationTables[i]);
 
                 }
             }

@@ -67,9 +67,9 @@ namespace EvteLin
             try
             {
                 // 1) create request
-                var request = erf4PacketHandler.Request(PacketIds.RequestFirmwareRelease.Id, null, 1000);
+                var response = erf4PacketHandler.Request(PacketIds.RequestFirmwareRelease.Id, null, 1000);
                 // 2) fill data structures
-                erf4PacketHandler.ParsePacket(request, firmwareRelease);
+                erf4PacketHandler.ParsePacket(response, firmwareRelease);
 
                 ReleaseCode = MajorRelease * 1000 + MinorRelease;
 
