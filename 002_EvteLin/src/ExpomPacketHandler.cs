@@ -775,10 +775,10 @@ namespace EvteLin
             }
 
             int applicationSettings = rxData[rxpt++];
-            appState.NoLoggerSettingsAvailable = (applicationSettings & 0x01) > 0;
-            appState.NoScanSettingsAvailable = ((applicationSettings >> 1) & 0x01) > 0;
+            appState.NoLoggerSettingsAvailable = ((applicationSettings >> ApplicationStatus.CNoLoggerSettingsAvailableShift) & ApplicationStatus.CNoLoggerSettingsAvailableMask) > 0;
+            appState.NoScanSettingsAvailable = ((applicationSettings >> ApplicationStatus.CNoScanSettingsAvailableShift) & ApplicationStatus.CNoScanSettingsAvailableMask) > 0;
 
-            appState.MeasurementIsRunning = (((applicationSettings >> 2) & 0x01) > 0);
+            appState.MeasurementIsRunning = (((applicationSettings >> ApplicationStatus.CMeasurementIsRunningShift) & ApplicationStatus.CMeasurementIsRunningMask) > 0);
 
             rxpt += 7;
 
@@ -962,7 +962,7 @@ namespace EvteLin
             byte[] txData = new byte[CNumberOfBytes];
             int index = 0;
 
-            byte[] preamble = System.Text.Encoding.ASCII.GetBytes("CALIBDAT");
+            byte[] preamble = System.Text.Encoding.ASCII.GetBytes(CalibrationTable.CPreamble);
             for (int i = 0; i < preamble.Length; i++)
                 txData[index++] = preamble[i];
 
