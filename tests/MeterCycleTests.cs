@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
@@ -343,7 +344,7 @@ public class RecordingCycleTests : MeterConnection, IClassFixture<MeterStandInFi
     /// <summary>
     /// Job 28 through the record form and its presenter as MainWindow joins them: an interval changed
     /// alone is what Save Config writes and what the form shows after loading. The light blinks from
-    /// a worker, as during a recording, and the form still answers the stop.
+    /// a worker, as during a recording, and the form still answers the stop. An info tab shows its tip.
     /// </summary>
     [Fact]
     public void TheRecordFormSavesAndLoadsTheIntervalAndAnswersAfterTheLightBlinked()
@@ -389,6 +390,11 @@ public class RecordingCycleTests : MeterConnection, IClassFixture<MeterStandInFi
             Presenter(loadedForm, _deviceLink, expomRf4, dataPowerSwitcher, saved);
             Assert.Equal((1800, 1800, "0.500"), (saved.CurrentRecordingDuration_s, loadedForm.DataInterval_s,
                 loadedForm.Controls.Find("DataIntervalUpDown", true)[0].Text));
+            // Hovering an info tab gives it its tip, kept among the form's components.
+            Control infoTab = loadedForm.Controls.Find("CollectionIntervalInfoTab", true)[0];
+            typeof(Control).GetMethod("OnMouseHover", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(infoTab, new object[] { EventArgs.Empty });
+            var components = (System.ComponentModel.IContainer)typeof(RecordForm).GetField("components", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loadedForm);
+            Assert.StartsWith("The recording interval", components.Components.OfType<ToolTip>().Single().GetToolTip(infoTab));
         }
     }
 }

@@ -17,6 +17,7 @@ namespace ExpoMRF4Utility
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RecordForm));
             this.RecordingButton = new System.Windows.Forms.Button();
             this.LocalPathTextBox = new System.Windows.Forms.TextBox();
