@@ -191,7 +191,7 @@ namespace ExpoMRF4Utility
             // example, "4723.5000N" gives 47 + 23.5/60 = 47.391667.
             var degrees = (double)10 * (lat[0] - 48) + (double)1 * (lat[1] - 48);
             var minutes = ((double)10 * (lat[2] - 48) + (double)1 * (lat[3] - 48)) +
-                          ((double)0.1 * (lat[5] - 48) + (double)0.01 * (lat[6] - 48) + (double)0.001 * (lat[7] - 48) + (double)0.0001 * (lat[8] - 48));
+                          (0.1 * (lat[5] - 48) + 0.01 * (lat[6] - 48) + 0.001 * (lat[7] - 48) + 0.0001 * (lat[8] - 48));
 
             // The offset is added before the sign is applied, so for 'S' it moves the point toward
             // the equator-mirrored side.
@@ -213,7 +213,7 @@ namespace ExpoMRF4Utility
             // example, "00830.0000E" gives 8.5.
             var degrees = (double)100 * (lon[0] - 48) + (double)10 * (lon[1] - 48) + (double)1 * (lon[2] - 48);
             var minutes = ((double)10 * (lon[3] - 48) + (double)1 * (lon[4] - 48)) +
-                          ((double)0.1 * (lon[6] - 48) + (double)0.01 * (lon[7] - 48) + (double)0.001 * (lon[8] - 48) + (double)0.0001 * (lon[9] - 48));
+                          (0.1 * (lon[6] - 48) + 0.01 * (lon[7] - 48) + 0.001 * (lon[8] - 48) + 0.0001 * (lon[9] - 48));
 
             // Widens the longitude offset by 1/cos(lat) so the square keeps its metre size away
             // from the equator. At 47° the factor is about 1.47.
